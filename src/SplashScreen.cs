@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SplashScreen : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		StaticHelpers.Log("Splashscreen.start");
+		GPGameServices.Instance.init();
+		loadNextScene();
+	}
+	
+	void loadNextScene()
+	{
+		StaticHelpers.Log("Splashscreen.loadNextScene");
+		Application.LoadLevel(SceneManager.secondSplashScreen);
+	}
+}
