@@ -244,7 +244,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 				selectedCharName = MainCharacters.Instance.characters[selectedChar].displayName;
 			}
 			
-			AnalyticsController.reportScore(levelNameString, tcData.score, selectedCharName);
+			AnalyticsController.reportScore(levelNameString, tcData.score, selectedCharName, tcData.recordAchieved);
 			LevelStatsManager.Instance.increaseTimeChallengesFinished();
 			
 			// send every time a timeChallenge is finished

@@ -362,7 +362,7 @@ public class InHouseAdController : MonoBehaviour
 			timeLastAdShownInterstitial = Time.time;
 			
 			if(adData.serverData.saveTimeAsInterstitial)
-				AdvancedAds.Instance.SaveAdShown();
+				AdvancedAds.Instance.SaveAdShown(false);
 			
 			// This flag decides whether a later click is reported as a banner-started interstitial
 			// or a plain one.

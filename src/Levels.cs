@@ -426,7 +426,7 @@ public class Levels : MonoBehaviour
 
 		for (int i = 0; i < levelsCount; i++)
 		{
-			rewardDatums = getRewardsFromScore(0, PrefsKeys.getLevelKeyInt(levels[i].levelParams, PrefsKeys.LevelKey.Record), PrefsKeys.getLevelKeyInt(levels[i].levelParams, PrefsKeys.LevelKey.Stars), levels[i].levelParams);
+			rewardDatums = getRewardsFromScore(0, 0, PrefsKeys.getLevelKeyInt(levels[i].levelParams, PrefsKeys.LevelKey.Record), levels[i].levelParams);
 			if (rewardDatums != null && rewardDatums.Count > 0)
 				for (int j = 0; j < rewardDatums.Count;j++)
 				{

@@ -172,7 +172,7 @@ public class MissionController : MonoBehaviour {
 
 			// Stored so this first-time branch never runs again, even across restarts.
 			missionsInitialized = true;
-			PrefsKeysMissions.setMissionsInitialized();
+			PrefsKeysMissions.setMissionsInitialized(true);
 
 		} else {
 
@@ -567,7 +567,7 @@ public class MissionController : MonoBehaviour {
 		// missionButtonShown.
 		if(GameState.MultiplayerMode){
 			willingToShowBadge = true;
-			PrefsKeysMissions.addMissionsPanelOpened();
+			PrefsKeysMissions.addMissionsPanelOpened(1);
 			showMissionButton();
 
 			if(activeMissions[0] != null && activeMissions[0].state == Mission.State.Completed){
@@ -623,7 +623,7 @@ public class MissionController : MonoBehaviour {
 
 		hasSeenMissions = true;
 
-		PrefsKeysMissions.addMissionsPanelOpened();
+		PrefsKeysMissions.addMissionsPanelOpened(1);
 
 		MissionGUIController.Instance.showPanel(true);
 

@@ -1,0 +1,11 @@
+// Stand-in for EasyTouch's EasyJoystick (Hedgehog Team): the on-screen joystick keeps its settings; nothing is drawn or touched.
+using UnityEngine;
+
+public class EasyJoystick : MonoBehaviour
+{
+	public Color areaColor = Color.white;
+	public Color touchColor = Color.white;
+	public float ZoneRadius;
+	public float TouchSize;
+	public Vector2 JoystickPositionOffset;
+}

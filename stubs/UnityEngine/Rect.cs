@@ -1,0 +1,25 @@
+// Stand-in for Unity's UnityEngine.Rect: a screen rectangle (x, y, width, height).
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
+
+		// Left and bottom edges inside, right and top edges outside, as in Unity.
+		public bool Contains(Vector2 point)
+		{
+			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
+		}
+	}
+}
