@@ -108,6 +108,12 @@ public class AnalyticsTutorials {
         }
     }
 
+    public enum TimeToUpgradeLevelOpenedAfter { always = 1, friend1Promoted = 2 }
+
+    public static void timeToUpgradeLevelOpenedAfter(TimeToUpgradeLevelOpenedAfter openedAfter, string characterName, LevelParams level) {
+        timeToUpgradeLevelOpenedAfter((int)openedAfter, characterName, level);
+    }
+
     /// <summary>
     /// A null level is logged and then dropped; nothing is reported for it.
     /// </summary>

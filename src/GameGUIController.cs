@@ -13,6 +13,29 @@ public class GameGUIController : MonoBehaviour
 		bool recordOn = false;
 		bool pauseOn = false;
 		bool shopVissible = false;
+
+		/// <summary>
+		/// The HUD's inspector references. Array groups are animated together, e.g. every
+		/// ControllsAnimations panel when the controls show.
+		/// </summary>
+		[Serializable]
+		public class GUIElements
+		{
+				public JoyStickAlphaTween joyStick;
+				public PanelAnimationInfo[] ControllsAnimations;
+				public PanelAnimationInfo[] TimerAnimation;
+				public PanelAnimationInfo[] PointsAnimation;
+				public PanelAnimationInfo[] PauseAnimation;
+				public PanelAnimationInfo[] ResourceAnimation;
+				public PanelAnimationInfo InteractionAnimation;
+				public PanelAnimationInfo DoorInteractionAnimation;
+				public PanelAnimationInfo InappPanelAnimation;
+				public UISprite InteractionSprite;
+				public TweenAlpha loadingAnimationTween;
+				public LabelController labelController;
+				public PopupController popupController;
+		}
+
 		public GUIElements elements;
 		public EveryplayReplayer replayer;
 		InteractionController.InteractionType interactionType;

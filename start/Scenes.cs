@@ -1,5 +1,6 @@
 // The scene table: for each scene the game loads, the objects it holds, their components and the inspector values a job needs.
 // An inspector reference left unset here is filled by the engine with the scene's object of that type, or a new one.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -14,5 +15,139 @@ public static class Scenes
 		{
 			new GameObject("SplashScreen").AddComponent<SplashScreen>();
 		});
+		Engine.AddScene(SceneManager.secondSplashScreen, SecondSplashScreen);
+		Engine.AddScene(SceneManager.mainMenu, MainMenu);
+		Engine.AddPrefab("FeedbackGUI", FeedbackGUI);
+	}
+
+	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>
+	static void SecondSplashScreen()
+	{
+		GameObject splash = new GameObject("SecondSplashScreen");
+		PrefsInitializer initializer = splash.AddComponent<PrefsInitializer>();
+		initializer.mainPrefsInitializer = splash.AddComponent<MainPrefsInitializer>();
+		splash.AddComponent<SecondSplashScreen>().initializer = initializer;
+
+		Levels levels = new GameObject("Levels").AddComponent<Levels>();
+		LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
+		LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
+		LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 1, 1);
+		levels.firstLevelParams = house;
+		levels.levels = new List<LevelData>
+		{
+			Level("House", "House1", house, true, new RewardData { type = RewardData.RewardType.Level, pointsToUnlock = 1000, levelParams = garden }),
+			Level("Garden", "Garden1", garden, false, new RewardData { type = RewardData.RewardType.Level, pointsToUnlock = 2000, levelParams = map }),
+			Level("Map", "Map1", map, false, new RewardData { type = RewardData.RewardType.Money, starsToUnlock = 3, gold = 500 }),
+		};
+
+		MainCharacters characters = new GameObject("MainCharactersSingleton").AddComponent<MainCharacters>();
+		characters.characters = new List<CharacterData> { Character("Tabby", 0, 0, true), Character("Ginger", 1, 500, false), Character("Black", 2, 1500, false) };
+
+		StuffSingleton stuff = new GameObject("StuffSingleton").AddComponent<StuffSingleton>();
+		stuff.hats = Items("Hat", PrefsKeys.StuffType.Hat);
+		stuff.collars = Items("Collar", PrefsKeys.StuffType.Collar);
+		stuff.shoes = Items("Shoes", PrefsKeys.StuffType.Shoes);
+		stuff.glasses = Items("Glasses", PrefsKeys.StuffType.Glasses);
+
+		new GameObject("InfoFeedback").AddComponent<InfoFeedback>();
+	}
+
+	/// <summary>The main menu: its controller with one object for each of its buttons and panels.</summary>
+	static void MainMenu()
+	{
+		MainMenuController menu = new GameObject("MainMenuController").AddComponent<MainMenuController>();
+		menu.leaderBoards = Panel("leaderBoards");
+		menu.everyplayButton = Panel("everyplayButton");
+		menu.signInButton = Panel("signInButton");
+		menu.achievementsButton = Panel("achievementsButton");
+		menu.tutorialBeforeMultiplayerPopup = Panel("tutorialBeforeMultiplayerPopup");
+		menu.rateOurGamePanelAnimation = Panel("rateOurGamePanelAnimation");
+		menu.singlePlayerObject = new GameObject("singlePlayerObject");
+		Child(menu.singlePlayerObject, "TapToPlay/Pulse/Label").AddComponent<UILabel>();
+		menu.multiplayerObject = new GameObject("multiplayerObject");
+		menu.freeVersion = Child(new GameObject("FreeVersion"), "Label").AddComponent<UILabel>();
+	}
+
+	/// <summary>The persistent feedback popups: loading bar, messages, the fraud popup.</summary>
+	static GameObject FeedbackGUI()
+	{
+		InfoFeedbackGUI gui = new GameObject("FeedbackGUI").AddComponent<InfoFeedbackGUI>();
+		gui.loadingPanelAnimation = Panel("LoadingPanel", gui.transform);
+		gui.popupPanelAnimation = Panel("PopupPanel", gui.transform);
+		gui.FraudulentPopup = Panel("FraudulentPopup", gui.transform);
+		return gui.gameObject;
+	}
+
+	static PanelAnimationInfo Panel(string name, Transform parent)
+	{
+		PanelAnimationInfo panel = Panel(name);
+		panel.transform.parent = parent;
+		return panel;
+	}
+
+	/// <summary>An animated panel: the object with its GUI as the first child.</summary>
+	static PanelAnimationInfo Panel(string name)
+	{
+		GameObject panel = new GameObject(name);
+		Child(panel, "GUI");
+		return panel.AddComponent<PanelAnimationInfo>();
+	}
+
+	/// <summary>The object at the path under the parent, made with every object on the way.</summary>
+	static GameObject Child(GameObject parent, string path)
+	{
+		Transform current = parent.transform;
+		foreach (string name in path.Split('/'))
+		{
+			GameObject child = new GameObject(name);
+			child.transform.parent = current;
+			current = child.transform;
+		}
+		return current.gameObject;
+	}
+
+	static LevelData Level(string name, string scene, LevelParams levelParams, bool unlockedByDefault, RewardData reward)
+	{
+		return new LevelData
+		{
+			displayName = name,
+			sceneName = scene,
+			levelParams = levelParams,
+			levelPrefs = new LevelPrefs(),
+			unlockedByDefault = unlockedByDefault,
+			pointsOneStar = 500,
+			pointsTwoStar = 1500,
+			pointsThreeStar = 3000,
+			gemsOneStar = 1,
+			gemsTwoStar = 2,
+			gemsThreeStar = 3,
+			rewards = new List<RewardData> { reward },
+			multiplayerParams = new MultiplayerLevelStats(),
+		};
+	}
+
+	static CharacterData Character(string name, int number, int gold, bool unlocked)
+	{
+		return new CharacterData
+		{
+			displayName = name,
+			gold = gold,
+			stats = new WalkingStatsSerializable { RUN_SPEED = 5, ACCELERATION = 10, JUMP_SPEED = 5, ROTATE_SPEED = 180 },
+			attackStats = new AttackPlayerStatsSerial { range = 1, force = 10 + number * 5, attackSphereRadius = 1, playAttackSound = true },
+			prefsParams = new StuffParams { type = PrefsKeys.StuffType.Character, number = number, visible = true, unlocked = unlocked, purchased = unlocked },
+			mass = 5,
+			cameraDistance = 4,
+			lookatHeight = 1,
+		};
+	}
+
+	static List<StuffData> Items(string name, PrefsKeys.StuffType type)
+	{
+		List<StuffData> items = new List<StuffData>();
+		for (int i = 0; i < 3; i++)
+		{
+			items.Add(new StuffData { displayName = name + " " + (i + 1), gold = i * 200, prefsParams = new StuffParams { type = type, number = i, visible = true, unlocked = i == 0 } });
+		}
+		return items;
 	}
 }

@@ -8,26 +8,85 @@ using Xunit;
 /// <summary>Runs the game from the start's scene table in a fresh data folder.</summary>
 public static class Game
 {
-	public static string Boot(string scene)
+	/// <summary>A new data folder and a reset engine with the start's table; nothing loaded yet.</summary>
+	public static string Fresh()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
 		Engine.Reset();
 		Scenes.Register();
-		Engine.LoadScene(scene);
 		return dir;
+	}
+
+	/// <summary>Loads the first scene and runs frames for that many seconds.</summary>
+	public static void Start(float seconds)
+	{
+		Engine.LoadScene(SceneManager.preSplashScreen);
+		Engine.Run(seconds);
 	}
 }
 
 public class BootTests
 {
+	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
+	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
+	static readonly LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 1, 1);
+
 	[Fact]
 	public void FirstSceneLeadsToTheSplashScreen()
 	{
-		Game.Boot(SceneManager.preSplashScreen);
+		Game.Fresh();
+		Engine.LoadScene(SceneManager.preSplashScreen);
 		Engine.Frame();
 		Assert.Equal(SceneManager.splashScreen, Application.loadedLevelName);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<SplashScreen>());
+	}
+
+	[Fact]
+	public void BootReachesTheMainMenuWithPrefsInitialised()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
 		Assert.Equal(0, Engine.ExceptionCount);
+		Assert.Equal(1, PrefsKeysMain.getLaunchCnt());
+		Assert.True(PrefsKeys.loadLevelData(map).initialized);
+		Assert.Equal(3, MainCharacters.Instance.characters.Count);
+	}
+
+	[Fact]
+	public void CachedBackendValueReplacesTheDefaultAtBoot()
+	{
+		Game.Fresh();
+		PrefsKeysBackend.setBackendKeyFloat("global_GLOBAL_POINTS_MULTIPLIER", 2.5f, true);
+		try
+		{
+			Game.Start(10);
+			Assert.Equal(2.5f, ConfigData.GLOBAL_POINTS_MULTIPLIER);
+			Assert.Equal(5, ConfigData.MAX_GEMS_FOR_STARS);
+		}
+		finally
+		{
+			ConfigData.GLOBAL_POINTS_MULTIPLIER = 1f;
+		}
+	}
+
+	[Fact]
+	public void CharacterWrittenAsCharacterReadsBackAsCat()
+	{
+		Game.Fresh();
+		PrefsKeys.setSelectedStuff(PrefsKeys.StuffType.Character, 2);
+		Assert.Equal(2, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Cat, 0));
+	}
+
+	[Fact]
+	public void SavedRecordUnlocksTheRewardedLevel()
+	{
+		Game.Fresh();
+		Engine.LoadScene(SceneManager.secondSplashScreen);
+		PrefsKeys.setLevelKeyInt(house, PrefsKeys.LevelKey.Record, 1200);
+		Levels.Instance.RecheckUnlockRequirements();
+		Assert.True(PrefsKeys.getLevelKeyBool(garden, PrefsKeys.LevelKey.Unlocked));
+		Assert.False(PrefsKeys.getLevelKeyBool(map, PrefsKeys.LevelKey.Unlocked));
 	}
 }

@@ -104,6 +104,7 @@ public static class PhotonNetwork
 		}
 		state = ConnectionState.Connecting;
 		ready = false;
+		peer.CloudRegion = region == CloudRegionCode.none ? CloudRegionCode.eu : region;
 		Deliver(delegate
 		{
 			state = ConnectionState.Connected;

@@ -65,6 +65,8 @@ public class PunRPC : Attribute
 public class NetworkingPeer
 {
 	public ServerConnection server;
+	// The region connected to; every region is this one process, so the best of them is the first.
+	public CloudRegionCode CloudRegion;
 }
 
 public class PhotonPlayer

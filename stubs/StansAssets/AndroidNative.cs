@@ -2,11 +2,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The billing manager: the game only looks for this component (LogoutHandler); no billing call is made on it yet.
-public class AndroidInAppPurchaseManager : MonoBehaviour
-{
-}
-
 public class AndroidNotificationManager
 {
 	// Pending notifications by id, as the phone would hold them: "title: message (in N s)".

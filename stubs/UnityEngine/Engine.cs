@@ -233,7 +233,7 @@ namespace UnityEngine
 			BeginBatch();
 			int first = objects.Count;
 			scenes[name]();
-			wire(objects.GetRange(first, objects.Count - first));
+			wire(objects.GetRange(first, objects.Count - first), false);
 			EndBatch();
 			if (operation != null)
 			{
@@ -271,6 +271,9 @@ namespace UnityEngine
 			try
 			{
 				prefab = build();
+				List<GameObject> tree = new List<GameObject>();
+				collectTree(prefab, tree);
+				wire(tree, true);
 			}
 			finally
 			{
@@ -859,8 +862,13 @@ namespace UnityEngine
 		static bool isSerializableClass(Type type)
 		{
 			return type.IsClass && !type.IsAbstract && type != typeof(string) && !typeof(Object).IsAssignableFrom(type)
-				&& type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && !typeof(IDictionary).IsAssignableFrom(type)
-				&& type.GetConstructor(Type.EmptyTypes) != null;
+				&& type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && !typeof(IDictionary).IsAssignableFrom(type);
+		}
+
+		/// <summary>A new serializable value: by its parameterless constructor, else with no constructor run, as Unity makes them.</summary>
+		static object newSerializable(Type type)
+		{
+			return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : RuntimeHelpers.GetUninitializedObject(type);
 		}
 
 		static bool isList(Type type)
@@ -892,15 +900,15 @@ namespace UnityEngine
 				}
 				else if (depth < 6 && isSerializableClass(type))
 				{
-					object value = Activator.CreateInstance(type);
+					object value = newSerializable(type);
 					initSerialized(value, depth + 1);
 					f.SetValue(target, value);
 				}
 			}
 		}
 
-		/// <summary>An inspector reference the scene table did not set is filled with the scene's object of that type, or a new one.</summary>
-		static void wire(List<GameObject> created)
+		/// <summary>An inspector reference the table did not set is filled with the scene's (or prefab's) object of that type, or a new one.</summary>
+		static void wire(List<GameObject> created, bool inPrefab)
 		{
 			for (int i = 0; i < created.Count; i++)
 			{
@@ -927,13 +935,17 @@ namespace UnityEngine
 						else if (typeof(Component).IsAssignableFrom(type))
 						{
 							Object existing = null;
-							foreach (GameObject go in SceneObjects())
+							foreach (GameObject go in inPrefab ? created : SceneObjects())
 							{
 								existing = existing ?? go.GetComponent(type);
 							}
 							if (existing == null)
 							{
 								GameObject made = new GameObject(f.Name);
+								if (inPrefab)
+								{
+									made.transform.parent = c.transform;
+								}
 								existing = made.GetComponent(type) ?? made.AddComponent(type);
 								created.Add(made);
 							}
@@ -1079,7 +1091,7 @@ namespace UnityEngine
 			}
 			if (depth < 6 && isSerializableClass(type))
 			{
-				object copy = Activator.CreateInstance(type);
+				object copy = newSerializable(type);
 				foreach (FieldInfo f in ownFields(type))
 				{
 					if (!f.IsStatic && !f.IsLiteral && isSerialized(f) && serializable(f.FieldType))
