@@ -148,7 +148,7 @@ public class DifficultyTestProcessor : MonoBehaviour {
 		LevelData data = new LevelData ();
 		for (int i = 0; i < modifiers.Count; i++) {
 			data = Levels.Instance.getLevelData (modifiers[i].levelParams);
-			if(data != null && data.levelParams.type != PrefsKeys.LevelType.None){
+			if(data.levelParams != null && data.levelParams.type != PrefsKeys.LevelType.None){
 				data.pointsOneStar = modifiers[i].star1;
 				data.pointsTwoStar = modifiers[i].star2;
 				data.pointsThreeStar = modifiers[i].star3;

@@ -18,6 +18,7 @@ public static partial class Scenes
 		Engine.AddScene(SceneManager.secondSplashScreen, SecondSplashScreen);
 		Engine.AddScene(SceneManager.mainMenu, MainMenu);
 		Engine.AddPrefab("FeedbackGUI", FeedbackGUI);
+		RegisterCloud();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>
@@ -50,6 +51,7 @@ public static partial class Scenes
 		stuff.glasses = Items("Glasses", PrefsKeys.StuffType.Glasses);
 
 		new GameObject("InfoFeedback").AddComponent<InfoFeedback>();
+		Backend();
 	}
 
 	/// <summary>The main menu: its controller with one object for each of its buttons and panels.</summary>
@@ -66,6 +68,7 @@ public static partial class Scenes
 		Child(menu.singlePlayerObject, "TapToPlay/Pulse/Label").AddComponent<UILabel>();
 		menu.multiplayerObject = new GameObject("multiplayerObject");
 		menu.freeVersion = Child(new GameObject("FreeVersion"), "Label").AddComponent<UILabel>();
+		SignInPopup();
 	}
 
 	/// <summary>The persistent feedback popups: loading bar, messages, the fraud popup.</summary>
