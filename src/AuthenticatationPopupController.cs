@@ -13,7 +13,6 @@ public class AuthenticatationPopupController : MonoBehaviour {
 
 	public UIInput emailInput;
 	public UIInput passwordInput;
-	public UIInput repeatPasswordInput;
 
 	/// <summary>
 	/// Shown only while the player is logged in with an email.
@@ -95,15 +94,10 @@ public class AuthenticatationPopupController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The repeated password is checked here; BrainCloudConnect checks the email and the length.
+	/// BrainCloudConnect checks the email and the password's length.
 	/// </summary>
 	public void registerPressed()
 	{
-		if(passwordInput.value != repeatPasswordInput.value) {
-			validationPopup.showText(ValidationPopup.ValidationResponse.passwordDoNotMatch);
-			return;
-		}
-
 		BrainCloudConnect.Instance.TryUpgradeAccount(emailInput.value, passwordInput.value);
 	}
 

@@ -68,7 +68,7 @@ public static partial class Scenes
 		Child(menu.singlePlayerObject, "TapToPlay/Pulse/Label").AddComponent<UILabel>();
 		menu.multiplayerObject = new GameObject("multiplayerObject");
 		menu.freeVersion = Child(new GameObject("FreeVersion"), "Label").AddComponent<UILabel>();
-		SignInPopup();
+		SignInPopup(menu);
 	}
 
 	/// <summary>The persistent feedback popups: loading bar, messages, the fraud popup.</summary>

@@ -20,13 +20,15 @@ public static partial class Scenes
 		new GameObject("BrainCloudConnect").AddComponent<BrainCloudConnect>();
 	}
 
-	/// <summary>The sign-in popup the main menu's sign-in button opens, with its fields and the popup that shows the outcomes.</summary>
-	static void SignInPopup()
+	/// <summary>The sign-in popup, opened by the main menu's sign-in button, with its fields and the popup that shows the outcomes.</summary>
+	static void SignInPopup(MainMenuController menu)
 	{
 		AuthenticatationPopupController popup = new GameObject("AuthenticationPopup").AddComponent<AuthenticatationPopupController>();
+		menu.signInButton.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(popup, "openPressed"));
+		popup.panel = new GameObject("SignInPanel");
+		popup.panel.SetActive(false);
 		popup.emailInput = new GameObject("emailInput").AddComponent<UIInput>();
 		popup.passwordInput = new GameObject("passwordInput").AddComponent<UIInput>();
-		popup.repeatPasswordInput = new GameObject("repeatPasswordInput").AddComponent<UIInput>();
 		popup.validationPopup = new GameObject("ValidationPopup").AddComponent<ValidationPopup>();
 		popup.validationPopup.popupText = Child(popup.validationPopup.gameObject, "Label").AddComponent<UILabel>();
 		popup.validationPopup.panelAnimation = Panel("ValidationPanel", popup.validationPopup.transform);

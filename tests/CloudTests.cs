@@ -75,7 +75,6 @@ public class CloudTests : IDisposable
 	{
 		Type("emailInput", email);
 		Type("passwordInput", password);
-		Type("repeatPasswordInput", password);
 		Press("registerPressed");
 	}
 
@@ -109,6 +108,8 @@ public class CloudTests : IDisposable
 	{
 		string dir = Seeded(cloudLogin);
 		Game.Start(SignedIn);
+		GameObject.Find("signInButton").SendMessage("OnClick");
+		Assert.True(GameObject.Find("AuthenticationPopup").GetComponent<AuthenticatationPopupController>().panel.activeSelf);
 		Register("cat@example.com", "secret1");
 		Assert.Equal(0, Engine.ExceptionCount);
 		Assert.EndsWith("account has been created", Shown());
