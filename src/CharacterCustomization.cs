@@ -1581,7 +1581,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
             {
                 PrefsKeys.setForceingCharacterUpgrade(false);
                 PrefsKeys.setCharacterForceToBuyIndex(-1);
-                Levels.Instance.loadLevel(Levels.Instance.getActiveLevel());
+                Levels.Instance.loadLevel(Levels.Instance.getActiveLevel(), true, false);
             }
             else
             {
@@ -1600,7 +1600,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 		}
 		else
 		{
-            Levels.Instance.loadLevel(Levels.Instance.firstLevelParams);
+            Levels.Instance.loadLevel(Levels.Instance.firstLevelParams, true, false);
 		}
 	}
 
@@ -1841,7 +1841,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
         {
             PrefsKeys.setForceingCharacterUpgrade(false);
             PrefsKeys.setCharacterForceToBuyIndex(-1);
-            Levels.Instance.loadLevel(Levels.Instance.getActiveLevel());
+            Levels.Instance.loadLevel(Levels.Instance.getActiveLevel(), true, false);
         }
         else
         {

@@ -106,7 +106,7 @@ public class MainMenuController : MonoBehaviour, SocialControllerInterface{
 
 		SocialControllerPro.Instance.setReceiver(this);
 
-		SocialRewardController.getReward();
+		reward = SocialRewardController.getReward();
 		
 		freeVersion.text = Localization.Get("more games");
         
@@ -306,8 +306,7 @@ public class MainMenuController : MonoBehaviour, SocialControllerInterface{
 	}
 	
 	/// <summary>
-	/// The post succeeded, so the reward is shown and then granted. reward is never assigned in
-	/// this class and keeps its default value.
+	/// The post succeeded, so the reward is shown and then granted.
 	/// </summary>
 	public void postSuccess()
 	{

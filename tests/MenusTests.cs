@@ -1,0 +1,288 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The menus from the main menu on: its buttons, the settings, customization and its item shop, the upgrade nudge.</summary>
+public class MenusTests
+{
+	/// <summary>Boots to the main menu. BrainCloudConnect loads the main menu when it is first made; the boot is to make it (issue on the cloud backend), so it is made here first.</summary>
+	static MainMenuController MainMenu()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		BrainCloudConnect connect = BrainCloudConnect.Instance;
+		Engine.Run(1);
+		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
+		return UnityEngine.Object.FindObjectOfType<MainMenuController>();
+	}
+
+	static CharacterCustomization Customization()
+	{
+		MainMenu();
+		Send("MainMenuController", "goToCatCustomization");
+		Engine.Run(1);
+		return UnityEngine.Object.FindObjectOfType<CharacterCustomization>();
+	}
+
+	static void Send(string name, string method, object arg = null)
+	{
+		GameObject.Find(name).SendMessage(method, arg);
+	}
+
+	/// <summary>Runs the action and returns what it logged.</summary>
+	static string Log(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
+	static void ShowHat(int number)
+	{
+		Send("CharacterCustomization", "radioButtonChooseHat");
+		for (int i = -1; i < number; i++)
+		{
+			Send("CharacterCustomization", "changeItemNext");
+		}
+	}
+
+	// Job 1: the main menu's buttons.
+
+	[Fact]
+	public void CustomizationButtonLoadsTheCustomization()
+	{
+		CharacterCustomization customization = Customization();
+		Assert.Equal(SceneManager.catCustomization, Application.loadedLevelName);
+		Assert.NotNull(customization);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void FirstLaunchWithSkippingWritesTheDefaultsAndAsksForTheFirstLevel()
+	{
+		MainMenu();
+		PrefsKeys.setSelectedStuff(PrefsKeys.StuffType.Hat, 2);
+		ConfigData.SKIP_CUSTOMIZATION_FIRST_LAUNCH = true;
+		try
+		{
+			Send("MainMenuController", "goToCatCustomization");
+		}
+		finally
+		{
+			ConfigData.SKIP_CUSTOMIZATION_FIRST_LAUNCH = false;
+		}
+		Assert.Equal(-1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Hat));
+		Assert.True(Levels.Instance.isLevelActive);
+		Assert.Equal(Levels.Instance.firstLevelParams, Levels.Instance.getActiveLevel());
+	}
+
+	[Fact]
+	public void ButtonsOpenTheirLinksAndTheRaterKeepsTheAnswer()
+	{
+		MainMenu();
+		string log = Log(() =>
+		{
+			Send("MainMenuController", "buyFullTouch");
+			Send("MainMenuController", "rateUsYesPressed");
+			Send("MainMenuController", "achievementsButtonPressed");
+		});
+		Assert.Contains("OpenURL " + GlobalURLs.getOtherGamesLinkWithPlatform(), log);
+		Assert.Contains("[achievements] ShowAchievements", log);
+		Assert.Equal(1, PlayerPrefs.GetInt("rater_accepted"));
+	}
+
+	[Fact]
+	public void ShareSuccessShowsTheRewardOnOfferAndGrantsIt()
+	{
+		MainMenuController menu = MainMenu();
+		int gold = PrefsKeysMain.getGold();
+		Send("MainMenuController", "postSuccess");
+		Assert.Equal("+100", menu.socialPopup.rewardLabel.text);
+		Assert.Equal(gold + 100, PrefsKeysMain.getGold());
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	// Job 2: the settings.
+
+	[Fact]
+	public void SettingsExitSavesAndAppliesTheControlsAndReopeningShowsThem()
+	{
+		MainMenu();
+		Send("MainMenuController", "goToSettings");
+		Engine.Run(1);
+		Send("SoundSlider", "setSliderValue", 0f);
+		Send("SoundSlider", "notifyParent");
+		Send("MusicSlider", "setSliderValue", 0.4f);
+		Send("MusicSlider", "notifyParent");
+		Send("ReplaysCheckbox", "toggleCheckBox");
+		Send("SettingsController", "exit");
+		Engine.Run(1);
+		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
+		Assert.Equal(0f, PrefsKeysMain.getSoundVolume());
+		Assert.Equal(0.4f, PrefsKeysMain.getMusicVolume());
+		Assert.True(PrefsKeysMain.getReplaysOn());
+		Assert.DoesNotContain("[sound] click", Log(() => SoundManager.PlaySFX("click")));
+		SoundManager.MuteSFX(false);
+
+		Send("MainMenuController", "goToSettings");
+		Engine.Run(1);
+		Assert.Equal(0.4f, GameObject.Find("MusicSlider").GetComponent<UISlider>().value);
+		Assert.True(GameObject.Find("ReplaysCheckbox").GetComponent<UIToggle>().value);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void CheckboxAndSliderReceiversPassTheirValuesThroughTheParent()
+	{
+		MainMenu();
+		PrefsKeysMain.setQuality(1);
+		Send("MainMenuController", "goToSettings");
+		Engine.Run(1);
+		SettingsController settings = UnityEngine.Object.FindObjectOfType<SettingsController>();
+		Assert.True(GameObject.Find("QualityCheckbox").GetComponent<UIToggle>().value);
+		Send("QualityCheckbox", "toggleCheckBox");
+		Assert.Equal(0f, settings.GameQuality.floatValue);
+		Send("SoundSlider", "setSliderValue", 1.5f);
+		Send("SoundSlider", "notifyParent");
+		Assert.Equal(1.5f, settings.GameSound.floatValue);
+		settings.GameSound.init(1.5f);
+		Assert.Equal(1.5f, GameObject.Find("SoundSlider").GetComponent<UISlider>().value);
+		settings.GameSound.init(0.25f);
+		Assert.Equal(0.25f, GameObject.Find("SoundSlider").GetComponent<UISlider>().value);
+	}
+
+	// Job 3: customization and the item shop.
+
+	[Fact]
+	public void BuyingAHatPaysItsGoldAndSavesItPurchased()
+	{
+		Customization();
+		PrefsKeysMain.setGold(300);
+		ShowHat(1);
+		Send("CharacterCustomization", "buyCurrentItem");
+		Assert.Equal(100, PrefsKeysMain.getGold());
+		Assert.True(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 1).purchased);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void TooLittleMoneyKeepsTheBalanceAndOpensTheShop()
+	{
+		Customization();
+		PrefsKeysMain.setGold(300);
+		InAppAndroid.isInited = false;
+		ShowHat(2);
+		string log = Log(() => Send("CharacterCustomization", "buyCurrentItem"));
+		Assert.Equal(300, PrefsKeysMain.getGold());
+		Assert.False(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 2).purchased);
+		Assert.Contains("InAppAndroid: connecting to Google Play billing", log);
+	}
+
+	[Fact]
+	public void AnItemPricedInGemsIsPaidInGemsNotGold()
+	{
+		Customization();
+		PrefsKeysMain.setGold(300);
+		PrefsKeysMain.setGems(5);
+		StuffSingleton.Instance.hats[1].gems = 3;
+		ShowHat(1);
+		Send("CharacterCustomization", "buyCurrentItem");
+		Assert.Equal(2, PrefsKeysMain.getGems());
+		Assert.Equal(300, PrefsKeysMain.getGold());
+		Assert.True(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 1).purchased);
+	}
+
+	[Fact]
+	public void TooFewGemsOpensTheShopEvenWithGoldEnough()
+	{
+		Customization();
+		PrefsKeysMain.setGold(300);
+		PrefsKeysMain.setGems(2);
+		StuffSingleton.Instance.hats[1].gems = 3;
+		ShowHat(1);
+		Send("CharacterCustomization", "buyCurrentItem");
+		Assert.Equal(2, PrefsKeysMain.getGems());
+		Assert.Equal(300, PrefsKeysMain.getGold());
+		Assert.False(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 1).purchased);
+	}
+
+	[Fact]
+	public void PlayWritesTheSelectionAndAsksForTheFirstLevel()
+	{
+		Customization();
+		Send("CharacterCustomization", "changeItemNext");
+		ShowHat(1);
+		Send("CharacterCustomization", "play");
+		Assert.Equal(1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Character));
+		Assert.Equal(1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Hat));
+		Assert.True(Levels.Instance.isLevelActive);
+		Assert.Equal(Levels.Instance.firstLevelParams, Levels.Instance.getActiveLevel());
+	}
+
+	[Fact]
+	public void ChosenCharacterAndItemsAreSavedOnTheWayBackToTheMenu()
+	{
+		Customization();
+		Send("CharacterCustomization", "changeItemNext");
+		Send("CharacterCustomization", "radioButtonChooseGlasses");
+		Send("CharacterCustomization", "changeItemNext");
+		Send("CharacterCustomization", "backToMenu");
+		Engine.Run(1);
+		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
+		Assert.Equal(1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Character));
+		Assert.Equal(0, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Glasses));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void ChoosingSinglePlayerInThePopupLoadsTheLevelChoice()
+	{
+		Customization();
+		Send("CharacterCustomization", "chooseGameModeSinglePlayerPressed");
+		Engine.Run(1);
+		Assert.Equal(SceneManager.chooseLevel, Application.loadedLevelName);
+		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ChooseLevelInfo>().Length);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void PhotoModeHidesTheMenuAndTheCanceledShareSaysSo()
+	{
+		CharacterCustomization customization = Customization();
+		Send("CharacterCustomization", "photoTouched");
+		Assert.False(customization.customizationGUI.mainGUI.activeSelf);
+		Send("CharacterCustomization", "facebookShare");
+		Engine.Frame();
+		Assert.Equal("post not send", customization.customizationGUI.socialPopup.messageLabel.text);
+		Send("CharacterCustomization", "closeSocialPopup");
+		Assert.True(customization.customizationGUI.mainGUI.activeSelf);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	// Job 4: the upgrade nudge.
+
+	[Fact]
+	public void NudgeIsDroppedWhenABetterCharacterIsOwned()
+	{
+		MainMenu();
+		PrefsKeys.setForceingCharacterUpgrade(true);
+		PrefsKeys.setCharacterForceToBuyIndex(0);
+		int gold = PrefsKeysMain.getGold();
+		Send("MainMenuController", "goToCatCustomization");
+		Engine.Run(1);
+		Send("CharacterCustomization", "addMoneyForFirstForceBuy");
+		Assert.False(PrefsKeys.getForceingCharacterUpgrade());
+		Assert.Equal(-1, PrefsKeys.getCharacterForceToBuyIndex());
+		Assert.Equal(gold, PrefsKeysMain.getGold());
+	}
+}
