@@ -20,7 +20,7 @@ public static partial class Scenes
 		menu.rewardPopup = RewardPopup("RewardPopup");
 	}
 
-	/// <summary>The settings: a parent receiver per setting, with a slider (sound, music) or a checkbox (quality, replays) under it; the sign-in fields keep their text in the prefs.</summary>
+	/// <summary>The settings: a parent receiver per setting, with a slider (sound, music) or a checkbox (quality, replays) under it; the email field keeps its text in the prefs, where the sign-in reads it.</summary>
 	static void Settings()
 	{
 		SettingsController settings = new GameObject("SettingsController").AddComponent<SettingsController>();
@@ -33,9 +33,6 @@ public static partial class Scenes
 		GameObject email = new GameObject("EmailInput");
 		email.AddComponent<UIInput>();
 		email.AddComponent<UIInputPrefs>().SaveAs = "user_email";
-		GameObject remember = new GameObject("RememberToggle");
-		remember.AddComponent<UIToggle>();
-		remember.AddComponent<UITogglePrefs>().SaveAs = "remember_me";
 	}
 
 	static SettingsGUIReceiverParent Setting(string name, string control, bool slider)
