@@ -132,7 +132,6 @@ public class MenusTests
 		Assert.Equal(0.4f, PrefsKeysMain.getMusicVolume());
 		Assert.True(PrefsKeysMain.getReplaysOn());
 		Assert.DoesNotContain("[sound] click", Log(() => SoundManager.PlaySFX("click")));
-		SoundManager.MuteSFX(false);
 
 		Send("MainMenuController", "goToSettings");
 		Engine.Run(1);
