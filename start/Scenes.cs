@@ -70,6 +70,8 @@ public static partial class Scenes
 		menu.multiplayerObject = new GameObject("multiplayerObject");
 		menu.freeVersion = Child(new GameObject("FreeVersion"), "Label").AddComponent<UILabel>();
 		SignInPopup(menu);
+		menu.socialPopup = SocialPopup("SocialPopup");
+		menu.rewardPopup = RewardPopup("RewardPopup");
 	}
 
 	/// <summary>The persistent feedback popups: loading bar, messages, the fraud popup.</summary>

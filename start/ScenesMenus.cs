@@ -5,19 +5,9 @@ public static partial class Scenes
 {
 	static void RegisterMenus()
 	{
-		Engine.AddScene(SceneManager.mainMenu, MainMenuWithPopups);
 		Engine.AddScene(SceneManager.settings, Settings);
 		Engine.AddScene(SceneManager.catCustomization, CatCustomization);
 		Engine.AddScene(SceneManager.chooseLevel, ChooseLevel);
-	}
-
-	/// <summary>The main menu of Scenes.cs, with the popups its share answers show.</summary>
-	static void MainMenuWithPopups()
-	{
-		MainMenu();
-		MainMenuController menu = GameObject.Find("MainMenuController").GetComponent<MainMenuController>();
-		menu.socialPopup = SocialPopup("SocialPopup");
-		menu.rewardPopup = RewardPopup("RewardPopup");
 	}
 
 	/// <summary>The settings: a parent receiver per setting, with a slider (sound, music) or a checkbox (quality, replays) under it; the email field keeps its text in the prefs, where the sign-in reads it.</summary>
