@@ -55,8 +55,6 @@ public class FirstOfferAnalytics : MonoBehaviour {
 
 		string type = (isFirstInapp) ? "FirstPurchase" : "RepeatPurchase";
 		AnalyticsController.SendEventHitToGoogleAnalytics(firstOffer, displayed, type, 1);
-		// This call repeats the previous line, so each display sends the type hit twice.
-		AnalyticsController.SendEventHitToGoogleAnalytics(firstOffer, displayed, type, 1);
 		AnalyticsController.SendEventHitToGoogleAnalytics(firstOffer, displayed, type + "_Time", Mathf.RoundToInt(timeFromStartInSeconds));
 		if (PrefsKeysAnalytics.addEventsReported("FirstOffer" + displayed) == 1)
 		{

@@ -81,6 +81,7 @@ public static partial class Scenes
 		gui.loadingPanelAnimation = Panel("LoadingPanel", gui.transform);
 		gui.popupPanelAnimation = Panel("PopupPanel", gui.transform);
 		gui.FraudulentPopup = Panel("FraudulentPopup", gui.transform);
+		ShopFeedback(gui);
 		return gui.gameObject;
 	}
 

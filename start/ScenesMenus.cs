@@ -107,6 +107,7 @@ public static partial class Scenes
 		gui.rewardPopup = RewardPopup("RewardPopup");
 		gui.socialPopup = SocialPopup("SocialPopup");
 		customization.customizationGUI = gui;
+		InAppShop(gui.inAppsPanel);
 	}
 
 	/// <summary>An item list: a child for each item, and each item's center point a "Center" child of it.</summary>
