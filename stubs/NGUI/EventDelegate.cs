@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate: a target and a method name, called by reflection.
+// Stand-in for NGUI's EventDelegate: a target and a method name, called by reflection with the values of its parameters' fields.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -7,6 +7,25 @@ public class EventDelegate
 {
 	public MonoBehaviour target;
 	public string methodName;
+	public Parameter[] parameters = new Parameter[0];
+
+	// An argument bound in the inspector to a field of another object, read when the delegate runs.
+	public class Parameter
+	{
+		public Object obj;
+		public string field;
+
+		public Parameter(Object obj, string field)
+		{
+			this.obj = obj;
+			this.field = field;
+		}
+
+		public object value
+		{
+			get { return obj.GetType().GetField(this.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj); }
+		}
+	}
 
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
@@ -14,7 +33,7 @@ public class EventDelegate
 		this.methodName = methodName;
 	}
 
-	// Calls the target's parameterless method of that name, public or not, declared on its class or a base.
+	// Calls the target's method of that name taking as many arguments as there are parameters, public or not, declared on its class or a base.
 	public void Execute()
 	{
 		if (target == null || string.IsNullOrEmpty(methodName))
@@ -24,14 +43,21 @@ public class EventDelegate
 		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		for (System.Type type = target.GetType(); type != null; type = type.BaseType)
 		{
-			MethodInfo method = type.GetMethod(methodName, flags, null, System.Type.EmptyTypes, null);
-			if (method != null)
+			foreach (MethodInfo method in type.GetMethods(flags))
 			{
-				method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
-				return;
+				if (method.Name == methodName && method.GetParameters().Length == parameters.Length)
+				{
+					object[] args = new object[parameters.Length];
+					for (int i = 0; i < args.Length; i++)
+					{
+						args[i] = parameters[i].value;
+					}
+					method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+					return;
+				}
 			}
 		}
-		Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName + "()");
+		Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName + " with " + parameters.Length + " arguments");
 	}
 
 	public static void Execute(List<EventDelegate> list)

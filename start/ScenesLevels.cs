@@ -1,0 +1,154 @@
+// The scene table's level play: the "Loading" scene, one level scene for every level's sceneName, and the player's character prefab.
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>The layer of the player's character; the pickups, doors and triggers react to it alone.</summary>
+	const int PlayerLayer = 8;
+
+	static void RegisterLevels()
+	{
+		Engine.AddScene(SceneManager.loading, () =>
+		{
+			GameObject loading = Panel("LoadingPanel").gameObject;
+			loading.AddComponent<LoadingBar>();
+			loading.AddComponent<LoadingController>();
+		});
+		// The sceneNames of the level list that SecondSplashScreen gives the "Levels" object.
+		foreach (string scene in new[] { "House1", "Garden1", "Map1" })
+		{
+			Engine.AddScene(scene, Level);
+		}
+		Engine.AddPrefab("Cat", Cat);
+	}
+
+	/// <summary>
+	/// A level: its controllers, the HUD and popups, spawn points, a door to each other level, two gold coins, a gem, a key
+	/// that makes an interaction available, and a custom trigger with a tip and points.
+	/// </summary>
+	static void Level()
+	{
+		GameflowController flow = new GameObject("GameflowController").AddComponent<GameflowController>();
+		flow.timeChallengeActivators = new TimeChallengeActivator[0];
+		new GameObject("LevelStatsManager").AddComponent<LevelStatsManager>();
+		new GameObject("GameState").AddComponent<GameState>();
+		new GameObject("PointController").AddComponent<PointController>();
+		new GameObject("3rdPersonCamera").tag = "MainCamera";
+		GameObject resources = new GameObject("GameplayResources");
+		resources.AddComponent<GameplayResources>().playerLayer = 1 << PlayerLayer;
+
+		MainCharacterInitializer characters = new GameObject("ObjectInitializer").AddComponent<MainCharacterInitializer>();
+		characters.gameObject.AddComponent<ObjectInitializer>().characterInit = characters;
+		characters.defaultSpawnPoint = new GameObject("DefaultSpawnPoint").transform;
+		characters.timeChallengeSpawnPoint = new GameObject("TimeChallengeSpawnPoint").transform;
+		characters.gameObject.AddComponent<StuffInitializer>();
+
+		GameGUIController gui = new GameObject("GameGUIController").AddComponent<GameGUIController>();
+		GameObject joystick = new GameObject("Joystick");
+		joystick.AddComponent<EasyJoystick>();
+		gui.elements.joyStick = joystick.AddComponent<JoyStickAlphaTween>();
+		Widgets(gui.elements, gui.transform);
+		Widgets(gui.elements.labelController.elements, gui.elements.labelController.transform);
+		PopupController popups = gui.elements.popupController;
+		GameObject record = Child(popups.gameObject, "RecordPanel/GUI");
+		Child(record, "Resources");
+		GameObject share = Child(record, "StaticElements/Background/BackgroundAnimation/GUI");
+		Child(share, "Share");
+		Child(share, "ShareWithFriends");
+		GameObject buttons = Child(record, "Buttons");
+		Child(buttons, "AnimationTwitter");
+		Child(buttons, "AnimationFacebook");
+		popups.pausePopup = Panel("PausePopup", popups.transform).gameObject.AddComponent<PausePopup>();
+		Widgets(popups.pausePopup.elements, popups.pausePopup.transform);
+		popups.tipPopup = Panel("TipPopup", popups.transform).gameObject.AddComponent<TipPopup>();
+		Widgets(popups.tipPopup.guiElements, popups.tipPopup.transform);
+		popups.unlockLevelPopup = Panel("UnlockLevelPopup", popups.transform).gameObject.AddComponent<UnlockLevelPopup>();
+		Widgets(popups.unlockLevelPopup, popups.unlockLevelPopup.transform);
+		popups.guiBindings = new GameObject("GuiBindings").AddComponent<GuiBindings>();
+		popups.guiBindings.gameObject.AddComponent<KeyboardInputReceiver>();
+		UIButton unlock = new GameObject("UnlockButton").AddComponent<UIButton>();
+		EventDelegate unlockPressed = new EventDelegate(popups.guiBindings, "unlockLevelPressed");
+		unlockPressed.parameters = new[] { new EventDelegate.Parameter(popups.unlockLevelPopup, "gemsToUnlock"), new EventDelegate.Parameter(popups.unlockLevelPopup, "levelToUnlcok") };
+		unlock.onClick.Add(unlockPressed);
+		new GameObject("ResourcesAddGUI").AddComponent<ResourcesAddGUI>();
+		new GameObject("ButtonResourcesAnchor");
+		GameObject music = new GameObject("MusicPlayer");
+		music.AddComponent<AudioSource>();
+		music.AddComponent<MusicPlayer>();
+
+		DoorController doors = new GameObject("DoorController").AddComponent<DoorController>();
+		doors.playerLayer = 1 << PlayerLayer;
+		foreach (LevelData other in Levels.Instance.levels)
+		{
+			if (other.sceneName != Application.loadedLevelName)
+			{
+				Doors door = new GameObject("Doors" + other.sceneName).AddComponent<Doors>();
+				door.transform.parent = doors.transform;
+				door.levelToOpen = other.levelParams;
+			}
+		}
+
+		Pickup("Gold10").AddComponent<GoldScript>().value = GoldScript.GoldValue.value10;
+		Pickup("Gold100").AddComponent<GoldScript>().value = GoldScript.GoldValue.value100;
+		Pickup("Gem").AddComponent<GemScript>();
+		Interaction interaction = new GameObject("Interaction").AddComponent<Interaction>();
+		interaction.activeOnStart = false;
+		interaction.pointsForCompletion = 100;
+		KeyCollision key = Pickup("Key").AddComponent<KeyCollision>();
+		key.collisionMask = 1 << PlayerLayer;
+		key.keyInteraction = interaction;
+		CustomTrigger trigger = Pickup("CustomTrigger").AddComponent<CustomTrigger>();
+		trigger.triggerMask = 1 << PlayerLayer;
+		trigger.textWhenEntered = "You found the basket";
+		trigger.tipInsteadOfText = true;
+		trigger.points = 50;
+		trigger.saveInPrefs = true;
+		trigger.isOneTime = true;
+	}
+
+	/// <summary>A pickup or trigger standing in the level, with its collider.</summary>
+	static GameObject Pickup(string name)
+	{
+		GameObject pickup = new GameObject(name);
+		pickup.AddComponent<Collider>();
+		return pickup;
+	}
+
+	/// <summary>The player's character: its stats with the item grips, its collision handler, a collider, on the player layer.</summary>
+	static GameObject Cat()
+	{
+		GameObject cat = new GameObject("Cat");
+		cat.layer = PlayerLayer;
+		cat.AddComponent<Collider>();
+		cat.AddComponent<CollisionHandler>();
+		CharacterStats stats = cat.AddComponent<CharacterStats>();
+		stats.hatGrip = Child(cat, "HatGrip").transform;
+		stats.collarGrip = Child(cat, "CollarGrip").transform;
+		stats.glassesGrip = Child(cat, "GlassesGrip").transform;
+		return cat;
+	}
+
+	/// <summary>
+	/// Gives each unset widget of a GUI's elements a child object of its own: an animated panel for a PanelAnimationInfo, else
+	/// the component (label, sprite, tween...).
+	/// </summary>
+	static void Widgets(object elements, Transform parent)
+	{
+		foreach (FieldInfo field in elements.GetType().GetFields())
+		{
+			if (!typeof(Component).IsAssignableFrom(field.FieldType) || field.GetValue(elements) as Object != null)
+			{
+				continue;
+			}
+			Component widget = field.FieldType == typeof(PanelAnimationInfo) ? Panel(field.Name, parent) : null;
+			if (widget == null)
+			{
+				GameObject holder = new GameObject(field.Name);
+				holder.transform.parent = parent;
+				widget = field.FieldType == typeof(Transform) ? holder.transform : holder.AddComponent(field.FieldType);
+			}
+			field.SetValue(elements, widget);
+		}
+	}
+}
