@@ -520,7 +520,8 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 				
 				if (resourcesController.Gems >= cost)
 				{
-					resourcesController.addGems(-cost);
+					resourcesController.addResourcesWithoutPrefs(0, -cost);
+					resourcesController.saveResources(false, true);
 					LevelUnlockController.unlockLevel(cost, doorController.goToLevelData.levelParams);
 					
 					openLevel(doorController.goToLevelData.levelParams);
@@ -916,7 +917,8 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		// resumeGame complete the unlock.
 		if (resourcesController.Gems >= gemCost)
 		{
-			resourcesController.addGems(-gemCost);
+			resourcesController.addResourcesWithoutPrefs(0, -gemCost);
+			resourcesController.saveResources(false, true);
 			LevelUnlockController.unlockLevel(gemCost, levelToUnlock);
 			
 			openLevel(levelToUnlock);

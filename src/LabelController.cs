@@ -53,7 +53,6 @@ public class LabelController : MonoBehaviour {
     /// fadeSmallLabelOut through the callback name.
     /// </summary>
     public void updateSmallLabel(string text, Color color) {
-text = "";
         elements.smallLabel.color = color;
         elements.smallLabel.text = text;
 
@@ -102,7 +101,6 @@ text = "";
     /// Same flow as the small label, but fadeMediumLabelOut waits 1.5 s before the fade starts.
     /// </summary>
     public void updateMediumLabel(string text, Color color) {
-text = "";
         elements.mediumLabel.color = color;
         elements.mediumLabel.text = text;
 
@@ -147,8 +145,6 @@ text = "";
 	/// one at 10 replaces the queue head and is shown at once.
 	/// </summary>
 	public void updateBigLabel(string text, Color color, int priority=LabelsPriority.LABEL_PRIOTITY_LOW) {
-        text = "";
-        
         /**
          * Label gets into priority queue : if big label is visible and added label has no higher priority than element on the top of stack
          * */

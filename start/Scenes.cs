@@ -116,6 +116,7 @@ public static partial class Scenes
 			levelParams = levelParams,
 			levelPrefs = new LevelPrefs(),
 			unlockedByDefault = unlockedByDefault,
+			gems = 6,
 			pointsOneStar = 500,
 			pointsTwoStar = 1500,
 			pointsThreeStar = 3000,

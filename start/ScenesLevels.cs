@@ -1,4 +1,5 @@
 // The scene table's level play: the "Loading" scene, one level scene for every level's sceneName, and the player's character prefab.
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -21,6 +22,12 @@ public static partial class Scenes
 			Engine.AddScene(scene, Level);
 		}
 		Engine.AddPrefab("Cat", Cat);
+		Engine.AddPrefab("Gold20", () =>
+		{
+			GameObject coin = Pickup("Gold20");
+			coin.AddComponent<GoldScript>().value = GoldScript.GoldValue.value20;
+			return coin;
+		});
 	}
 
 	/// <summary>
@@ -65,6 +72,9 @@ public static partial class Scenes
 		Widgets(popups.tipPopup.guiElements, popups.tipPopup.transform);
 		popups.unlockLevelPopup = Panel("UnlockLevelPopup", popups.transform).gameObject.AddComponent<UnlockLevelPopup>();
 		Widgets(popups.unlockLevelPopup, popups.unlockLevelPopup.transform);
+		popups.infoPopup = Panel("InfoPopup", popups.transform).gameObject.AddComponent<PopupInfo>();
+		Widgets(popups.infoPopup.elements, popups.infoPopup.transform);
+		popups.PopupBackground = Panel("PopupBackground", popups.transform);
 		popups.guiBindings = new GameObject("GuiBindings").AddComponent<GuiBindings>();
 		popups.guiBindings.gameObject.AddComponent<KeyboardInputReceiver>();
 		UIButton unlock = new GameObject("UnlockButton").AddComponent<UIButton>();
@@ -92,19 +102,44 @@ public static partial class Scenes
 		Pickup("Gold10").AddComponent<GoldScript>().value = GoldScript.GoldValue.value10;
 		Pickup("Gold100").AddComponent<GoldScript>().value = GoldScript.GoldValue.value100;
 		Pickup("Gem").AddComponent<GemScript>();
+		GameObject coins = new GameObject("CoinSpawner");
+		RandomSpawner spawner = coins.AddComponent<RandomSpawner>();
+		spawner.objectsToSpawn = new List<Object> { Resources.Load("Gold20") };
+		spawner.spawnPoints = new List<Transform> { Child(coins, "Point1").transform, Child(coins, "Point2").transform };
+
+		ChangeStateAndMoveLadder ladder = new GameObject("Ladder").AddComponent<ChangeStateAndMoveLadder>();
+		ladder.aiToChange = new GameObject("NPC").AddComponent<NPC_AI>();
+		ladder.aiToChange.gameObject.AddComponent<Animation>();
+		ladder.doors = new GameObject("CellarDoors").AddComponent<OpenDoors>();
+		ladder.doors.gameObject.AddComponent<Animation>();
+		ladder.aiToChange.gameObject.AddComponent<NPCAnimationSound>();
+		ladder.finishString = "Ladder down!";
 		Interaction interaction = new GameObject("Interaction").AddComponent<Interaction>();
+		interaction.gameObject.AddComponent<Collider>();
 		interaction.activeOnStart = false;
 		interaction.pointsForCompletion = 100;
+		interaction.receiversOnFinish = new List<EventReceiverData> { new EventReceiverData { receiver = ladder.gameObject, method = "proceed" } };
+		ladder.interaction = interaction;
+
 		KeyCollision key = Pickup("Key").AddComponent<KeyCollision>();
 		key.collisionMask = 1 << PlayerLayer;
 		key.keyInteraction = interaction;
+		key.eventReceiver = new GameObject("KeyDoors").AddComponent<OpenDoors>().gameObject;
+		key.eventReceiver.AddComponent<Animation>();
+		key.methodName = "open";
 		CustomTrigger trigger = Pickup("CustomTrigger").AddComponent<CustomTrigger>();
 		trigger.triggerMask = 1 << PlayerLayer;
 		trigger.textWhenEntered = "You found the basket";
-		trigger.tipInsteadOfText = true;
 		trigger.points = 50;
 		trigger.saveInPrefs = true;
 		trigger.isOneTime = true;
+		AddCustomStuff hat = Pickup("HatPickup").AddComponent<AddCustomStuff>();
+		hat.rewardToGive = new RewardData { type = RewardData.RewardType.Stuff, stuffType = PrefsKeys.StuffType.Hat, stuffIndex = 2 };
+		hat.isInstant = false;
+		hat.useTrigger = true;
+		hat.destroyOnCollision = true;
+		hat.triggerMask = 1 << PlayerLayer;
+		new GameObject("Pot").AddComponent<CallPotInteractionController>().potInteractionController = new GameObject("PotInteraction").AddComponent<PotInteractionController>();
 	}
 
 	/// <summary>A pickup or trigger standing in the level, with its collider.</summary>
