@@ -1,21 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// A pair of doors that a trigger opens once, by playing their opening animation.
+/// A pair of doors shown closed until a trigger opens them: open() swaps the closed doors for the
+/// open ones, for good.
 /// </summary>
 public class OpenDoors : MonoBehaviour {
 
-	public Animation doorAnimation;
-	public string openAnimationName = "open";
-
-	bool opened;
+	public GameObject closedDoors;
+	public GameObject openedDoors;
 
 	public void open()
 	{
-		if (opened)
-			return;
-
-		opened = true;
-		doorAnimation.Play(openAnimationName);
+		closedDoors.SetActive(false);
+		openedDoors.SetActive(true);
 	}
 }

@@ -111,8 +111,8 @@ public static partial class Scenes
 		ladder.aiToChange = new GameObject("NPC").AddComponent<NPC_AI>();
 		ladder.aiToChange.gameObject.AddComponent<Animation>();
 		ladder.doors = new GameObject("CellarDoors").AddComponent<OpenDoors>();
-		ladder.doors.gameObject.AddComponent<Animation>();
 		ladder.aiToChange.gameObject.AddComponent<NPCAnimationSound>();
+		ladder.stateToChange = NPC_AI.AiState.Run;
 		ladder.finishString = "Ladder down!";
 		Interaction interaction = new GameObject("Interaction").AddComponent<Interaction>();
 		interaction.gameObject.AddComponent<Collider>();
@@ -125,7 +125,6 @@ public static partial class Scenes
 		key.collisionMask = 1 << PlayerLayer;
 		key.keyInteraction = interaction;
 		key.eventReceiver = new GameObject("KeyDoors").AddComponent<OpenDoors>().gameObject;
-		key.eventReceiver.AddComponent<Animation>();
 		key.methodName = "open";
 		CustomTrigger trigger = Pickup("CustomTrigger").AddComponent<CustomTrigger>();
 		trigger.triggerMask = 1 << PlayerLayer;
