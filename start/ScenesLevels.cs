@@ -41,7 +41,9 @@ public static partial class Scenes
 		new GameObject("LevelStatsManager").AddComponent<LevelStatsManager>();
 		new GameObject("GameState").AddComponent<GameState>();
 		new GameObject("PointController").AddComponent<PointController>();
-		new GameObject("3rdPersonCamera").tag = "MainCamera";
+		GameObject camera = new GameObject("3rdPersonCamera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<CameraEyes>().eyes = new List<EyeWink> { Child(camera, "Eyes").AddComponent<EyeWink>() };
 		GameObject resources = new GameObject("GameplayResources");
 		resources.AddComponent<GameplayResources>().playerLayer = 1 << PlayerLayer;
 
@@ -101,7 +103,10 @@ public static partial class Scenes
 
 		Pickup("Gold10").AddComponent<GoldScript>().value = GoldScript.GoldValue.value10;
 		Pickup("Gold100").AddComponent<GoldScript>().value = GoldScript.GoldValue.value100;
-		Pickup("Gem").AddComponent<GemScript>();
+		GameObject gem = Pickup("Gem");
+		gem.AddComponent<GemScript>();
+		gem.AddComponent<SimpleRotate>();
+		gem.AddComponent<QualityRotationEnabler>().requiredLevelToRotate = 1;
 		GameObject coins = new GameObject("CoinSpawner");
 		RandomSpawner spawner = coins.AddComponent<RandomSpawner>();
 		spawner.objectsToSpawn = new List<Object> { Resources.Load("Gold20") };
@@ -109,6 +114,8 @@ public static partial class Scenes
 
 		ChangeStateAndMoveLadder ladder = new GameObject("Ladder").AddComponent<ChangeStateAndMoveLadder>();
 		ladder.aiToChange = new GameObject("NPC").AddComponent<NPC_AI>();
+		ladder.aiToChange.transform.parent = new GameObject("NPCController").AddComponent<NPCController>().transform;
+		Child(ladder.aiToChange.gameObject, "Head").AddComponent<simpleLookat>();
 		ladder.aiToChange.gameObject.AddComponent<Animation>();
 		ladder.doors = new GameObject("CellarDoors").AddComponent<OpenDoors>();
 		ladder.aiToChange.gameObject.AddComponent<NPCAnimationSound>();
@@ -126,12 +133,16 @@ public static partial class Scenes
 		key.keyInteraction = interaction;
 		key.eventReceiver = new GameObject("KeyDoors").AddComponent<OpenDoors>().gameObject;
 		key.methodName = "open";
+		key.gameObject.AddComponent<ScaleWithDistance>();
 		CustomTrigger trigger = Pickup("CustomTrigger").AddComponent<CustomTrigger>();
 		trigger.triggerMask = 1 << PlayerLayer;
 		trigger.textWhenEntered = "You found the basket";
 		trigger.points = 50;
 		trigger.saveInPrefs = true;
 		trigger.isOneTime = true;
+		trigger.playSound = true;
+		trigger.gameObject.AddComponent<PlaySimpleSound>().playOnStart = false;
+		trigger.gameObject.AddComponent<LookAtCamera>();
 		AddCustomStuff hat = Pickup("HatPickup").AddComponent<AddCustomStuff>();
 		hat.rewardToGive = new RewardData { type = RewardData.RewardType.Stuff, stuffType = PrefsKeys.StuffType.Hat, stuffIndex = 2 };
 		hat.isInstant = false;
@@ -156,6 +167,7 @@ public static partial class Scenes
 		cat.layer = PlayerLayer;
 		cat.AddComponent<Collider>();
 		cat.AddComponent<CollisionHandler>();
+		cat.AddComponent<Footsteps>();
 		CharacterStats stats = cat.AddComponent<CharacterStats>();
 		stats.hatGrip = Child(cat, "HatGrip").transform;
 		stats.collarGrip = Child(cat, "CollarGrip").transform;

@@ -250,4 +250,13 @@ public class LevelTests
 		Assert.Equal(house.makeString(), PrefsKeys.getLevelPreviousPlayed().makeString());
 		Assert.Equal(1f, Time.timeScale);
 	}
+
+	[Fact]
+	public void SceneHelpersFollowThePlayerAndTheQuality()
+	{
+		PlayHouse();
+		Assert.Equal(GameObject.Find("Player").transform, GameObject.Find("Head").GetComponent<simpleLookat>().target);
+		Assert.Equal(QualityController.Instance.QualityLevel >= 1, GameObject.Find("Gem").GetComponent<SimpleRotate>().enabled);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
 }
