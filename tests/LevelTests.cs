@@ -199,8 +199,10 @@ public class LevelTests
 		Trigger("DoorsGarden1");
 		Assert.False(GameState.Instance.pausedGame);
 		Send("doorsPressed");
-		Engine.Run(8);
+		Engine.Run(10);
 		Assert.Equal("Garden1", Application.loadedLevelName);
+		Assert.True(GameState.Instance.initializedScene);
+		Assert.Equal(house.makeString(), PrefsKeys.getDoorFrom().makeString());
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
