@@ -31,8 +31,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A level: its controllers, the HUD and popups, spawn points, a door to each other level, two gold coins, a gem, a key
-	/// that makes an interaction available, and a custom trigger with a tip and points.
+	/// A level: its controllers, the HUD and popups, spawn points, a door to each other level, gold, a gem, a coin spawner, a
+	/// hat, a key that opens doors and makes an interaction available (its end runs the ladder), a custom trigger with a label
+	/// and points, and a few of the scene's helpers.
 	/// </summary>
 	static void Level()
 	{
