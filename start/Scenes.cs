@@ -20,6 +20,7 @@ public static partial class Scenes
 		Engine.AddPrefab("FeedbackGUI", FeedbackGUI);
 		RegisterCloud();
 		RegisterMenus();
+		RegisterLevels();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>
@@ -122,6 +123,7 @@ public static partial class Scenes
 			levelParams = levelParams,
 			levelPrefs = new LevelPrefs(),
 			unlockedByDefault = unlockedByDefault,
+			gems = 6,
 			pointsOneStar = 500,
 			pointsTwoStar = 1500,
 			pointsThreeStar = 3000,
@@ -145,6 +147,7 @@ public static partial class Scenes
 			mass = 5,
 			cameraDistance = 4,
 			lookatHeight = 1,
+			characterPrefab = Resources.Load("Cat"),
 		};
 	}
 
