@@ -1,16 +1,18 @@
 using UnityEngine;
+using GameAnalyticsSDK;
 
-/// <summary>
-/// Awake and spawnGAPrefab have empty bodies, so obj is never used.
-/// </summary>
 public class GameAnalyticsSpawner : MonoBehaviour {
 
 
 	public Object obj;
 
 	void Awake() {
+		spawnGAPrefab();
 	}
 
 	private void spawnGAPrefab() {
+		if (FindObjectOfType<GameAnalytics>() == null) {
+			DontDestroyOnLoad(Instantiate(obj));
+		}
 	}
 }

@@ -1479,8 +1479,8 @@ public class InHouseAdController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Scenes start with display disabled; enableShowingAdsInThisScene has to turn it back on. A
-	/// full data recheck runs at most once per timeBetweenDataChecks and only in the listed scenes.
+	/// Scenes start with display disabled; the listed scenes turn it back on. A full data recheck
+	/// runs at most once per timeBetweenDataChecks and only in the listed scenes.
 	/// </summary>
 	void OnLevelWasLoaded()
 	{
@@ -1501,6 +1501,9 @@ public class InHouseAdController : MonoBehaviour
 		{
 			recheckAllData();
 		}
+		
+		if(levelNamesWhenRecheckAdData.Contains(Application.loadedLevelName))
+			enableShowingAdsInThisScene();
 		
 		if(checkAdOnLevelLoaded)
 			Invoke("checkIfShouldShowAd", showInterstitialOnLeveloadedDelay);

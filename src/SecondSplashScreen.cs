@@ -17,6 +17,7 @@ public class SecondSplashScreen : MonoBehaviour {
 		MainCharacters.Instance.loadDataFromPrefs();
 		
 		GeneralStatsCounter.Instance.StartStatsCounter();
+		InHouseAdController.Instance.StartInHouseAds();
 		StaticHelpers.Log("start2");
 		
 		// Chooses the system language only when it is one of the known languages; otherwise the

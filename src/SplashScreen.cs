@@ -6,6 +6,7 @@ public class SplashScreen : MonoBehaviour {
 	void Start () {
 		StaticHelpers.Log("Splashscreen.start");
 		GPGameServices.Instance.init();
+		AdvancedAds.Instance.Init();
 		loadNextScene();
 	}
 	

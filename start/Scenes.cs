@@ -18,6 +18,7 @@ public static partial class Scenes
 		Engine.AddScene(SceneManager.secondSplashScreen, SecondSplashScreen);
 		Engine.AddScene(SceneManager.mainMenu, MainMenu);
 		Engine.AddPrefab("FeedbackGUI", FeedbackGUI);
+		RegisterServices();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>

@@ -20,6 +20,11 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
+			// An asset under a Materials folder is a material, as the game's folders name them.
+			if (path.Contains("/Materials/"))
+			{
+				return Load(path, typeof(Material));
+			}
 			return Load(path, typeof(Object));
 		}
 

@@ -89,12 +89,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A downloaded bundle: each asset asked for is a blank placeholder of that name.</summary>
+	/// <summary>A downloaded bundle: each asset asked for is a blank placeholder texture of that name (the game's bundles hold the textures it swaps in).</summary>
 	public class AssetBundle : Object
 	{
 		public Object Load(string name)
 		{
-			return new Object { name = name };
+			return new Texture2D { name = name };
 		}
 	}
 }
