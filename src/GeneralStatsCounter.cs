@@ -63,8 +63,9 @@ public class GeneralStatsCounter : MonoBehaviour {
 	void OnApplicationPause (bool pause) {
 		if(pause){
 			checkAndSendTimeMilestone();
-			startTimeActive();
+			saveTimeActive();
 		}else{
+			startTimeActive();
 			// Goes through Instance, so this also binds the singleton if it has not been bound
 			// yet.
 			Instance.addTotalAppActivations(1);

@@ -273,9 +273,9 @@ public static class PrefsKeysMain {
 	}
 
 	/// <summary>
-	/// Index of the last play-time milestone reported; -1 before the first one.
+	/// Index of the last play-time milestone reported; 0 (the start) before the first one.
 	/// </summary>
-	public static int getTimeMilestone(int defaultValue = -1)
+	public static int getTimeMilestone(int defaultValue = 0)
 	{
 		return SimpleCrypt.GetInt(timeMilestone, defaultValue);
 	}
