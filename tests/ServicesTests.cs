@@ -200,6 +200,29 @@ public class ServicesTests
 	}
 }
 
+public class ServicesDebugViewsTests
+{
+	[Fact]
+	public void DebugViewsSendTheirEventsShowTheInAppPrefsAndReactToTheMainMenu()
+	{
+		Game.Fresh();
+		PlayerPrefs.SetString("INAPP1", "gold pack bought");
+		Engine.LoadScene("ExampleScene");
+		Engine.Run(1.5f);
+		Assert.Equal("gold pack bought", GameObject.Find("label1").GetComponent<UILabel>().text);
+		string log = Services.Log(() =>
+		{
+			Engine.LoadScene("UnityAnalyticsTest");
+			Engine.Run(1);
+			Engine.LoadScene("VungleTest");
+			Engine.LoadScene(SceneManager.mainMenu);
+		});
+		Assert.Contains("[analytics] UnityAnalytics.CustomEvent {name=gameOver, potions=5, coins=100, activeWeapon=Weapon_102}", log);
+		Assert.Contains("PlayAdCalled", log);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+}
+
 public class ServicesRulesTests
 {
 	[Fact]
