@@ -20,7 +20,7 @@ static class Services
 		return web;
 	}
 
-	/// <summary>A campaign JSON and its two pictures in the web folder; returns the campaign's fields as JSON text.</summary>
+	/// <summary>A campaign JSON and its two pictures in the web folder: free or paid users, a play-time condition, a banner display cap; banners in MainMenu, interstitials only at the PAUSE event.</summary>
 	public static void Campaign(string web, string id, int priority, string showFreeUsers, string showPaidUsers, string timeGameplay, int maxDisplayCountBanner)
 	{
 		string folder = Path.Combine(web, AdsHost, "inhouse");
@@ -236,6 +236,34 @@ public class ServicesRulesTests
 		Assert.NotEqual("House1", Application.loadedLevelName);
 		Engine.Run(5);
 		Assert.Equal("House1", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PaidPurchaseTurnsAdsOffSoTheLevelLoadsWithoutAskingForOne()
+	{
+		Game.Fresh();
+		Game.Start(100);
+		GeneralStatsCounter.Instance.addTotalTimePlayed(60);
+		GeneralStatsCounter.Instance.addLoadedLevelCount(1);
+		InAppController.addResources(InAppValues.InApp_3_Key);
+		Engine.Run(2);
+		AdvancedAds.debug_logs_enabled = true;
+		string log;
+		try
+		{
+			log = Services.Log(() =>
+			{
+				Services.LoadThroughLoadingController("House1");
+				Engine.Run(1);
+			});
+		}
+		finally
+		{
+			AdvancedAds.debug_logs_enabled = false;
+		}
+		Assert.False(PrefsKeysMain.getAdsEnabled());
+		Assert.Equal("House1", Application.loadedLevelName);
+		Assert.DoesNotContain("show ad method", log);
 	}
 
 	[Fact]
