@@ -21,6 +21,7 @@ public static partial class Scenes
 		RegisterCloud();
 		RegisterMenus();
 		RegisterLevels();
+		RegisterServices();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>
@@ -54,6 +55,7 @@ public static partial class Scenes
 
 		new GameObject("InfoFeedback").AddComponent<InfoFeedback>();
 		Backend();
+		Services();
 	}
 
 	/// <summary>The main menu: its controller with one object for each of its buttons and panels.</summary>
