@@ -48,6 +48,18 @@ public static class Commands
 				return true;
 			case "key":
 				float value = 1f;
+				if (words.Length > 1 && words[1].StartsWith("\""))
+				{
+					// A name with a space, such as "Axis 1", goes in quotes.
+					string quoted = line.Trim().Substring(3).Trim();
+					int end = quoted.IndexOf('"', 1);
+					if (end < 0)
+					{
+						break;
+					}
+					string after = quoted.Substring(end + 1).Trim();
+					words = after == "" ? new[] { "key", quoted.Substring(1, end - 1) } : new[] { "key", quoted.Substring(1, end - 1), after };
+				}
 				if (words.Length == 3 && !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 				{
 					break;
@@ -55,6 +67,12 @@ public static class Commands
 				Input.Hold(words[1], value);
 				Engine.Frame();
 				return true;
+			case "touch":
+				if (touch(line.Trim().Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries)))
+				{
+					return true;
+				}
+				break;
 			case "type":
 				if (words.Length < 3)
 				{
@@ -74,6 +92,68 @@ public static class Commands
 				return false;
 		}
 		Debug.LogError("Unknown command: " + line);
+		return true;
+	}
+
+	/// <summary>The touch screen's part: raises EasyTouch's gesture events (or moves the on-screen joystick) at X Y, then runs that frame.</summary>
+	static bool touch(string[] words)
+	{
+		float[] numbers = new float[words.Length - 2];
+		for (int i = 2; i < words.Length; i++)
+		{
+			if (!float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i - 2]))
+			{
+				return false;
+			}
+		}
+		if (numbers.Length < 2)
+		{
+			return false;
+		}
+		Vector2 at = new Vector2(numbers[0], numbers[1]);
+		Gesture gesture = new Gesture { position = at, startPosition = at };
+		switch (words[1])
+		{
+			case "tap":
+			case "doubletap":
+				// A finger down and up, then the tap EasyTouch makes of it.
+				EasyTouch.Raise("On_TouchStart", gesture);
+				EasyTouch.Raise("On_TouchUp", gesture);
+				EasyTouch.Raise(words[1] == "tap" ? "On_SimpleTap" : "On_DoubleTap", gesture);
+				break;
+			case "swipe":
+				if (numbers.Length != 4)
+				{
+					return false;
+				}
+				// The finger goes down, moves by DX DY over one frame, and lifts: touch and swipe events alike.
+				EasyTouch.Raise("On_TouchStart", gesture);
+				EasyTouch.Raise("On_SwipeStart", gesture);
+				Engine.Frame();
+				gesture = new Gesture { position = new Vector2(at.x + numbers[2], at.y + numbers[3]), startPosition = at, deltaPosition = new Vector2(numbers[2], numbers[3]) };
+				EasyTouch.Raise("On_TouchDown", gesture);
+				EasyTouch.Raise("On_Swipe", gesture);
+				Engine.Frame();
+				EasyTouch.Raise("On_TouchUp", gesture);
+				EasyTouch.Raise("On_SwipeEnd", gesture);
+				break;
+			case "joystick":
+				EasyJoystick joystick = Object.FindObjectOfType<EasyJoystick>();
+				if (joystick == null || joystick.receiverGameObject == null)
+				{
+					Debug.LogError("No joystick");
+					return true;
+				}
+				MovingJoystick move = new MovingJoystick { joystickValue = at };
+				joystick.receiverGameObject.SendMessage("On_JoystickMoveStart", move);
+				joystick.receiverGameObject.SendMessage("On_JoystickMove", move);
+				Engine.Frame();
+				joystick.receiverGameObject.SendMessage("On_JoystickMoveEnd", new MovingJoystick());
+				break;
+			default:
+				return false;
+		}
+		Engine.Frame();
 		return true;
 	}
 

@@ -72,6 +72,7 @@ public static partial class Scenes
 		SignInPopup(menu);
 		menu.socialPopup = SocialPopup("SocialPopup");
 		menu.rewardPopup = RewardPopup("RewardPopup");
+		MenuController(menu);
 	}
 
 	/// <summary>The persistent feedback popups: loading bar, messages, the fraud popup.</summary>

@@ -108,6 +108,7 @@ public static partial class Scenes
 		gui.socialPopup = SocialPopup("SocialPopup");
 		customization.customizationGUI = gui;
 		InAppShop(gui.inAppsPanel);
+		CustomizationController(customization);
 	}
 
 	/// <summary>An item list: a child for each item, and each item's center point a "Center" child of it.</summary>

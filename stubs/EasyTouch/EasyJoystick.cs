@@ -1,4 +1,4 @@
-// Stand-in for EasyTouch's EasyJoystick (Hedgehog Team): the on-screen joystick keeps its settings; nothing is drawn or touched.
+// Stand-in for EasyTouch's EasyJoystick (Hedgehog Team): the on-screen joystick keeps its settings; nothing is drawn; its moves (On_JoystickMove...) go by SendMessage to receiverGameObject when the start's "touch joystick" command moves it.
 using UnityEngine;
 
 public class EasyJoystick : MonoBehaviour
@@ -8,4 +8,5 @@ public class EasyJoystick : MonoBehaviour
 	public float ZoneRadius;
 	public float TouchSize;
 	public Vector2 JoystickPositionOffset;
+	public GameObject receiverGameObject;
 }

@@ -29,9 +29,19 @@ namespace UnityEngine
 			get { return Engine.LoadedScene; }
 		}
 
+		/// <summary>The setting GAME_SYSTEM_LANGUAGE (a SystemLanguage name), English when unset, Unknown when it names none.</summary>
 		public static SystemLanguage systemLanguage
 		{
-			get { return SystemLanguage.English; }
+			get
+			{
+				string name = Environment.GetEnvironmentVariable("GAME_SYSTEM_LANGUAGE");
+				SystemLanguage language;
+				if (string.IsNullOrEmpty(name))
+				{
+					return SystemLanguage.English;
+				}
+				return Enum.TryParse(name, out language) ? language : SystemLanguage.Unknown;
+			}
 		}
 
 		/// <summary>Takes effect at the end of the frame.</summary>

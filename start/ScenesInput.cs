@@ -1,0 +1,53 @@
+// The input's part of the scene table: the wireless controller in the main menu and in customization, with the labels that change font for a language other than English.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>The main menu's controller: left and right pick multiplayer or single player (each a button with its highlight tween), confirm presses the picked one; their labels change font for another language.</summary>
+	static void MenuController(MainMenuController menu)
+	{
+		WirelessControllerMainMenuBindings bindings = Controller<WirelessControllerMainMenuBindings>();
+		bindings.singleplayerButton = Button("SinglePlayerButton", menu, "goToCatCustomization");
+		bindings.singleplayerTween = bindings.singleplayerButton.gameObject.AddComponent<TweenColor>();
+		bindings.multiplayerButton = Button("MultiplayerButton", menu, "OpenMultiplayerScene");
+		bindings.multiplayerTween = bindings.multiplayerButton.gameObject.AddComponent<TweenColor>();
+		bindings.singleplayerTween.from = bindings.multiplayerTween.from = new Color(1f, 0.8f, 0f, 1f);
+		foreach (UIButton button in new[] { bindings.singleplayerButton, bindings.multiplayerButton })
+		{
+			Child(button.gameObject, "Label").AddComponent<UILabel>().gameObject.AddComponent<LocalizationFontChange>();
+		}
+	}
+
+	/// <summary>Customization's controller: the shoulder buttons cycle the five tabs, left and right step the arrows, back returns to the menu, confirm presses the cat model.</summary>
+	static void CustomizationController(CharacterCustomization customization)
+	{
+		WirelessControllerCatCustomizationBindings bindings = Controller<WirelessControllerCatCustomizationBindings>();
+		bindings.characterCustomization = customization;
+		foreach (string tab in new[] { "radioButtonChooseCharacter", "radioButtonChooseHat", "radioButtonChooseCollar", "radioButtonChooseGlasses", "radioButtonChooseShoes" })
+		{
+			bindings.tabs.Add(Button(tab, customization, tab));
+		}
+		bindings.leftArrow = Button("LeftArrow", customization, "changeItemPrevious");
+		bindings.rightArrow = Button("RightArrow", customization, "changeItemNext");
+		bindings.backwardButtons.Add(Button("BackButton", customization, "backToMenu"));
+	}
+
+	/// <summary>The object that reads the first joystick (WirelessController) with the screen's bindings.</summary>
+	static T Controller<T>() where T : WirelessControllerSimpleMenuBindings
+	{
+		GameObject controller = new GameObject("WirelessController");
+		T bindings = controller.AddComponent<T>();
+		controller.AddComponent<WirelessControllerInputReceiver>().inputBindings = bindings;
+		return bindings;
+	}
+
+	/// <summary>A button with its collider (NGUI clicks only a button with one) that calls the target's method.</summary>
+	static UIButton Button(string name, MonoBehaviour target, string method)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<Collider>();
+		UIButton button = go.AddComponent<UIButton>();
+		button.onClick.Add(new EventDelegate(target, method));
+		return button;
+	}
+}
