@@ -19,6 +19,7 @@ public static partial class Scenes
 		settings.GameMusic = Setting("GameMusic", "MusicSlider", true);
 		settings.GameQuality = Setting("GameQuality", "QualityCheckbox", false);
 		settings.GameEveryplay = Setting("GameEveryplay", "ReplaysCheckbox", false);
+		settings.GameEveryplay.gameObject.AddComponent<SettingsEveryplayTurnOff>();
 
 		GameObject email = new GameObject("EmailInput");
 		email.AddComponent<UIInput>();

@@ -285,4 +285,30 @@ public class InputTests
 		Assert.False(PlayerPrefs.HasKey("kept"));
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
+
+	[Fact]
+	public void SmallPartsDoTheirWorkWhereTheyStand()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		ConfigData.EVERYPLAY_ENABLED = false;
+		try
+		{
+			Engine.LoadScene(SceneManager.settings);
+			Engine.Frame();
+			Assert.Null(GameObject.Find("GameEveryplay"));
+		}
+		finally
+		{
+			ConfigData.EVERYPLAY_ENABLED = true;
+		}
+
+		// A rotation runs only at or above its quality level.
+		PrefsKeysMain.setQuality(0);
+		SimpleRotate rotate = new GameObject("Gem").AddComponent<SimpleRotate>();
+		rotate.gameObject.AddComponent<QualityRotationEnabler>().requiredLevelToRotate = 1;
+		Engine.Frame();
+		Assert.False(rotate.enabled);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
 }
