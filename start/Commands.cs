@@ -139,9 +139,10 @@ public static class Commands
 				break;
 			case "joystick":
 				EasyJoystick joystick = Object.FindObjectOfType<EasyJoystick>();
-				if (joystick == null || joystick.receiverGameObject == null)
+				if (joystick == null || !joystick.enabled || joystick.receiverGameObject == null)
 				{
-					Debug.LogError("No joystick");
+					// A hidden joystick takes no touch.
+					Debug.LogWarning("No joystick on screen");
 					return true;
 				}
 				MovingJoystick move = new MovingJoystick { joystickValue = at };

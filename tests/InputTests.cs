@@ -31,7 +31,10 @@ public class InputTests
 		TouchInputReceiver receiver = touch.AddComponent<TouchInputReceiver>();
 		receiver.touchBindings = touch.AddComponent<TouchBindings>();
 		receiver.touchBindings.inputController = input;
-		new GameObject("Joystick").AddComponent<EasyJoystick>().receiverGameObject = touch;
+		GameObject joystick = new GameObject("Joystick");
+		joystick.AddComponent<EasyJoystick>().receiverGameObject = touch;
+		joystick.AddComponent<JoyStickScale>();
+		joystick.AddComponent<JoyStickAlphaTween>();
 		return receiver;
 	}
 
@@ -94,6 +97,16 @@ public class InputTests
 			receiver.checkReservedAreas = false;
 			Commands.Run("touch doubletap 100 100");
 			Assert.Equal(MoveState.moveState.DoubleJump, MoveState.Instance.currentMoveState);
+
+			// The joystick is sized for the screen (1280x720 at 160 dpi is over 8 inches: a tablet's), and once faded out it takes no touch.
+			EasyJoystick joystick = GameObject.Find("Joystick").GetComponent<EasyJoystick>();
+			Assert.Equal(100f, joystick.ZoneRadius);
+			joystick.GetComponent<JoyStickAlphaTween>().fade(false);
+			joystick.GetComponent<JoyStickAlphaTween>().fade(true);
+			Engine.Run(1.1f);
+			Vector3 before = At(input);
+			Commands.Run("touch joystick 0 1");
+			Assert.Equal(before, At(input));
 		}
 		finally
 		{
