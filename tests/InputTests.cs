@@ -292,6 +292,21 @@ public class InputTests
 		Assert.Equal(2, writer.writeSingletonLabel.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
 		Assert.StartsWith("a;", writer.writeSingletonLabel);
 
+		ReadDemo demo = new GameObject("ReadDemo").AddComponent<ReadDemo>();
+		demo.csv = new TextAsset { text = "a,b\nc,d\n" };
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Engine.Frame();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Equal("a | b\nc | d\n", log.ToString().Replace("\r", ""));
+
 		PlayerPrefs.SetInt("kept", 1);
 		tools.AddComponent<PrefsDeleter>();
 		Engine.Frame();
