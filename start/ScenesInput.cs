@@ -1,4 +1,5 @@
 // The input's part of the scene table: the wireless controller in the main menu and in customization, with the labels that change font for a language other than English.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
@@ -18,7 +19,7 @@ public static partial class Scenes
 		}
 	}
 
-	/// <summary>Customization's controller: the shoulder buttons cycle the five tabs, left and right step the arrows, back returns to the menu, confirm presses the cat model.</summary>
+	/// <summary>Customization's controller: the shoulder buttons cycle the five tabs, left and right step the arrows, back returns to the menu, confirm presses the cat model, or the buy popup's yes when it shows.</summary>
 	static void CustomizationController(CharacterCustomization customization)
 	{
 		WirelessControllerCatCustomizationBindings bindings = Controller<WirelessControllerCatCustomizationBindings>();
@@ -30,6 +31,10 @@ public static partial class Scenes
 		bindings.leftArrow = Button("LeftArrow", customization, "changeItemPrevious");
 		bindings.rightArrow = Button("RightArrow", customization, "changeItemNext");
 		bindings.backwardButtons.Add(Button("BackButton", customization, "backToMenu"));
+		customization.customizationGUI.wouldYouLikeToBuyPopup.Fade = true;
+		WirelessControllerGUIGameplayButtons popup = customization.customizationGUI.wouldYouLikeToBuyPopup.gameObject.AddComponent<WirelessControllerGUIGameplayButtons>();
+		popup.forwardButtons = new List<UIButton> { Button("BuyCatYes", customization, "BuyCatYesPressed") };
+		popup.forwardButtons[0].transform.parent = popup.transform.GetChild(0);
 	}
 
 	/// <summary>The object that reads the first joystick (WirelessController) with the screen's bindings.</summary>

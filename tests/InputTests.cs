@@ -142,6 +142,16 @@ public class InputTests
 		Commands.Run("key \"Axis 1\" 1");
 		Assert.NotEqual(shown, gui.displayName.text);
 
+		// Confirm presses the cat model, which asks to buy; confirm again presses the popup's yes.
+		GameObject popup = gui.wouldYouLikeToBuyPopup.transform.GetChild(0).gameObject;
+		Assert.False(popup.activeInHierarchy);
+		Commands.Run("key Joystick1Button0");
+		Engine.Run(1);
+		Assert.True(popup.activeInHierarchy);
+		Commands.Run("key Joystick1Button0");
+		Engine.Run(1);
+		Assert.False(popup.activeInHierarchy);
+
 		Commands.Run("key Joystick1Button3");
 		Engine.Frame();
 		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
