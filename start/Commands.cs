@@ -98,6 +98,10 @@ public static class Commands
 	/// <summary>The touch screen's part: raises EasyTouch's gesture events (or moves the on-screen joystick) at X Y, then runs that frame.</summary>
 	static bool touch(string[] words)
 	{
+		if (words.Length < 4)
+		{
+			return false;
+		}
 		float[] numbers = new float[words.Length - 2];
 		for (int i = 2; i < words.Length; i++)
 		{
@@ -105,10 +109,6 @@ public static class Commands
 			{
 				return false;
 			}
-		}
-		if (numbers.Length < 2)
-		{
-			return false;
 		}
 		Vector2 at = new Vector2(numbers[0], numbers[1]);
 		Gesture gesture = new Gesture { position = at, startPosition = at };
