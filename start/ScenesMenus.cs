@@ -19,6 +19,7 @@ public static partial class Scenes
 		settings.GameMusic = Setting("GameMusic", "MusicSlider", true);
 		settings.GameQuality = Setting("GameQuality", "QualityCheckbox", false);
 		settings.GameEveryplay = Setting("GameEveryplay", "ReplaysCheckbox", false);
+		settings.GameEveryplay.gameObject.AddComponent<SettingsEveryplayTurnOff>();
 
 		GameObject email = new GameObject("EmailInput");
 		email.AddComponent<UIInput>();
@@ -108,6 +109,7 @@ public static partial class Scenes
 		gui.socialPopup = SocialPopup("SocialPopup");
 		customization.customizationGUI = gui;
 		InAppShop(gui.inAppsPanel);
+		CustomizationController(customization);
 	}
 
 	/// <summary>An item list: a child for each item, and each item's center point a "Center" child of it.</summary>
