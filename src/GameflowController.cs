@@ -305,7 +305,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 			} else if(tcData.previousStarsReceived == 3) {
 			 	int lastNewStarsAchieved = PrefsKeys.getLevelKeyInt(Levels.Instance.getActiveLevel(), PrefsKeys.LevelKey.LastNewStarsAchieved);
 				tcStarsToNewStar = PrefsKeys.getLevelKeyInt(Levels.Instance.getActiveLevel(), PrefsKeys.LevelKey.TotalTimeChallengeFinished) - lastNewStarsAchieved;
-				AnalyticsController.reportStarsAttempt(levelNameString, 2, tcStarsToNewStar, false);
+				AnalyticsController.reportStarsAttempt(levelNameString, 3, tcStarsToNewStar, false);
 			}
 			
 			// Stars are only ever raised, never lowered, so a weaker run keeps the best result.

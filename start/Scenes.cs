@@ -39,7 +39,7 @@ public static partial class Scenes
 		levels.firstLevelParams = house;
 		levels.levels = new List<LevelData>
 		{
-			Level("House", "House1", house, true, new RewardData { type = RewardData.RewardType.Level, pointsToUnlock = 1000, levelParams = garden }),
+			Level("House", "House1", house, true, new RewardData { type = RewardData.RewardType.Level, pointsToUnlock = 100, levelParams = garden }),
 			Level("Garden", "Garden1", garden, false, new RewardData { type = RewardData.RewardType.Level, pointsToUnlock = 2000, levelParams = map }),
 			Level("Map", "Map1", map, false, new RewardData { type = RewardData.RewardType.Money, starsToUnlock = 3, gold = 500 }),
 		};
@@ -126,9 +126,9 @@ public static partial class Scenes
 			levelPrefs = new LevelPrefs(),
 			unlockedByDefault = unlockedByDefault,
 			gems = 6,
-			pointsOneStar = 500,
-			pointsTwoStar = 1500,
-			pointsThreeStar = 3000,
+			pointsOneStar = 50,
+			pointsTwoStar = 100,
+			pointsThreeStar = 150,
 			gemsOneStar = 1,
 			gemsTwoStar = 2,
 			gemsThreeStar = 3,

@@ -79,6 +79,7 @@ public static partial class Scenes
 		Widgets(popups.infoPopup.elements, popups.infoPopup.transform);
 		popups.PopupBackground = Panel("PopupBackground", popups.transform);
 		popups.guiBindings = new GameObject("GuiBindings").AddComponent<GuiBindings>();
+		Challenge(flow, popups);
 		popups.guiBindings.gameObject.AddComponent<KeyboardInputReceiver>();
 		UIButton unlock = new GameObject("UnlockButton").AddComponent<UIButton>();
 		EventDelegate unlockPressed = new EventDelegate(popups.guiBindings, "unlockLevelPressed");
