@@ -139,6 +139,8 @@ public class BrainCloudStats : BrainCloudDataReceiver {
         BraincloudPrefsManager.readMissionSettingsFromPrefs();
         readMissionSettings();
 
+        readDailyBonusSettings();
+
         readLevelsSettingsIfPossible();
 
         if (CloudPrefsManager.Instance != null)

@@ -72,6 +72,7 @@ public class MissionController : MonoBehaviour {
 	
 	void Awake () {
 		MissionConfigData.MISSIONS_ENABLED = false;
+		BraincloudPrefsManager.readMissionSettingsFromPrefs();
 
 		MissionSingleton.Instance.Initialize();
 		Instance.Initialize();

@@ -22,6 +22,7 @@ public static partial class Scenes
 		RegisterMenus();
 		RegisterLevels();
 		RegisterServices();
+		RegisterMeta();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>
@@ -56,6 +57,7 @@ public static partial class Scenes
 		new GameObject("InfoFeedback").AddComponent<InfoFeedback>();
 		Backend();
 		Services();
+		Meta();
 	}
 
 	/// <summary>The main menu: its controller with one object for each of its buttons and panels.</summary>
@@ -75,6 +77,7 @@ public static partial class Scenes
 		SignInPopup(menu);
 		menu.socialPopup = SocialPopup("SocialPopup");
 		menu.rewardPopup = RewardPopup("RewardPopup");
+		MetaMenu();
 	}
 
 	/// <summary>The persistent feedback popups: loading bar, messages, the fraud popup.</summary>

@@ -150,6 +150,7 @@ public static partial class Scenes
 		hat.useTrigger = true;
 		hat.destroyOnCollision = true;
 		hat.triggerMask = 1 << PlayerLayer;
+		MetaLevel();
 		new GameObject("Pot").AddComponent<CallPotInteractionController>().potInteractionController = new GameObject("PotInteraction").AddComponent<PotInteractionController>();
 	}
 

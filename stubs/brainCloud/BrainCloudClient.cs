@@ -30,6 +30,7 @@ namespace BrainCloud
 		BrainCloudGlobalApp globalAppService;
 		BrainCloudS3Handling s3HandlingService;
 		BrainCloudProduct productService;
+		BrainCloudTime timeService;
 
 		public BrainCloudClient()
 		{
@@ -38,6 +39,7 @@ namespace BrainCloud
 			globalAppService = new BrainCloudGlobalApp(this);
 			s3HandlingService = new BrainCloudS3Handling(this);
 			productService = new BrainCloudProduct(this);
+			timeService = new BrainCloudTime(this);
 		}
 
 		public static BrainCloudClient Get()
@@ -53,6 +55,7 @@ namespace BrainCloud
 		public BrainCloudPlayerState PlayerStateService { get { return playerStateService; } }
 		public BrainCloudGlobalApp GlobalAppService { get { return globalAppService; } }
 		public BrainCloudS3Handling S3HandlingService { get { return s3HandlingService; } }
+		public BrainCloudTime TimeService { get { return timeService; } }
 
 		public BrainCloudProduct GetProductService()
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the brainCloud client SDK's services (authentication, identity, player state, statistics, entities, global properties, files, products): each reads and writes the profiles in braincloud.json.
+// Stand-in for the brainCloud client SDK's services (authentication, identity, player state, statistics, entities, global properties, server time, files, products): each reads and writes the profiles in braincloud.json.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -282,6 +282,27 @@ namespace BrainCloud
 			client.Send("GlobalApp.ReadProperties", true, success, failure, null, profile =>
 			{
 				return BrainCloudClient.ObjectIn(client.data, "globalProperties").DeepClone();
+			});
+		}
+	}
+
+	public class BrainCloudTime
+	{
+		BrainCloudClient client;
+
+		public BrainCloudTime(BrainCloudClient client)
+		{
+			this.client = client;
+		}
+
+		static readonly long startTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+		// data is {server_time: milliseconds since 1970 UTC}: this machine's clock at the start, run on with the simulated time.
+		public void ReadServerTime(SuccessCallback success, FailureCallback failure, object cbObject)
+		{
+			client.Send("Time.ReadServerTime", true, success, failure, cbObject, profile =>
+			{
+				return new JsonObject { ["server_time"] = startTime + (long)(Time.realtimeSinceStartup * 1000f) };
 			});
 		}
 	}
