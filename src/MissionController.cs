@@ -394,7 +394,7 @@ public class MissionController : MonoBehaviour {
 				int pointsInCurrentRun = 0;
 				// While the mission's level is being played in single player, the live score
 				// counts too, so the mission can complete mid-run before a record is saved.
-				if(!GameState.MultiplayerMode && Levels.Instance.isLevelActive && Levels.Instance.getActiveLevel() == mission.requiredLevels[0]){
+				if(!GameState.MultiplayerMode && Levels.Instance.isLevelActive && Levels.Instance.getActiveLevel().makeString() == mission.requiredLevels[0].makeString()){
 					pointsInCurrentRun = PointController.Instance.Points;
 				}
 				mission.progress = Mathf.Max(PrefsKeys.getLevelKeyInt(mission.requiredLevels[0], PrefsKeys.LevelKey.Record),pointsInCurrentRun);

@@ -106,4 +106,125 @@ public class MetaTests : IDisposable
 		Assert.True(PrefsKeysDailyBonus.getDailyBonusCollected());
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
+
+	// Job 3: achievements.
+
+	[Fact]
+	public void BuyingACharacterUnlocksTheOwnedDogsAchievementOnce()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		Send("MainMenuController", "goToCatCustomization");
+		Engine.Run(1);
+		PrefsKeysMain.setGold(1000);
+		Send("CharacterCustomization", "radioButtonChooseCharacter");
+		Send("CharacterCustomization", "changeItemNext");
+		string log = Log(() => Send("CharacterCustomization", "buyCurrentItem"));
+		Assert.Single(log.Split('\n'), line => line.Contains("[achievements] UnlockAchievement achievement_DogsOwned1"));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	// Job 4: local notifications.
+
+	[Fact]
+	public void PauseSchedulesTheFirstNotificationAndResumeCancelsIt()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		string paused = Log(() => Engine.SendToAll("OnApplicationPause", true));
+		Assert.Contains("Dog Simulator 2015: Hey! Come back now! (in 3600 s)", paused);
+		Assert.Equal(3600, PlayerPrefs.GetInt(PrefsKeysNotification.last_notification_delay_key));
+		Assert.True(PlayerPrefs.HasKey(PrefsKeysNotification.last_pause_timestamp_key));
+		string resumed = Log(() => Engine.SendToAll("OnApplicationPause", false));
+		Assert.Contains("[notifications] cancelled all (1)", resumed);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	// The rules the jobs rest on.
+
+	static Mission NewMission(string id, string exclusiveID, int tier)
+	{
+		return new Mission { ID = id, nr = 1, exclusiveID = exclusiveID, tier = tier, requiredItems = new List<string>(), requiredLevels = new List<LevelParams>() };
+	}
+
+	[Fact]
+	public void NextMissionIsTheLowestTierWhoseIdsNoActiveMissionShares()
+	{
+		Game.Fresh();
+		Mission active = NewMission("gold", "pickup", 0);
+		active.state = Mission.State.Active;
+		Mission sameExclusive = NewMission("coins", "pickup", 0);
+		Mission excludesActive = NewMission("gems", "gold", 1);
+		Mission later = NewMission("combo", "combo", 2);
+		Mission first = NewMission("hat", "buy", 1);
+		MissionSingleton.Instance.missionsStack = new List<Mission> { active, sameExclusive, excludesActive, later, first };
+		Mission next;
+		Assert.True(MissionSingleton.Instance.getNextMission(new List<Mission> { active }, out next));
+		Assert.Same(first, next);
+		Assert.True(MissionSingleton.Instance.getNextMission(new List<Mission> { active, first, later }, out next));
+		Assert.Same(sameExclusive, next);
+		Assert.Equal(new[] { sameExclusive }, MissionSingleton.Instance.getTier0Missions());
+	}
+
+	[Fact]
+	public void MissionProgressCountsFromTheValueAtActivation()
+	{
+		Game.Fresh();
+		Engine.LoadScene(SceneManager.secondSplashScreen);
+		MissionController.Instance.missionsEnabled = true;
+		Mission combos = NewMission("combo", "combo", 1);
+		combos.type = Mission.Type.Combos;
+		combos.state = Mission.State.Active;
+		combos.requiredValue = 20;
+		PrefsKeysCombo.setTotalCombosCompleted(40);
+		MissionController.Instance.setActivatedMissionParams(combos);
+		PrefsKeysCombo.setTotalCombosCompleted(55);
+		MissionController.Instance.checkMissionProgress(combos);
+		Assert.Equal(15, PrefsKeysMissions.getProgress("combo1"));
+		Assert.Equal(Mission.State.Active, combos.state);
+		PrefsKeysCombo.setTotalCombosCompleted(60);
+		MissionController.Instance.checkMissionProgress(combos);
+		Assert.Equal(Mission.State.Completed, PrefsKeysMissions.getState("combo1"));
+	}
+
+	[Fact]
+	public void OneRunScoreMissionCountsTheLiveScoreInItsLevel()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		PlayHouse(10);
+		MissionController.Instance.missionsEnabled = true;
+		Mission record = NewMission("record", "score", 1);
+		record.type = Mission.Type.ScoreOneRun;
+		record.condition = Mission.Condition.Level;
+		record.requiredLevels.Add(LevelParams.getLevelParamsFromString("House_1_1"));
+		record.requiredValue = 100;
+		record.state = Mission.State.Active;
+		PointController.Instance.Points = 150;
+		MissionController.Instance.checkMissionProgress(record);
+		Assert.Equal(150, record.progress);
+		Assert.Equal(Mission.State.Completed, record.state);
+	}
+
+	[Fact]
+	public void DailyBonusGivesGrowingGoldForFourDaysThenGems()
+	{
+		Assert.Equal(250, DailyBonusController.getRewardForDailyBonus(1).value);
+		Assert.Equal(1000, DailyBonusController.getRewardForDailyBonus(4).value);
+		Assert.True(DailyBonusController.getRewardForDailyBonus(4).gold);
+		Assert.False(DailyBonusController.getRewardForDailyBonus(5).gold);
+		Assert.Equal(3, DailyBonusController.getRewardForDailyBonus(5).value);
+		Assert.Equal(0, DailyBonusController.getRewardForDailyBonus(6).value);
+	}
+
+	[Fact]
+	public void EachNotificationShownMovesThePauseOneStepUpTheLadder()
+	{
+		Game.Fresh();
+		Game.Start(10);
+		PlayerPrefs.SetInt(PrefsKeysNotification.notification_show_count_v100_key, 2);
+		string paused = Log(() => Engine.SendToAll("OnApplicationPause", true));
+		Assert.Contains("(in 258800 s)", paused);
+		Assert.Equal(258800, PlayerPrefs.GetInt(PrefsKeysNotification.last_notification_delay_key));
+	}
 }
