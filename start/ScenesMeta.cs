@@ -51,7 +51,7 @@ public static partial class Scenes
 		new GameObject("DailyBonusSpawner").AddComponent<DailyBonusSpawner>().dailyReward = Resources.Load("DailyBonusCollectible");
 	}
 
-	/// <summary>The missions panel with three rows, its HUD button, badge and counter, and the reward that flies to the gems.</summary>
+	/// <summary>The missions panel with three rows, its HUD button, badge and counter, the reward that flies to the gems, and the first mission's tutorial.</summary>
 	static GameObject MissionGUI()
 	{
 		MissionGUIController gui = new GameObject("MissionGUI").AddComponent<MissionGUIController>();
@@ -77,6 +77,9 @@ public static partial class Scenes
 		gui.hud = Child(gui.gameObject, "MissionHUD").AddComponent<MissionHUDController>();
 		Widgets(gui, gui.panel.transform);
 		Widgets(gui.hud, gui.hud.transform);
+		MissionTutorial tutorial = Child(gui.gameObject, "MissionTutorial").AddComponent<MissionTutorial>();
+		tutorial.tutorialGUI = new MissionTutorial.MissionTutorialGUI();
+		Widgets(tutorial.tutorialGUI, tutorial.transform);
 		return gui.gameObject;
 	}
 }
