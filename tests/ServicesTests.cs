@@ -118,7 +118,7 @@ public class ServicesTests
 		{
 			log = Services.Log(() =>
 			{
-				Services.LoadThroughLoadingController("House1");
+				Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 1, 1), true, false);
 				Engine.Run(1);
 			});
 		}
@@ -139,9 +139,7 @@ public class ServicesTests
 		string web = Services.Web();
 		Services.Campaign(web, "cat2", 1, "1", "0", "", 0);
 		Services.Backend(dir, "cat2");
-		Game.Start(10);
-		Services.SignInAndReadBackend();
-		Engine.Run(8);
+		Game.Start(40);
 		Assert.True(File.Exists(Path.Combine(dir, "cat2_banner.png")));
 		Assert.True(InHouseAdController.Instance.isDisplayingBanner);
 		Assert.Equal(1, PrefsKeysInHouseAds.getAdDisplayedCnt("cat2", false));
