@@ -46,9 +46,7 @@ public class AssetBundleAnalytics : MonoBehaviour {
 			return;
 
 		int time = Mathf.RoundToInt(timeInSeconds);
-		// This uses the same key as the finish counter, so an error's "First" hits go out only if
-		// no finish or error was counted before for this bundle.
-		if (PrefsKeysAnalytics.addEventsReported("AssetBundleDownloadFinished" + bundleName, 1) == 1) {
+		if (PrefsKeysAnalytics.addEventsReported("AssetBundleDownloadError" + bundleName, 1) == 1) {
 			AnalyticsController.SendEventHitToGoogleAnalytics("AssetBundles",
 				"BundleDownloadErrorFirst",
 				bundleName,

@@ -171,6 +171,19 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void BundleErrorDoesNotCountAsTheFirstFinish()
+	{
+		Game.Fresh();
+		string log = Services.Log(() =>
+		{
+			AssetBundleAnalytics.reportBundleDownloadError("FirstBundle", 1f, "404 Not Found");
+			AssetBundleAnalytics.reportBundleDownloadFinished("FirstBundle", 2f);
+		});
+		Assert.Contains("action=BundleDownloadErrorFirst, label=FirstBundle", log);
+		Assert.Contains("action=BundleDownloadFinishedFirst, label=FirstBundle", log);
+	}
+
+	[Fact]
 	public void BootSendsAnalyticsAndTheFirstSceneEventOnlyInTheFirstRun()
 	{
 		Game.Fresh();
