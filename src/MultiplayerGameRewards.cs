@@ -44,9 +44,9 @@ public class MultiplayerGameRewards : MonoBehaviour {
 			if (place == 1) {
 				// Head-to-head split: for 2 players the winner gets 0.7*100*2=140 and the other
 				// player 60.
-				reward.gold = int.Parse((huRewards[0] * goldPerPlayer * playerCnt).ToString ());
+				reward.gold = (int)(huRewards[0] * goldPerPlayer * playerCnt);
 			} else {
-				reward.gold = int.Parse((huRewards[1] * goldPerPlayer * playerCnt).ToString ());
+				reward.gold = (int)(huRewards[1] * goldPerPlayer * playerCnt);
 			}
 		} else {
 			reward.gold = (int)(rewards [place - 1] * goldPerPlayer * playerCnt);

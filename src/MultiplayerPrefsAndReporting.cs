@@ -271,14 +271,12 @@ public static class MultiplayerPrefsAndReporting
 	}
 
 	/// <summary>
-	/// Returns the tier's text as an integer. TryParse writes 0 into result when the text is not an
-	/// integer, so the caller then gets 0, not 2.
+	/// Returns the tier's number.
 	/// </summary>
 	private static int getTier()
 	{
 		Tier tierForPlayer = PlayerTierManager.getTierForPlayer();
-		int result = 2;
-		int.TryParse(tierForPlayer.ToString(), out result);
+		int result = (int)tierForPlayer;
 		return result;
 	}
 

@@ -22,6 +22,7 @@ public static partial class Scenes
 		RegisterMenus();
 		RegisterLevels();
 		RegisterServices();
+		RegisterMultiplayer();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>

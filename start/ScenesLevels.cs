@@ -151,6 +151,7 @@ public static partial class Scenes
 		hat.destroyOnCollision = true;
 		hat.triggerMask = 1 << PlayerLayer;
 		new GameObject("Pot").AddComponent<CallPotInteractionController>().potInteractionController = new GameObject("PotInteraction").AddComponent<PotInteractionController>();
+		if (GameState.MultiplayerMode) Match(flow);
 	}
 
 	/// <summary>A pickup or trigger standing in the level, with its collider.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for PUN's PhotonNetwork: one process is the server; rooms live in memory, answers and callbacks come on the next frame, simulated peers (PHOTON_PEERS) join created rooms and say nothing.
+// Stand-in for PUN's PhotonNetwork: one process is the server; rooms live in memory, answers and callbacks come on the next frame, simulated peers (PHOTON_PEERS) join created rooms, spawn what the local game spawns through Instantiate, and say nothing else.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,6 +18,8 @@ public static class PhotonNetwork
 	static Room currentRoom;
 	static CloudRegionCode region = CloudRegionCode.none;
 	static PhotonHandler handler;
+	// The prefabs the local game instantiated in this room: a simulated peer's own game spawns the same for its player.
+	static readonly List<string> instantiated = new List<string>();
 
 	// Incoming answers and events, held while the message queue is paused. Each carries the
 	// session it belongs to; a disconnect starts a new session and drops what is still pending.
@@ -246,6 +248,31 @@ public static class PhotonNetwork
 		return true;
 	}
 
+	// Spawns a prefab from Resources owned by the local player, and the same for each peer in the room.
+	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group)
+	{
+		Debug.Log("[photon] Instantiate " + prefabName);
+		instantiated.Add(prefabName);
+		foreach (PhotonPlayer p in currentRoom.players.ToArray())
+		{
+			if (!p.isLocal)
+			{
+				Spawn(prefabName, position, rotation, p.ID);
+			}
+		}
+		return Spawn(prefabName, position, rotation, localPlayer.ID);
+	}
+
+	static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, int ownerId)
+	{
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefabName), position, rotation);
+		foreach (PhotonView view in go.GetComponentsInChildren<PhotonView>())
+		{
+			view.ownerId = ownerId;
+		}
+		return go;
+	}
+
 	// Destroys the objects whose PhotonView that player owns.
 	public static void DestroyPlayerObjects(PhotonPlayer targetPlayer)
 	{
@@ -366,6 +393,7 @@ public static class PhotonNetwork
 			}
 		}
 		currentRoom = null;
+		instantiated.Clear();
 	}
 
 	static void PeerJoins(Room target)
@@ -383,6 +411,10 @@ public static class PhotonNetwork
 		target.players.Add(joined);
 		Debug.Log("[photon] simulated player " + joined.ID + " joined " + target.name);
 		Send("OnPhotonPlayerConnected", joined);
+		foreach (string prefabName in instantiated.ToArray())
+		{
+			Spawn(prefabName, Vector3.zero, Quaternion.identity, joined.ID);
+		}
 	}
 
 	static Room FindRoom(string roomName)
