@@ -50,17 +50,15 @@ public class NetworkAnimationManager : AnimationManager {
     [PunRPC]
     public override void playJumpEndAnimation()
     {
-        // Receivers get this call through RPC, but the local body plays the base jump animation,
-        // not a separate jump-end one.
         if (photonView.isMine)
             photonView.RPC("playJumpEndAnimation", PhotonTargets.Others);
-        base.playJumpAnimation();
+        base.playJumpEndAnimation();
     }
 
     [PunRPC]
     public override void playJumpFlyingAnimation()
     {
-        // Like jump end, this sends its own RPC name while playing the base jump animation
+        // This sends its own RPC name while playing the base jump animation
         // locally.
         if (photonView.isMine)
             photonView.RPC("playJumpFlyingAnimation", PhotonTargets.Others);

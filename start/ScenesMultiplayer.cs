@@ -14,6 +14,20 @@ public static partial class Scenes
 			cat.AddComponent<PhotonView>();
 			cat.AddComponent<NetworkPlayer>().crown = Child(cat, "Crown");
 			Child(cat, "Nickname");
+			Renderer body = Child(cat, "Body").AddComponent<SkinnedMeshRenderer>();
+			cat.GetComponent<CharacterStats>().characterRenderer = body;
+			cat.AddComponent<NetworkCatMaterial>().renderer = body;
+			WalkAnimations clips = cat.AddComponent<WalkAnimations>();
+			clips.idle = "idle";
+			clips.walk = "walk";
+			clips.run = "run";
+			clips.jump = "jump";
+			Animation animation = Child(cat, "Model").AddComponent<Animation>();
+			foreach (string clip in new[] { clips.idle, clips.walk, clips.run, clips.jump })
+			{
+				animation.AddClip(new AnimationClip(), clip);
+			}
+			cat.AddComponent<NetworkAnimationManager>();
 			return cat;
 		});
 		Engine.AddPrefab("SummaryEntry", () =>
@@ -65,8 +79,8 @@ public static partial class Scenes
 	/// <summary>
 	/// A level scene in multiplayer mode is the match: the single-player flow stays off; the multiplayer gameflow, the
 	/// scene initializer (props made networked, the player spawned through Photon) and the room's connection handler; the
-	/// round's state machine with its controller, handler, timer, player lock and summary under the player list; the
-	/// reset with its spawn points.
+	/// round's state machine with its controller, handler, timer, player lock and summary under the player list, and the
+	/// skins; the reset with its spawn points.
 	/// </summary>
 	static void Match(GameflowController flow)
 	{
@@ -78,6 +92,11 @@ public static partial class Scenes
 		GameObject state = new GameObject("NetworkGameState");
 		state.AddComponent<NetworkPlayerList>();
 		state.AddComponent<PhotonView>();
+		NetworkCatMaterialManager skins = state.AddComponent<NetworkCatMaterialManager>();
+		foreach (string skin in new[] { "Tabby", "Ginger", "Black" })
+		{
+			skins.CatMaterials.Add(new Material { name = skin });
+		}
 		state.AddComponent<NetworkGameStateMachine>();
 		state.AddComponent<NetworkTimer>();
 		state.AddComponent<PlayerLock>();

@@ -207,6 +207,29 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void ThePlayerGetsAnUnusedSkinAndLandsBackInIdle()
+	{
+		ToMatch(0);
+		GameObject player = GameObject.Find("Player");
+		NetworkCatMaterialManager skins = UnityEngine.Object.FindObjectOfType<NetworkCatMaterialManager>();
+		NetworkCatMaterial skin = player.GetComponent<NetworkCatMaterial>();
+		Assert.InRange(skin.MaterialID, 0, skins.CatMaterials.Count - 1);
+		Assert.Same(skins.CatMaterials[skin.MaterialID], player.GetComponent<CharacterStats>().characterRenderer.material);
+		NetworkCatMaterial other = new GameObject("Other").AddComponent<NetworkCatMaterial>();
+		other.renderer = other.gameObject.AddComponent<Renderer>();
+		Engine.Frame();
+		Assert.NotEqual(skin.MaterialID, other.MaterialID);
+
+		Animation animation = player.GetComponentInChildren<Animation>();
+		FieldInfo playing = typeof(Animation).GetField("playing", BindingFlags.Instance | BindingFlags.NonPublic);
+		Input.Hold("Jump", 1f);
+		Engine.Frame();
+		Assert.Equal("jump", playing.GetValue(animation));
+		Engine.Run(3);
+		Assert.Equal("idle", playing.GetValue(animation));
+	}
+
+	[Fact]
 	public void SwitchingRegionReconnectsThereAndADropRetries()
 	{
 		ToSelection(0);
