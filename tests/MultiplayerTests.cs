@@ -248,6 +248,22 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void TheDebugToolGivesPropsAViewAndKeepsOnePointsOfAPair()
+	{
+		Fresh(0);
+		GameObject lone = new GameObject("Lone");
+		lone.AddComponent<Points>();
+		GameObject pair = new GameObject("Pair");
+		pair.AddComponent<PhotonView>();
+		pair.AddComponent<Points>();
+		pair.AddComponent<PointsOnCollision>();
+		new GameObject("Tool").AddComponent<TestAddPhotonView>().RUN = true;
+		Engine.Frame();
+		Assert.NotNull(lone.GetComponent<PhotonView>());
+		Assert.IsType<PointsOnCollision>(Assert.Single(pair.GetComponents<Points>()));
+	}
+
+	[Fact]
 	public void RewardsShareThePoolByPlaceAndPlayerCount()
 	{
 		Assert.Equal(140, MultiplayerGameRewards.getRewardForPlace(1, 2, 0, 0, false).gold);
