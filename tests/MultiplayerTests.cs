@@ -52,6 +52,17 @@ public class MultiplayerTests
 		Engine.Run(8);
 	}
 
+	/// <summary>Quick play with one simulated peer, until the round's countdown begins.</summary>
+	static void ToCountdown()
+	{
+		ToSelection(1);
+		GameObject.Find("RoomConnectionController").SendMessage("TryToConnect");
+		for (int i = 0; i < 300 && (UnityEngine.Object.FindObjectOfType<NetworkGameStateMachine>() == null || State != NetworkGameState.Countdown); i++)
+		{
+			Engine.Frame();
+		}
+	}
+
 	static NetworkGameState State
 	{
 		get { return UnityEngine.Object.FindObjectOfType<NetworkGameStateMachine>().CurrentState; }
@@ -143,12 +154,7 @@ public class MultiplayerTests
 	[Fact]
 	public void ARoundWithTwoPlayersRunsToTheSummaryAndPaysTheWinner()
 	{
-		ToSelection(1);
-		GameObject.Find("RoomConnectionController").SendMessage("TryToConnect");
-		for (int i = 0; i < 300 && (UnityEngine.Object.FindObjectOfType<NetworkGameStateMachine>() == null || State != NetworkGameState.Countdown); i++)
-		{
-			Engine.Frame();
-		}
+		ToCountdown();
 		Assert.Equal(2, UnityEngine.Object.FindObjectOfType<NetworkPlayerList>().NumPlayers);
 		Assert.Equal(NetworkGameState.Countdown, State);
 		Engine.Run(3);
@@ -179,6 +185,20 @@ public class MultiplayerTests
 	{
 		ToMatch(0);
 		Engine.Run(10);
+		Assert.Equal(NetworkGameState.Freerun, State);
+		Assert.True(MoveState.Instance.isMoving);
+	}
+
+	[Fact]
+	public void ACountdownFallsBackToFreerunWhenAPlayerLeaves()
+	{
+		ToCountdown();
+		NetworkPlayerList list = UnityEngine.Object.FindObjectOfType<NetworkPlayerList>();
+		NetworkPlayer peer = list.players.Find(p => p != NetworkPlayer.MyInstance);
+		GameObject.Find("NetworkGameState").SendMessage("OnPhotonPlayerDisconnected", peer.photonView.owner);
+		Assert.Equal(1, list.NumPlayers);
+		Assert.Equal(NetworkGameState.Freerun, State);
+		Engine.Run(5);
 		Assert.Equal(NetworkGameState.Freerun, State);
 		Assert.True(MoveState.Instance.isMoving);
 	}
