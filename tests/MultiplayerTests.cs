@@ -68,11 +68,11 @@ public class MultiplayerTests
 		get { return UnityEngine.Object.FindObjectOfType<NetworkGameStateMachine>().CurrentState; }
 	}
 
+	/// <summary>The message a dialog of the selection scene shows, or null while its panel is closed.</summary>
 	static string Dialog(string name)
 	{
-		ConnectionDialog connection = UnityEngine.Object.FindObjectOfType<ConnectionDialog>();
-		return name == "ConnectionDialog" ? (connection.panel.activeSelf ? connection.messageLabel.text : null)
-			: (UnityEngine.Object.FindObjectOfType<ReconnectDialog>().panel.activeSelf ? UnityEngine.Object.FindObjectOfType<ReconnectDialog>().messageLabel.text : null);
+		GameObject panel = GameObject.Find(name + "/Panel");
+		return panel != null && panel.activeSelf ? panel.transform.Find("Message").GetComponent<UILabel>().text : null;
 	}
 
 	[Fact]
