@@ -135,6 +135,18 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void ALostConnectionInTheMatchGoesBackToTheSelectionWithTheMessage()
+	{
+		ToMatch(0);
+		PhotonNetwork.Disconnect();
+		Engine.Run(1);
+		Assert.Equal(SceneManager.multiplayerGameSelect, Application.loadedLevelName);
+		Engine.Run(1);
+		Assert.Equal("disconnected from server", Dialog("ConnectionDialog"));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
 	public void PausingTheMatchLeavesItAndOffersToRejoin()
 	{
 		ToMatch(0);
