@@ -23,6 +23,7 @@ public static partial class Scenes
 		RegisterLevels();
 		RegisterServices();
 		RegisterMeta();
+		RegisterMultiplayer();
 	}
 
 	/// <summary>The boot: prefs initializers, and the level, character and item lists that live on from here.</summary>

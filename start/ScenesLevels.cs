@@ -153,6 +153,7 @@ public static partial class Scenes
 		hat.triggerMask = 1 << PlayerLayer;
 		MetaLevel();
 		new GameObject("Pot").AddComponent<CallPotInteractionController>().potInteractionController = new GameObject("PotInteraction").AddComponent<PotInteractionController>();
+		if (GameState.MultiplayerMode) Match(flow);
 	}
 
 	/// <summary>A pickup or trigger standing in the level, with its collider.</summary>
