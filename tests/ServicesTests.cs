@@ -227,7 +227,7 @@ public class ServicesDebugViewsTests
 			Engine.LoadScene("UnityAnalyticsTest");
 			Engine.Run(1);
 			Engine.LoadScene("VungleTest");
-			Engine.LoadScene(SceneManager.mainMenu);
+			Game.Start(10);
 		});
 		Assert.Contains("[analytics] UnityAnalytics.CustomEvent {name=gameOver, potions=5, coins=100, activeWeapon=Weapon_102}", log);
 		Assert.Contains("PlayAdCalled", log);
