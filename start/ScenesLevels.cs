@@ -81,6 +81,7 @@ public static partial class Scenes
 		popups.guiBindings = new GameObject("GuiBindings").AddComponent<GuiBindings>();
 		Challenge(flow, popups);
 		popups.guiBindings.gameObject.AddComponent<KeyboardInputReceiver>();
+		LevelInput(gui);
 		UIButton unlock = new GameObject("UnlockButton").AddComponent<UIButton>();
 		EventDelegate unlockPressed = new EventDelegate(popups.guiBindings, "unlockLevelPressed");
 		unlockPressed.parameters = new[] { new EventDelegate.Parameter(popups.unlockLevelPopup, "gemsToUnlock"), new EventDelegate.Parameter(popups.unlockLevelPopup, "levelToUnlcok") };
