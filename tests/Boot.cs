@@ -11,9 +11,9 @@ public static class Game
 	/// <summary>A new data folder and a reset engine with the start's table; nothing loaded yet.</summary>
 	public static string Fresh()
 	{
+		Engine.Reset();
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-		Engine.Reset();
 		Scenes.Register();
 		return dir;
 	}

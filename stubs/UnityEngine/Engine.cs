@@ -92,9 +92,16 @@ namespace UnityEngine
 			loadLevel(name, false, null);
 		}
 
-		/// <summary>Forgets every object, table, timer and preference read so far, and sets the clock to zero.</summary>
+		/// <summary>Destroys every object (as quitting does), forgets every table, timer and preference read so far, and sets the clock to zero.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in SceneObjects())
+			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 			foreach (GameObject go in objects)
 			{
 				go.destroyed = true;
