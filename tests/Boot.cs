@@ -18,6 +18,23 @@ public static class Game
 		return dir;
 	}
 
+	/// <summary>The log lines the action printed.</summary>
+	public static string Log(Action action)
+	{
+		TextWriter old = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(old);
+		}
+		return log.ToString();
+	}
+
 	/// <summary>Loads the first scene and runs frames for that many seconds.</summary>
 	public static void Start(float seconds)
 	{

@@ -304,18 +304,7 @@ public class InputTests
 
 		ReadDemo demo = new GameObject("ReadDemo").AddComponent<ReadDemo>();
 		demo.csv = new TextAsset { text = "a,b\nc,d\n" };
-		System.IO.TextWriter console = Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Engine.Frame();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Equal("a | b\nc | d\n", log.ToString().Replace("\r", ""));
+		Assert.Equal("a | b\nc | d\n", Game.Log(Engine.Frame).Replace("\r", ""));
 
 		PlayerPrefs.SetInt("kept", 1);
 		tools.AddComponent<PrefsDeleter>();

@@ -30,22 +30,6 @@ public class MenusTests
 		GameObject.Find(name).SendMessage(method, arg);
 	}
 
-	/// <summary>Runs the action and returns what it logged.</summary>
-	static string Log(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	static void ShowHat(int number)
 	{
@@ -90,7 +74,7 @@ public class MenusTests
 	public void ButtonsOpenTheirLinksAndTheRaterKeepsTheAnswer()
 	{
 		MainMenu();
-		string log = Log(() =>
+		string log = Game.Log(() =>
 		{
 			Send("MainMenuController", "buyFullTouch");
 			Send("MainMenuController", "rateUsYesPressed");
@@ -131,7 +115,7 @@ public class MenusTests
 		Assert.Equal(0f, PrefsKeysMain.getSoundVolume());
 		Assert.Equal(0.4f, PrefsKeysMain.getMusicVolume());
 		Assert.True(PrefsKeysMain.getReplaysOn());
-		Assert.DoesNotContain("[sound] click", Log(() => SoundManager.PlaySFX("click")));
+		Assert.DoesNotContain("[sound] click", Game.Log(() => SoundManager.PlaySFX("click")));
 
 		Send("MainMenuController", "goToSettings");
 		Engine.Run(1);
@@ -181,7 +165,7 @@ public class MenusTests
 		PrefsKeysMain.setGold(300);
 		InAppAndroid.isInited = false;
 		ShowHat(2);
-		string log = Log(() => Send("CharacterCustomization", "buyCurrentItem"));
+		string log = Game.Log(() => Send("CharacterCustomization", "buyCurrentItem"));
 		Assert.Equal(300, PrefsKeysMain.getGold());
 		Assert.False(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 2).purchased);
 		Assert.Contains("InAppAndroid: connecting to Google Play billing", log);

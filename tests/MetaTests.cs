@@ -40,21 +40,6 @@ public class MetaTests : IDisposable
 		GameObject.Find(name).SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>());
 	}
 
-	static string Log(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	static void PlayHouse(float seconds)
 	{
@@ -119,7 +104,7 @@ public class MetaTests : IDisposable
 		PrefsKeysMain.setGold(1000);
 		Send("CharacterCustomization", "radioButtonChooseCharacter");
 		Send("CharacterCustomization", "changeItemNext");
-		string log = Log(() => Send("CharacterCustomization", "buyCurrentItem"));
+		string log = Game.Log(() => Send("CharacterCustomization", "buyCurrentItem"));
 		Assert.Single(log.Split('\n'), line => line.Contains("[achievements] UnlockAchievement achievement_DogsOwned1"));
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
@@ -131,11 +116,11 @@ public class MetaTests : IDisposable
 	{
 		Game.Fresh();
 		Game.Start(10);
-		string paused = Log(() => Engine.SendToAll("OnApplicationPause", true));
+		string paused = Game.Log(() => Engine.SendToAll("OnApplicationPause", true));
 		Assert.Contains("Dog Simulator 2015: Hey! Come back now! (in 3600 s)", paused);
 		Assert.Equal(3600, PlayerPrefs.GetInt(PrefsKeysNotification.last_notification_delay_key));
 		Assert.True(PlayerPrefs.HasKey(PrefsKeysNotification.last_pause_timestamp_key));
-		string resumed = Log(() => Engine.SendToAll("OnApplicationPause", false));
+		string resumed = Game.Log(() => Engine.SendToAll("OnApplicationPause", false));
 		Assert.Contains("[notifications] cancelled all (1)", resumed);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
@@ -223,7 +208,7 @@ public class MetaTests : IDisposable
 		Game.Fresh();
 		Game.Start(10);
 		PlayerPrefs.SetInt(PrefsKeysNotification.notification_show_count_v100_key, 2);
-		string paused = Log(() => Engine.SendToAll("OnApplicationPause", true));
+		string paused = Game.Log(() => Engine.SendToAll("OnApplicationPause", true));
 		Assert.Contains("(in 258800 s)", paused);
 		Assert.Equal(258800, PlayerPrefs.GetInt(PrefsKeysNotification.last_notification_delay_key));
 	}

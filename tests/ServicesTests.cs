@@ -66,22 +66,6 @@ static class Services
 		}, null);
 	}
 
-	/// <summary>The log lines the action printed.</summary>
-	public static string Log(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(old);
-		}
-		return log.ToString();
-	}
 
 	/// <summary>Quits, then boots again in the same data folder.</summary>
 	public static void Restart(float seconds)
@@ -116,7 +100,7 @@ public class ServicesTests
 		string log;
 		try
 		{
-			log = Services.Log(() =>
+			log = Game.Log(() =>
 			{
 				Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 1, 1), true, false);
 				Engine.Run(1);
@@ -145,7 +129,7 @@ public class ServicesTests
 		Assert.Equal(1, PrefsKeysInHouseAds.getAdDisplayedCnt("cat2", false));
 
 		GameObject.Find("inHouseAds").SendMessage("inHouseAdPressed_Banner");
-		string log = Services.Log(() => GameObject.Find("inHouseAds").SendMessage("inHouseAdPressed_Interstitial"));
+		string log = Game.Log(() => GameObject.Find("inHouseAds").SendMessage("inHouseAdPressed_Interstitial"));
 		Assert.Contains("OpenURL https://play.example/cat2", log);
 		Assert.Equal(1, PrefsKeysInHouseAds.getAdClickedCnt("cat2", false));
 		Assert.Equal(1, PrefsKeysInHouseAds.getAdClickedCnt("cat2", true));
@@ -162,7 +146,7 @@ public class ServicesTests
 	{
 		Game.Fresh();
 		Services.Web();
-		string log = Services.Log(() => Game.Start(10));
+		string log = Game.Log(() => Game.Start(10));
 		Assert.True(BundleDownloader.Instance.primaryDownloaded);
 		Assert.True(BundleDownloader.Instance.getIfBundleWasDownloaded("SoundBundle"));
 		Assert.Contains("replaceMaterialOK", log);
@@ -174,7 +158,7 @@ public class ServicesTests
 	public void BundleErrorDoesNotCountAsTheFirstFinish()
 	{
 		Game.Fresh();
-		string log = Services.Log(() =>
+		string log = Game.Log(() =>
 		{
 			AssetBundleAnalytics.reportBundleDownloadError("FirstBundle", 1f, "404 Not Found");
 			AssetBundleAnalytics.reportBundleDownloadFinished("FirstBundle", 2f);
@@ -187,8 +171,8 @@ public class ServicesTests
 	public void BootSendsAnalyticsAndTheFirstSceneEventOnlyInTheFirstRun()
 	{
 		Game.Fresh();
-		string first = Services.Log(() => Game.Start(10));
-		string second = Services.Log(() => Services.Restart(10));
+		string first = Game.Log(() => Game.Start(10));
+		string second = Game.Log(() => Services.Restart(10));
 		Assert.Contains("[analytics] UnityAnalytics.CustomEvent {name=SceneOpen, sceneName=MainMenu}", first);
 		Assert.Contains("label=MainMenu_launchedFirst", first);
 		Assert.Contains("[analytics] UnityAnalytics.CustomEvent {name=SceneOpen, sceneName=MainMenu}", second);
@@ -222,7 +206,7 @@ public class ServicesDebugViewsTests
 		Engine.LoadScene("ExampleScene");
 		Engine.Run(1.5f);
 		Assert.Equal("gold pack bought", GameObject.Find("label1").GetComponent<UILabel>().text);
-		string log = Services.Log(() =>
+		string log = Game.Log(() =>
 		{
 			Engine.LoadScene("UnityAnalyticsTest");
 			Engine.Run(1);
@@ -263,7 +247,7 @@ public class ServicesRulesTests
 		string log;
 		try
 		{
-			log = Services.Log(() =>
+			log = Game.Log(() =>
 			{
 				Services.LoadThroughLoadingController("House1");
 				Engine.Run(1);
@@ -321,8 +305,8 @@ public class ServicesRulesTests
 		Game.Fresh();
 		Game.Start(10);
 		GeneralStatsCounter.Instance.addTotalTimePlayed(650);
-		string first = Services.Log(() => GeneralStatsCounter.Instance.checkAndSendTimeMilestone());
-		string again = Services.Log(() => GeneralStatsCounter.Instance.checkAndSendTimeMilestone());
+		string first = Game.Log(() => GeneralStatsCounter.Instance.checkAndSendTimeMilestone());
+		string again = Game.Log(() => GeneralStatsCounter.Instance.checkAndSendTimeMilestone());
 		Assert.Equal(2, PrefsKeysMain.getTimeMilestone());
 		Assert.Contains("Played_0005min", first);
 		Assert.Contains("Played_0010min", first);
@@ -337,7 +321,7 @@ public class ServicesRulesTests
 		PrefsKeysBackend.setBackendKeyBool("ANALYTICS_REPORT_SCENES", false, true);
 		try
 		{
-			string log = Services.Log(() => Game.Start(10));
+			string log = Game.Log(() => Game.Start(10));
 			Assert.DoesNotContain("SceneOpen", log);
 		}
 		finally

@@ -50,28 +50,13 @@ public class ShopTests : IDisposable
 		{
 			AndroidInAppPurchaseManager.SetNextPurchasePaidForTests("GPA.1234", "token-1234");
 		}
-		return Log(() =>
+		return Game.Log(() =>
 		{
 			GameObject.Find(pack).SendMessage("OnClick");
 			Engine.Run(1);
 		});
 	}
 
-	static string Log(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	static bool Shown(PanelAnimationInfo panel)
 	{
@@ -153,7 +138,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(5, PrefsKeysMain.getGems());
 		Assert.True(Shown(Feedback().FraudulentPopup));
 
-		log = Log(() =>
+		log = Game.Log(() =>
 		{
 			GameObject.Find("InfoFeedback").SendMessage("fraudulentPopupYesPressed");
 			Engine.Run(1);
@@ -188,7 +173,7 @@ public class ShopTests : IDisposable
 		Customization(5, verification);
 		OpenShop();
 		Buy("InApp_1", true);
-		string log = Log(() => Engine.Run(70));
+		string log = Game.Log(() => Engine.Run(70));
 		Assert.Equal(0, Engine.ExceptionCount);
 		Assert.Contains("IapVerifyRetrier: retrying mixed_pack_2, retry 1", log);
 		Assert.Contains("[brainCloud] Product.ConfirmGooglePlayPurchase mixed_pack_2", log);
@@ -203,7 +188,7 @@ public class ShopTests : IDisposable
 		VerifiedPurchaseConfigData.MAX_VERIFICATION_RETRY_ATTEMPTS = 1;
 		OpenShop();
 		Buy("InApp_1", true);
-		string log = Log(() => Engine.Run(70));
+		string log = Game.Log(() => Engine.Run(70));
 		Assert.Contains("IapVerifyRetrier: no more retries for mixed_pack_2 after 1", log);
 		Assert.DoesNotContain("ConfirmGooglePlayPurchase", log);
 		Assert.Empty(PurchasesToVerify.getAllPurchases());
@@ -244,7 +229,7 @@ public class ShopTests : IDisposable
 		GameObject.Find("SpecialOfferButton").SendMessage("buttonPressed");
 		Assert.True(Feedback().firstInappOfferController.IsVisible);
 		Assert.Equal("5000", Feedback().firstInappOfferController.goldLabel.text);
-		string log = Log(() =>
+		string log = Game.Log(() =>
 		{
 			GameObject.Find("FirstInappOffer").SendMessage("buyPressed");
 			Engine.Run(1);
