@@ -1,4 +1,4 @@
-// The multiplayer part of the scene table: the room selection, what a level scene adds in multiplayer mode (the match), and the networked player and summary row prefabs.
+// The multiplayer part of the scene table: the room selection, what a level scene adds in multiplayer mode (the match), the networked player and summary row prefabs, and the debug tools.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,12 +30,38 @@ public static partial class Scenes
 			cat.AddComponent<NetworkAnimationManager>();
 			return cat;
 		});
+		// The debug tools, each a scene of its own object with its inspector switch ticked, so its Update does its work once.
+		Engine.AddScene("TestMatchmaking", () => new GameObject("TestMatchmaking").AddComponent<TestMatchmaking>().check = true);
+		Engine.AddScene("TestAddPhotonView", PhotonViewAdder);
+		Engine.AddScene("photonViewSearcher", PhotonViewSearcher);
+		Engine.AddScene("MultiplayerBackendTest", () => new GameObject("MultiplayerBackendTest").AddComponent<MultiplayerBackendTest>());
 		Engine.AddPrefab("SummaryEntry", () =>
 		{
 			SummaryEntryController entry = new GameObject("SummaryEntry").AddComponent<SummaryEntryController>();
 			Widgets(entry, entry.transform);
 			return entry.gameObject;
 		});
+	}
+
+	/// <summary>The PhotonView tool with a prop of each case: a lone Points (no view yet) and a pair of Points on a networked prop.</summary>
+	static void PhotonViewAdder()
+	{
+		new GameObject("TestAddPhotonView").AddComponent<TestAddPhotonView>().RUN = true;
+		Pickup("Vase").AddComponent<Points>();
+		GameObject plate = Pickup("Plate");
+		plate.AddComponent<PhotonView>();
+		plate.AddComponent<Points>();
+		plate.AddComponent<PointsOnCollision>();
+	}
+
+	/// <summary>The view searcher looking for the id of a networked prop.</summary>
+	static void PhotonViewSearcher()
+	{
+		photonViewSearcher searcher = new GameObject("photonViewSearcher").AddComponent<photonViewSearcher>();
+		searcher.idToLookFor = 7;
+		searcher.change = true;
+		Pickup("Vase").AddComponent<PhotonView>().viewID = 7;
+		Pickup("Chair").AddComponent<PhotonView>();
 	}
 
 	/// <summary>

@@ -33,10 +33,11 @@ public class MultiplayerTests
 		ReconnectDialog.PauseTime = 0f;
 	}
 
-	/// <summary>Boots, answers the first launch's tutorial prompt with no (which opens multiplayer), and plays from customization.</summary>
-	static void ToSelection(int peers)
+	/// <summary>Boots (after seeding the prefs, if given), answers the first launch's tutorial prompt with no (which opens multiplayer), and plays from customization.</summary>
+	static void ToSelection(int peers, Action seed = null)
 	{
 		Fresh(peers);
+		if (seed != null) seed();
 		Game.Start(10);
 		GameObject.Find("MainMenuController").SendMessage("noTutorialBeforeMultiplayerPressed");
 		Engine.Run(2);
@@ -53,9 +54,9 @@ public class MultiplayerTests
 	}
 
 	/// <summary>Quick play with one simulated peer, until the round's countdown begins.</summary>
-	static void ToCountdown()
+	static void ToCountdown(Action seed = null)
 	{
-		ToSelection(1);
+		ToSelection(1, seed);
 		GameObject.Find("RoomConnectionController").SendMessage("TryToConnect");
 		for (int i = 0; i < 300 && (UnityEngine.Object.FindObjectOfType<NetworkGameStateMachine>() == null || State != NetworkGameState.Countdown); i++)
 		{
@@ -279,20 +280,89 @@ public class MultiplayerTests
 		Assert.False(PhotonNetwork.connected);
 	}
 
+	// Job 8: the multiplayer prefs, the multiplayer mission and the reports.
+
+	[Fact]
+	public void ARoundCountsTowardTheMultiplayerMissionAndEachStepIsReported()
+	{
+		try
+		{
+			string log = Game.Log(() =>
+			{
+				ToCountdown(() =>
+				{
+					PrefsKeysBackend.setBackendKeyBool("Missions_MISSIONS_ENABLED", true, true);
+					PrefsKeysBackend.setBackendKeyFloat("Missions_minGameplayTimeRequiredToActivateMissions", 5, true);
+				});
+				Engine.Run(3 + MultiplayerConfigData.RoundTime + 1);
+				Engine.SendToAll("OnApplicationPause", true);
+				Engine.Run(1);
+			});
+			Assert.Equal(Mission.State.Completed, PrefsKeysMissions.getState("multi1"));
+			Assert.Equal(1, PrefsKeys.getLevelKeyInt(house, PrefsKeys.LevelKey.MultiGamesStarted));
+			Assert.Equal(1, PrefsKeys.getLevelKeyInt(house, PrefsKeys.LevelKey.MultiRoundsFinished));
+			Assert.Equal(1, PrefsKeys.getLevelKeyInt(house, PrefsKeys.LevelKey.MultiRoundsWon));
+			Assert.True(PrefsKeysMultiplayer.getMultiplayerPlayedWithOthers());
+			foreach (string report in new[] { "multiplayerClicked", "quickPlayClicked_tryToJoinRoom", "quickPlayClicked_OnJoinRoomFailed", "quickPlayClicked_tryToCreateRoom", "quickPlayClicked_OnCreateRoomSuccess", "multiplayerLevelLoaded", "firstPersonJoinedRoomCreatedByMe", "roundStarted", "roundCompleted", "kickedOnPause", "multiplayerLevelExit" })
+			{
+				Assert.Contains("MultiplayerPrefsAndReporting." + report, log);
+			}
+			Assert.Contains("action=QuickPlayCreateSuccess, label=House_1_1", log);
+			Assert.Equal(0, Engine.ExceptionCount);
+		}
+		finally
+		{
+			MissionConfigData.MISSIONS_ENABLED = true;
+			MissionConfigData.minGameplayTimeRequiredToActivateMissions = 180;
+		}
+	}
+
+	// Job 9: the debug tools, each from its scene.
+
+	[Fact]
+	public void TheMatchmakingToolListsTheLevelsAndDrawsOne()
+	{
+		Fresh(0);
+		Game.Start(10);
+		Engine.LoadScene("TestMatchmaking");
+		Engine.Frame();
+		TestMatchmaking tool = GameObject.Find("TestMatchmaking").GetComponent<TestMatchmaking>();
+		Assert.False(tool.check);
+		Assert.Equal(3, tool.availableLeels.Count);
+		Assert.Contains(tool.availableLeels, l => l.makeString() == tool.randomLevel.makeString());
+	}
+
 	[Fact]
 	public void TheDebugToolGivesPropsAViewAndKeepsOnePointsOfAPair()
 	{
 		Fresh(0);
-		GameObject lone = new GameObject("Lone");
-		lone.AddComponent<Points>();
-		GameObject pair = new GameObject("Pair");
-		pair.AddComponent<PhotonView>();
-		pair.AddComponent<Points>();
-		pair.AddComponent<PointsOnCollision>();
-		new GameObject("Tool").AddComponent<TestAddPhotonView>().RUN = true;
+		Engine.LoadScene("TestAddPhotonView");
 		Engine.Frame();
-		Assert.NotNull(lone.GetComponent<PhotonView>());
-		Assert.IsType<PointsOnCollision>(Assert.Single(pair.GetComponents<Points>()));
+		Assert.NotNull(GameObject.Find("Vase").GetComponent<PhotonView>());
+		Assert.IsType<PointsOnCollision>(Assert.Single(GameObject.Find("Plate").GetComponents<Points>()));
+	}
+
+	[Fact]
+	public void TheViewSearcherLogsTheObjectWithTheId()
+	{
+		Fresh(0);
+		string log = Game.Log(() =>
+		{
+			Engine.LoadScene("photonViewSearcher");
+			Engine.Frame();
+		});
+		Assert.Contains("Vase", log);
+		Assert.DoesNotContain("Chair", log);
+	}
+
+	[Fact]
+	public void TheBackendSettingsHolderLoadsAndRunsClean()
+	{
+		Fresh(0);
+		Engine.LoadScene("MultiplayerBackendTest");
+		Engine.Run(1);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<MultiplayerBackendTest>());
+		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
 	[Fact]
