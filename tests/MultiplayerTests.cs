@@ -293,6 +293,9 @@ public class MultiplayerTests
 				{
 					PrefsKeysBackend.setBackendKeyBool("Missions_MISSIONS_ENABLED", true, true);
 					PrefsKeysBackend.setBackendKeyFloat("Missions_minGameplayTimeRequiredToActivateMissions", 5, true);
+					// Only the House is offered, so the random room's level is known.
+					PrefsKeysBackend.setBackendKeyBool(BraincloudPrefsManager.getPrefsPrefixForLevel(new LevelParams(PrefsKeys.LevelType.Garden, 1, 1)) + "availableInMultiplayer", false, true);
+					PrefsKeysBackend.setBackendKeyBool(BraincloudPrefsManager.getPrefsPrefixForLevel(new LevelParams(PrefsKeys.LevelType.Map, 1, 1)) + "availableInMultiplayer", false, true);
 				});
 				Engine.Run(3 + MultiplayerConfigData.RoundTime + 1);
 				Engine.SendToAll("OnApplicationPause", true);
