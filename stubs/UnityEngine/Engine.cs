@@ -128,6 +128,7 @@ namespace UnityEngine
 			LoadedScene = "";
 			LoadedSceneIndex = -1;
 			Time.Reset();
+			Random.Reset();
 			Input.EndFrame();
 			PlayerPrefs.Forget();
 		}

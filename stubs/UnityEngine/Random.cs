@@ -5,6 +5,12 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random(12345);
 
+		/// <summary>Starts the numbers again from the seed, as a new start of the player does.</summary>
+		internal static void Reset()
+		{
+			generator = new System.Random(12345);
+		}
+
 		// 0..1
 		public static float value
 		{
