@@ -36,7 +36,6 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string method;
-			public Action action;
 			public float at;
 			public float repeat;
 			public bool cancelled;
@@ -69,21 +68,10 @@ namespace UnityEngine
 			prefabs.Remove(name);
 		}
 
-		public static bool HasScene(string name)
-		{
-			return scenes.ContainsKey(name);
-		}
-
 		/// <summary>Runs the action at the start of the next frame.</summary>
 		public static void NextFrame(Action action)
 		{
 			nextFrame.Add(action);
-		}
-
-		/// <summary>Runs the action after that much scaled game time.</summary>
-		public static void After(float seconds, Action action)
-		{
-			timers.Add(new Timer { action = action, at = Time.time + seconds, repeat = -1f });
 		}
 
 		/// <summary>Loads a scene at once, as the player does with the first scene.</summary>
@@ -678,18 +666,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (Timer t in timers)
-			{
-				if (!t.cancelled && t.owner == (object)owner && (method == null || t.method == method))
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
 		static void runTimers()
 		{
 			foreach (Timer t in timers.ToArray())
@@ -698,7 +674,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				if (t.owner != null && t.owner.destroyed)
+				if (t.owner.destroyed)
 				{
 					t.cancelled = true;
 					continue;
@@ -711,14 +687,7 @@ namespace UnityEngine
 				{
 					t.cancelled = true;
 				}
-				if (t.action != null)
-				{
-					guard(t.action);
-				}
-				else
-				{
-					CallMethod(t.owner, t.method, null, true);
-				}
+				CallMethod(t.owner, t.method, null, true);
 			}
 			timers.RemoveAll(t => t.cancelled);
 		}

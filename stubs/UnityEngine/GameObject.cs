@@ -15,26 +15,14 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
-		public GameObject(string name) : this(name, new Type[0])
-		{
-		}
-
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			isPrefab = Engine.buildingPrefab;
 			ownTransform = new Transform();
 			ownTransform.attach(this);
-			this.components.Add(ownTransform);
+			components.Add(ownTransform);
 			Engine.Register(this);
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		public Transform transform
@@ -79,11 +67,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
-		}
-
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
@@ -108,18 +91,6 @@ namespace UnityEngine
 			foreach (Component c in components)
 			{
 				if (type.IsInstanceOfType(c) && !c.destroyed)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-			{
-				if (c.GetType().Name == type && !c.destroyed)
 				{
 					return c;
 				}
@@ -183,12 +154,6 @@ namespace UnityEngine
 			return found.Length > 0 ? found[0] : default(T);
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			Component[] found = GetComponentsInChildren(type, false);
-			return found.Length > 0 ? found[0] : null;
-		}
-
 		public void SendMessage(string methodName)
 		{
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -225,22 +190,12 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			SendMessageUpwards(methodName, null, options);
-		}
-
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			if (!broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
 			{
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 			}
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
 		}
 
 		bool broadcast(string methodName, object parameter)
@@ -305,19 +260,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return FindWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (go.tag == tag && go.activeInHierarchy)
-				{
-					found.Add(go);
-				}
-			}
-			return found.ToArray();
 		}
 	}
 }

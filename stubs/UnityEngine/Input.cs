@@ -39,11 +39,6 @@ namespace UnityEngine
 			return held.ContainsKey(buttonName);
 		}
 
-		public static bool GetButton(string buttonName)
-		{
-			return held.ContainsKey(buttonName);
-		}
-
 		public static bool GetKey(KeyCode key)
 		{
 			return held.ContainsKey(key.ToString());

@@ -9,8 +9,6 @@ namespace UnityEngine
 		internal bool enableSent;
 		internal bool started;
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Engine.StartCoroutine(this, routine, null);
@@ -37,21 +35,6 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, co => co.methodName == methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, co => co.routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine coroutine)
-		{
-			Engine.StopCoroutines(this, co => co == coroutine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, co => true);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.AddInvoke(this, methodName, time, -1f);
@@ -70,16 +53,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			Engine.CancelInvokes(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Engine.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
 		}
 
 		public static void print(object message)

@@ -56,21 +56,10 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
-			if (IsNull(obj))
+			if (!IsNull(obj))
 			{
-				return;
+				Engine.DestroyAtEndOfFrame(obj);
 			}
-			if (t > 0f)
-			{
-				Engine.After(t, () => Destroy(obj));
-				return;
-			}
-			Engine.DestroyAtEndOfFrame(obj);
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -79,11 +68,6 @@ namespace UnityEngine
 			{
 				Engine.DestroyNow(obj);
 			}
-		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -160,11 +144,6 @@ namespace UnityEngine
 				t.rotation = rotation;
 			}
 			return copy;
-		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate((Object)original);
 		}
 	}
 }
