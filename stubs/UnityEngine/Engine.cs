@@ -142,7 +142,9 @@ namespace UnityEngine
 				guard(action);
 			}
 			runTimers();
-			foreach (MonoBehaviour mb in behaviours())
+			// Behaviours made later in this frame have not started, so they wait for the next frame's list.
+			List<MonoBehaviour> running = behaviours();
+			foreach (MonoBehaviour mb in running)
 			{
 				if (mb.awoken && !mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
 				{
@@ -154,9 +156,9 @@ namespace UnityEngine
 					}
 				}
 			}
-			sendToRunning("Update");
+			sendToRunning(running, "Update");
 			stepCoroutines(false);
-			sendToRunning("LateUpdate");
+			sendToRunning(running, "LateUpdate");
 			stepCoroutines(true);
 			foreach (Object o in toDestroy.ToArray())
 			{
@@ -316,9 +318,9 @@ namespace UnityEngine
 			return list;
 		}
 
-		static void sendToRunning(string methodName)
+		static void sendToRunning(List<MonoBehaviour> running, string methodName)
 		{
-			foreach (MonoBehaviour mb in behaviours())
+			foreach (MonoBehaviour mb in running)
 			{
 				if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
 				{
