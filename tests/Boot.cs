@@ -41,6 +41,36 @@ public static class Game
 		Engine.LoadScene(SceneManager.preSplashScreen);
 		Engine.Run(seconds);
 	}
+
+	/// <summary>Quits, then boots again in the same data folder.</summary>
+	public static void Restart(float seconds)
+	{
+		Engine.Quit();
+		Engine.Reset();
+		Scenes.Register();
+		Start(seconds);
+	}
+
+	/// <summary>Boots to the main menu, then starts the first level and plays until the game has started.</summary>
+	public static void PlayHouse()
+	{
+		Fresh();
+		Start(10);
+		Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 1, 1), true, false);
+		Engine.Run(10);
+	}
+
+	/// <summary>What a button does: the method sent to the object of that name.</summary>
+	public static void Send(string name, string method, object arg = null)
+	{
+		GameObject.Find(name).SendMessage(method, arg);
+	}
+
+	/// <summary>The physics engine's part: the object's trigger entered by the player.</summary>
+	public static void Trigger(string name)
+	{
+		GameObject.Find(name).SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>());
+	}
 }
 
 public class BootTests

@@ -32,11 +32,6 @@ public class ChallengeTests
 		Engine.Run(10);
 	}
 
-	static void Trigger(string name)
-	{
-		GameObject.Find(name).SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>());
-	}
-
 	static GameflowController Flow
 	{
 		get { return UnityEngine.Object.FindObjectOfType<GameflowController>(); }
@@ -50,7 +45,7 @@ public class ChallengeTests
 	/// <summary>The activator's popup accepted, the countdown run: the challenge is on.</summary>
 	static void StartChallenge()
 	{
-		Trigger("TimeChallengeActivator");
+		Game.Trigger("TimeChallengeActivator");
 		GameObject.Find("popupController").SendMessage("infoPopupYesPressed");
 		Engine.Run(3.5f);
 	}
@@ -69,7 +64,7 @@ public class ChallengeTests
 		PlayHouse();
 		PrefsKeys.setLevelKeyBool(garden, PrefsKeys.LevelKey.Unlocked, false);
 		Levels.Instance.loadDataFromPrefs(garden);
-		Trigger("TimeChallengeActivator");
+		Game.Trigger("TimeChallengeActivator");
 		Assert.True(GameState.Instance.pausedGame);
 		GameObject.Find("popupController").SendMessage("infoPopupYesPressed");
 		Assert.Equal("3", Labels.elements.bigLabel.text);
@@ -84,9 +79,9 @@ public class ChallengeTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1, PrefsKeys.getLevelKeyInt(house, PrefsKeys.LevelKey.TotalTimeChallengeStarted));
 
-		Trigger("Key");
+		Game.Trigger("Key");
 		Engine.Frame();
-		Trigger("Interaction");
+		Game.Trigger("Interaction");
 		GameObject.Find("GuiBindings").SendMessage("interactionPressed");
 		Engine.Run(111);
 		Assert.Equal("00:09", Labels.elements.TimerLabel.text);
@@ -111,7 +106,7 @@ public class ChallengeTests
 	public void CountdownHoldsWhilePausedAndGoesOnWhenResumed()
 	{
 		PlayHouse();
-		Trigger("TimeChallengeActivator");
+		Game.Trigger("TimeChallengeActivator");
 		GameObject.Find("popupController").SendMessage("infoPopupYesPressed");
 		Flow.pauseCountdown();
 		Engine.Run(5);
@@ -159,7 +154,7 @@ public class ChallengeTests
 		Flow.TimeOver();
 		GameObject.Find("GuiBindings").SendMessage("resumePressed");
 		Engine.Run(4);
-		Trigger("TimeChallengeActivator");
+		Game.Trigger("TimeChallengeActivator");
 		Assert.False(GameState.Instance.pausedGame);
 		GameObject.Find("TipPopup").SendMessage("tipYesPressed");
 		Engine.Run(3.5f);

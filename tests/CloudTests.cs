@@ -78,16 +78,6 @@ public class CloudTests : IDisposable
 		Press("registerPressed");
 	}
 
-	/// <summary>Quits and starts again in the same data folder.</summary>
-	static void Restart(string dir)
-	{
-		Engine.Quit();
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-		Engine.Reset();
-		Scenes.Register();
-		Game.Start(SignedIn);
-	}
-
 	[Fact]
 	public void BootSignsInReadsFilesAndAppliesAndCachesProperties()
 	{
@@ -123,10 +113,10 @@ public class CloudTests : IDisposable
 	[Fact]
 	public void SavedEmailSignsInAtTheNextStart()
 	{
-		string dir = Seeded(cloudLogin);
+		Seeded(cloudLogin);
 		Game.Start(SignedIn);
 		Register("cat@example.com", "secret1");
-		Restart(dir);
+		Game.Restart(SignedIn);
 		Assert.True(BrainCloudConnect.Instance.IsEmailAuthenticated());
 		Assert.Equal("cat@example.com", PhotonNetwork.player.name);
 	}

@@ -4,16 +4,6 @@ using Xunit;
 /// <summary>Touch and the wireless controller in a level, as the level scene joins them to its InputController.</summary>
 public class LevelInputTests
 {
-	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
-
-	/// <summary>Boots to the main menu, then starts the first level and plays until the game has started.</summary>
-	static void PlayHouse()
-	{
-		Game.Fresh();
-		Game.Start(10);
-		Levels.Instance.loadLevel(house, true, false);
-		Engine.Run(10);
-	}
 
 	static Vector3 At()
 	{
@@ -28,7 +18,7 @@ public class LevelInputTests
 	[Fact]
 	public void TouchInALevelMovesAndDoubleJumpsOutsideTheJoystickZone()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Assert.Same(GameObject.Find("GuiBindings").GetComponent<GuiBindings>().inputController, Object.FindObjectOfType<TouchBindings>().inputController);
 		Vector3 start = At();
 		Commands.Run("touch joystick 0 1");
@@ -49,7 +39,7 @@ public class LevelInputTests
 	[Fact]
 	public void ControllerStickHeldMovesInALevel()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Vector3 start = At();
 		// The first frame past the dead zone only starts the move; held on, the stick moves the player.
 		Commands.Run("key \"Axis 1\" 1");
@@ -62,7 +52,7 @@ public class LevelInputTests
 	[Fact]
 	public void ControllerConfirmAndBackPressTheShownPopupsButtonsElseConfirmJumps()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		GameObject.Find("TimeChallengeActivator").SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>());
 		Engine.Run(1.1f);
 		Commands.Run("key Joystick1Button0");

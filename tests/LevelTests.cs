@@ -7,20 +7,6 @@ public class LevelTests
 	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
 	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
 
-	/// <summary>Boots to the main menu, then starts the first level and plays until the game has started.</summary>
-	static void PlayHouse()
-	{
-		Game.Fresh();
-		Game.Start(10);
-		Levels.Instance.loadLevel(house, true, false);
-		Engine.Run(10);
-	}
-
-	static void Trigger(string name)
-	{
-		GameObject.Find(name).SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>());
-	}
-
 	static void Send(string method)
 	{
 		GameObject.Find("GuiBindings").SendMessage(method);
@@ -49,7 +35,7 @@ public class LevelTests
 	[Fact]
 	public void PlayingALevelSpawnsTheDressedPlayerAndCountsThePlay()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		GameObject player = GameObject.Find("Player");
 		Assert.NotNull(player.GetComponent<CharacterStats>());
 		Assert.Equal(GameObject.Find("DefaultSpawnPoint").transform.position, player.transform.position);
@@ -66,7 +52,7 @@ public class LevelTests
 	[Fact]
 	public void KeysMoveAndJumpThePlayer()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Transform player = GameObject.Find("Player").transform;
 		Vector3 start = player.position;
 		for (int i = 0; i < 15; i++)
@@ -86,10 +72,10 @@ public class LevelTests
 	[Fact]
 	public void PickupsAddTheirValuesAndTheirStats()
 	{
-		PlayHouse();
-		Trigger("Gold10");
-		Trigger("Gold100");
-		Trigger("Gem");
+		Game.PlayHouse();
+		Game.Trigger("Gold10");
+		Game.Trigger("Gold100");
+		Game.Trigger("Gem");
 		Engine.Frame();
 		Assert.Equal(210, PrefsKeysMain.getGold(0));
 		Assert.Equal(6, PrefsKeysMain.getGems(0));
@@ -102,12 +88,12 @@ public class LevelTests
 	[Fact]
 	public void KeyOpensItsDoorsAndMakesTheInteractionAvailable()
 	{
-		PlayHouse();
-		Trigger("Key");
+		Game.PlayHouse();
+		Game.Trigger("Key");
 		Engine.Frame();
 		Assert.Null(GameObject.Find("Key"));
 		Assert.True(GameObject.Find("KeyDoors").GetComponent<OpenDoors>().openedDoors.activeSelf);
-		Trigger("Interaction");
+		Game.Trigger("Interaction");
 		Assert.Equal("Interaction", InteractionController.Instance.activeInteraction.name);
 		Send("interactionPressed");
 		Engine.Run(4);
@@ -120,8 +106,8 @@ public class LevelTests
 	[Fact]
 	public void CustomTriggerShowsItsTextSavesItsStateAndGivesPoints()
 	{
-		PlayHouse();
-		Trigger("CustomTrigger");
+		Game.PlayHouse();
+		Game.Trigger("CustomTrigger");
 		Engine.Frame();
 		Assert.Equal("You found the basket", Labels.elements.bigLabel.text);
 		Assert.True(PrefsKeysInteractions.getInteractionFinished("CustomTrigger"));
@@ -133,8 +119,8 @@ public class LevelTests
 	[Fact]
 	public void StuffPickupUnlocksItsItem()
 	{
-		PlayHouse();
-		Trigger("HatPickup");
+		Game.PlayHouse();
+		Game.Trigger("HatPickup");
 		Engine.Frame();
 		Assert.True(PrefsKeys.getStuffParam(PrefsKeys.StuffType.Hat, 2, PrefsKeys.StuffKey.Unlocked));
 		Assert.Null(GameObject.Find("HatPickup"));
@@ -144,8 +130,8 @@ public class LevelTests
 	[Fact]
 	public void SpawnedCoinReportsItsPickupAndTheSpawnerPlacesANewOne()
 	{
-		PlayHouse();
-		Trigger("Gold20(Clone)");
+		Game.PlayHouse();
+		Game.Trigger("Gold20(Clone)");
 		Engine.Frame();
 		Assert.Equal(120, PrefsKeysMain.getGold(0));
 		Assert.Null(GameObject.Find("Gold20(Clone)"));
@@ -164,9 +150,9 @@ public class LevelTests
 	[Fact]
 	public void LockedDoorWithTooFewGemsOpensTheShop()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		LockGarden();
-		Trigger("DoorsGarden1");
+		Game.Trigger("DoorsGarden1");
 		Assert.True(GameState.Instance.pausedGame);
 		GameObject.Find("UnlockButton").SendMessage("OnClick");
 		Assert.True(Object.FindObjectOfType<GameGUIController>().isShopVissible());
@@ -178,10 +164,10 @@ public class LevelTests
 	[Fact]
 	public void LockedDoorWithEnoughGemsTakesThemAndOpensTheLevel()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		LockGarden();
-		Trigger("Gem");
-		Trigger("DoorsGarden1");
+		Game.Trigger("Gem");
+		Game.Trigger("DoorsGarden1");
 		GameObject.Find("UnlockButton").SendMessage("OnClick");
 		Assert.Equal(0, PrefsKeysMain.getGems(0));
 		Assert.True(PrefsKeys.getLevelKeyBool(garden, PrefsKeys.LevelKey.Unlocked));
@@ -195,8 +181,8 @@ public class LevelTests
 	[Fact]
 	public void UnlockedDoorShowsItsButtonAndOpensTheLevel()
 	{
-		PlayHouse();
-		Trigger("DoorsGarden1");
+		Game.PlayHouse();
+		Game.Trigger("DoorsGarden1");
 		Assert.False(GameState.Instance.pausedGame);
 		Send("doorsPressed");
 		Engine.Run(10);
@@ -209,7 +195,7 @@ public class LevelTests
 	[Fact]
 	public void PauseFreezesTimeAndResumeRestoresIt()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Send("pausePressed");
 		Assert.True(Time.timeScale < 0.001f);
 		Assert.True(GameState.Instance.pausedGame);
@@ -223,7 +209,7 @@ public class LevelTests
 	[Fact]
 	public void PauseIsRefusedDuringTheCountdown()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		GameState.Instance.timeChallengeStarting = true;
 		Send("pausePressed");
 		Assert.Equal(1f, Time.timeScale);
@@ -233,7 +219,7 @@ public class LevelTests
 	[Fact]
 	public void RestartLoadsTheLevelAgain()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Send("restartPressed");
 		Engine.Frame();
 		Assert.Equal(SceneManager.loading, Application.loadedLevelName);
@@ -245,7 +231,7 @@ public class LevelTests
 	[Fact]
 	public void ExitUnloadsTheLevel()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Send("mainMenuPressed");
 		Assert.False(Levels.Instance.isLevelActive);
 		Assert.Equal(house.makeString(), PrefsKeys.getDoorFrom().makeString());
@@ -256,7 +242,7 @@ public class LevelTests
 	[Fact]
 	public void SceneHelpersFollowThePlayerAndTheQuality()
 	{
-		PlayHouse();
+		Game.PlayHouse();
 		Assert.Equal(GameObject.Find("Player").transform, GameObject.Find("Head").GetComponent<simpleLookat>().target);
 		Assert.Equal(QualityController.Instance.QualityLevel >= 1, GameObject.Find("Gem").GetComponent<SimpleRotate>().enabled);
 		Assert.Equal(0, Engine.ExceptionCount);

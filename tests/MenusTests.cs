@@ -20,23 +20,18 @@ public class MenusTests
 	static CharacterCustomization Customization()
 	{
 		MainMenu();
-		Send("MainMenuController", "goToCatCustomization");
+		Game.Send("MainMenuController", "goToCatCustomization");
 		Engine.Run(1);
 		return UnityEngine.Object.FindObjectOfType<CharacterCustomization>();
-	}
-
-	static void Send(string name, string method, object arg = null)
-	{
-		GameObject.Find(name).SendMessage(method, arg);
 	}
 
 
 	static void ShowHat(int number)
 	{
-		Send("CharacterCustomization", "radioButtonChooseHat");
+		Game.Send("CharacterCustomization", "radioButtonChooseHat");
 		for (int i = -1; i < number; i++)
 		{
-			Send("CharacterCustomization", "changeItemNext");
+			Game.Send("CharacterCustomization", "changeItemNext");
 		}
 	}
 
@@ -59,7 +54,7 @@ public class MenusTests
 		ConfigData.SKIP_CUSTOMIZATION_FIRST_LAUNCH = true;
 		try
 		{
-			Send("MainMenuController", "goToCatCustomization");
+			Game.Send("MainMenuController", "goToCatCustomization");
 		}
 		finally
 		{
@@ -76,9 +71,9 @@ public class MenusTests
 		MainMenu();
 		string log = Game.Log(() =>
 		{
-			Send("MainMenuController", "buyFullTouch");
-			Send("MainMenuController", "rateUsYesPressed");
-			Send("MainMenuController", "achievementsButtonPressed");
+			Game.Send("MainMenuController", "buyFullTouch");
+			Game.Send("MainMenuController", "rateUsYesPressed");
+			Game.Send("MainMenuController", "achievementsButtonPressed");
 		});
 		Assert.Contains("OpenURL " + GlobalURLs.getOtherGamesLinkWithPlatform(), log);
 		Assert.Contains("[achievements] ShowAchievements", log);
@@ -90,7 +85,7 @@ public class MenusTests
 	{
 		MainMenuController menu = MainMenu();
 		int gold = PrefsKeysMain.getGold();
-		Send("MainMenuController", "postSuccess");
+		Game.Send("MainMenuController", "postSuccess");
 		Assert.Equal("+100", menu.socialPopup.rewardLabel.text);
 		Assert.Equal(gold + 100, PrefsKeysMain.getGold());
 		Assert.Equal(0, Engine.ExceptionCount);
@@ -102,14 +97,14 @@ public class MenusTests
 	public void SettingsExitSavesAndAppliesTheControlsAndReopeningShowsThem()
 	{
 		MainMenu();
-		Send("MainMenuController", "goToSettings");
+		Game.Send("MainMenuController", "goToSettings");
 		Engine.Run(1);
-		Send("SoundSlider", "setSliderValue", 0f);
-		Send("SoundSlider", "notifyParent");
-		Send("MusicSlider", "setSliderValue", 0.4f);
-		Send("MusicSlider", "notifyParent");
-		Send("ReplaysCheckbox", "toggleCheckBox");
-		Send("SettingsController", "exit");
+		Game.Send("SoundSlider", "setSliderValue", 0f);
+		Game.Send("SoundSlider", "notifyParent");
+		Game.Send("MusicSlider", "setSliderValue", 0.4f);
+		Game.Send("MusicSlider", "notifyParent");
+		Game.Send("ReplaysCheckbox", "toggleCheckBox");
+		Game.Send("SettingsController", "exit");
 		Engine.Run(1);
 		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
 		Assert.Equal(0f, PrefsKeysMain.getSoundVolume());
@@ -117,7 +112,7 @@ public class MenusTests
 		Assert.True(PrefsKeysMain.getReplaysOn());
 		Assert.DoesNotContain("[sound] click", Game.Log(() => SoundManager.PlaySFX("click")));
 
-		Send("MainMenuController", "goToSettings");
+		Game.Send("MainMenuController", "goToSettings");
 		Engine.Run(1);
 		Assert.Equal(0.4f, GameObject.Find("MusicSlider").GetComponent<UISlider>().value);
 		Assert.True(GameObject.Find("ReplaysCheckbox").GetComponent<UIToggle>().value);
@@ -129,14 +124,14 @@ public class MenusTests
 	{
 		MainMenu();
 		PrefsKeysMain.setQuality(1);
-		Send("MainMenuController", "goToSettings");
+		Game.Send("MainMenuController", "goToSettings");
 		Engine.Run(1);
 		SettingsController settings = UnityEngine.Object.FindObjectOfType<SettingsController>();
 		Assert.True(GameObject.Find("QualityCheckbox").GetComponent<UIToggle>().value);
-		Send("QualityCheckbox", "toggleCheckBox");
+		Game.Send("QualityCheckbox", "toggleCheckBox");
 		Assert.Equal(0f, settings.GameQuality.floatValue);
-		Send("SoundSlider", "setSliderValue", 1.5f);
-		Send("SoundSlider", "notifyParent");
+		Game.Send("SoundSlider", "setSliderValue", 1.5f);
+		Game.Send("SoundSlider", "notifyParent");
 		Assert.Equal(1.5f, settings.GameSound.floatValue);
 		settings.GameSound.init(1.5f);
 		Assert.Equal(1.5f, GameObject.Find("SoundSlider").GetComponent<UISlider>().value);
@@ -152,7 +147,7 @@ public class MenusTests
 		Customization();
 		PrefsKeysMain.setGold(300);
 		ShowHat(1);
-		Send("CharacterCustomization", "buyCurrentItem");
+		Game.Send("CharacterCustomization", "buyCurrentItem");
 		Assert.Equal(100, PrefsKeysMain.getGold());
 		Assert.True(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 1).purchased);
 		Assert.Equal(0, Engine.ExceptionCount);
@@ -165,7 +160,7 @@ public class MenusTests
 		PrefsKeysMain.setGold(300);
 		InAppAndroid.isInited = false;
 		ShowHat(2);
-		string log = Game.Log(() => Send("CharacterCustomization", "buyCurrentItem"));
+		string log = Game.Log(() => Game.Send("CharacterCustomization", "buyCurrentItem"));
 		Assert.Equal(300, PrefsKeysMain.getGold());
 		Assert.False(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 2).purchased);
 		Assert.Contains("InAppAndroid: connecting to Google Play billing", log);
@@ -179,7 +174,7 @@ public class MenusTests
 		PrefsKeysMain.setGems(5);
 		StuffSingleton.Instance.hats[1].gems = 3;
 		ShowHat(1);
-		Send("CharacterCustomization", "buyCurrentItem");
+		Game.Send("CharacterCustomization", "buyCurrentItem");
 		Assert.Equal(2, PrefsKeysMain.getGems());
 		Assert.Equal(300, PrefsKeysMain.getGold());
 		Assert.True(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 1).purchased);
@@ -193,7 +188,7 @@ public class MenusTests
 		PrefsKeysMain.setGems(2);
 		StuffSingleton.Instance.hats[1].gems = 3;
 		ShowHat(1);
-		Send("CharacterCustomization", "buyCurrentItem");
+		Game.Send("CharacterCustomization", "buyCurrentItem");
 		Assert.Equal(2, PrefsKeysMain.getGems());
 		Assert.Equal(300, PrefsKeysMain.getGold());
 		Assert.False(PrefsKeys.getStuffParams(PrefsKeys.StuffType.Hat, 1).purchased);
@@ -203,9 +198,9 @@ public class MenusTests
 	public void PlayWritesTheSelectionAndAsksForTheFirstLevel()
 	{
 		Customization();
-		Send("CharacterCustomization", "changeItemNext");
+		Game.Send("CharacterCustomization", "changeItemNext");
 		ShowHat(1);
-		Send("CharacterCustomization", "play");
+		Game.Send("CharacterCustomization", "play");
 		Assert.Equal(1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Character));
 		Assert.Equal(1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Hat));
 		Assert.True(Levels.Instance.isLevelActive);
@@ -216,10 +211,10 @@ public class MenusTests
 	public void ChosenCharacterAndItemsAreSavedOnTheWayBackToTheMenu()
 	{
 		Customization();
-		Send("CharacterCustomization", "changeItemNext");
-		Send("CharacterCustomization", "radioButtonChooseGlasses");
-		Send("CharacterCustomization", "changeItemNext");
-		Send("CharacterCustomization", "backToMenu");
+		Game.Send("CharacterCustomization", "changeItemNext");
+		Game.Send("CharacterCustomization", "radioButtonChooseGlasses");
+		Game.Send("CharacterCustomization", "changeItemNext");
+		Game.Send("CharacterCustomization", "backToMenu");
 		Engine.Run(1);
 		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
 		Assert.Equal(1, PrefsKeys.getSelectedStuff(PrefsKeys.StuffType.Character));
@@ -231,7 +226,7 @@ public class MenusTests
 	public void ChoosingSinglePlayerInThePopupLoadsTheLevelChoice()
 	{
 		Customization();
-		Send("CharacterCustomization", "chooseGameModeSinglePlayerPressed");
+		Game.Send("CharacterCustomization", "chooseGameModeSinglePlayerPressed");
 		Engine.Run(1);
 		Assert.Equal(SceneManager.chooseLevel, Application.loadedLevelName);
 		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ChooseLevelInfo>().Length);
@@ -242,12 +237,12 @@ public class MenusTests
 	public void PhotoModeHidesTheMenuAndTheCanceledShareSaysSo()
 	{
 		CharacterCustomization customization = Customization();
-		Send("CharacterCustomization", "photoTouched");
+		Game.Send("CharacterCustomization", "photoTouched");
 		Assert.False(customization.customizationGUI.mainGUI.activeSelf);
-		Send("CharacterCustomization", "facebookShare");
+		Game.Send("CharacterCustomization", "facebookShare");
 		Engine.Frame();
 		Assert.Equal("post not send", customization.customizationGUI.socialPopup.messageLabel.text);
-		Send("CharacterCustomization", "closeSocialPopup");
+		Game.Send("CharacterCustomization", "closeSocialPopup");
 		Assert.True(customization.customizationGUI.mainGUI.activeSelf);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
@@ -261,9 +256,9 @@ public class MenusTests
 		PrefsKeys.setForceingCharacterUpgrade(true);
 		PrefsKeys.setCharacterForceToBuyIndex(0);
 		int gold = PrefsKeysMain.getGold();
-		Send("MainMenuController", "goToCatCustomization");
+		Game.Send("MainMenuController", "goToCatCustomization");
 		Engine.Run(1);
-		Send("CharacterCustomization", "addMoneyForFirstForceBuy");
+		Game.Send("CharacterCustomization", "addMoneyForFirstForceBuy");
 		Assert.False(PrefsKeys.getForceingCharacterUpgrade());
 		Assert.Equal(-1, PrefsKeys.getCharacterForceToBuyIndex());
 		Assert.Equal(gold, PrefsKeysMain.getGold());

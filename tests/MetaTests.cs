@@ -30,16 +30,6 @@ public class MetaTests : IDisposable
 		File.WriteAllText(Path.Combine(dir, "braincloud.json"), new JsonObject { ["globalProperties"] = globals }.ToJsonString());
 	}
 
-	static void Send(string name, string method, object arg = null)
-	{
-		GameObject.Find(name).SendMessage(method, arg);
-	}
-
-	static void Trigger(string name)
-	{
-		GameObject.Find(name).SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>());
-	}
-
 
 	static void PlayHouse(float seconds)
 	{
@@ -56,13 +46,13 @@ public class MetaTests : IDisposable
 		Game.Start(40);
 		PlayHouse(30);
 		Assert.Equal(Mission.State.Active, PrefsKeysMissions.getState("gold1"));
-		Trigger("Gold10");
+		Game.Trigger("Gold10");
 		Assert.Equal(1, PrefsKeysMissions.getProgress("gold1"));
-		Trigger("Gold100");
+		Game.Trigger("Gold100");
 		Assert.Equal(Mission.State.Completed, PrefsKeysMissions.getState("gold1"));
 		int gems = PrefsKeysMain.getGems();
-		Send("MissionGUI(Clone)", "missionButtonPressed");
-		Send("MissionGUI(Clone)", "claimPressed1");
+		Game.Send("MissionGUI(Clone)", "missionButtonPressed");
+		Game.Send("MissionGUI(Clone)", "claimPressed1");
 		Engine.Run(3);
 		Assert.Equal(gems + 2, PrefsKeysMain.getGems());
 		Assert.Equal(Mission.State.Claimed, PrefsKeysMissions.getState("gold1"));
@@ -84,8 +74,8 @@ public class MetaTests : IDisposable
 		Levels.Instance.loadLevel(DailyBonusController.getRewardInLevel(), true, false);
 		Engine.Run(10);
 		int gold = PrefsKeysMain.getGold();
-		Trigger("DailyBonusCollectible(Clone)");
-		Send("dailyBonus", "Collect");
+		Game.Trigger("DailyBonusCollectible(Clone)");
+		Game.Send("dailyBonus", "Collect");
 		Engine.Run(3);
 		Assert.Equal(gold + 250, PrefsKeysMain.getGold());
 		Assert.True(PrefsKeysDailyBonus.getDailyBonusCollected());
@@ -99,12 +89,12 @@ public class MetaTests : IDisposable
 	{
 		Game.Fresh();
 		Game.Start(10);
-		Send("MainMenuController", "goToCatCustomization");
+		Game.Send("MainMenuController", "goToCatCustomization");
 		Engine.Run(1);
 		PrefsKeysMain.setGold(1000);
-		Send("CharacterCustomization", "radioButtonChooseCharacter");
-		Send("CharacterCustomization", "changeItemNext");
-		string log = Game.Log(() => Send("CharacterCustomization", "buyCurrentItem"));
+		Game.Send("CharacterCustomization", "radioButtonChooseCharacter");
+		Game.Send("CharacterCustomization", "changeItemNext");
+		string log = Game.Log(() => Game.Send("CharacterCustomization", "buyCurrentItem"));
 		Assert.Single(log.Split('\n'), line => line.Contains("[achievements] UnlockAchievement achievement_DogsOwned1"));
 		Assert.Equal(0, Engine.ExceptionCount);
 	}

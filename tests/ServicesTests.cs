@@ -67,15 +67,6 @@ static class Services
 	}
 
 
-	/// <summary>Quits, then boots again in the same data folder.</summary>
-	public static void Restart(float seconds)
-	{
-		Engine.Quit();
-		Engine.Reset();
-		Scenes.Register();
-		Game.Start(seconds);
-	}
-
 	/// <summary>The first level selected, and a loading object as the level load makes it (the level's scene is a blank one here).</summary>
 	public static void LoadThroughLoadingController(string level)
 	{
@@ -172,7 +163,7 @@ public class ServicesTests
 	{
 		Game.Fresh();
 		string first = Game.Log(() => Game.Start(10));
-		string second = Game.Log(() => Services.Restart(10));
+		string second = Game.Log(() => Game.Restart(10));
 		Assert.Contains("[analytics] UnityAnalytics.CustomEvent {name=SceneOpen, sceneName=MainMenu}", first);
 		Assert.Contains("label=MainMenu_launchedFirst", first);
 		Assert.Contains("[analytics] UnityAnalytics.CustomEvent {name=SceneOpen, sceneName=MainMenu}", second);
@@ -185,7 +176,7 @@ public class ServicesTests
 	{
 		string dir = Game.Fresh();
 		Game.Start(10);
-		Services.Restart(10);
+		Game.Restart(10);
 		Engine.Quit();
 		string prefs = File.ReadAllText(Path.Combine(dir, "playerprefs.json"));
 		Engine.Reset();
