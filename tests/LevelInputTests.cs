@@ -4,7 +4,6 @@ using Xunit;
 /// <summary>Touch and the wireless controller in a level, as the level scene joins them to its InputController.</summary>
 public class LevelInputTests
 {
-
 	static Vector3 At()
 	{
 		return GameObject.Find("Player").transform.position;
