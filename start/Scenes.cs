@@ -35,9 +35,9 @@ public static partial class Scenes
 		splash.AddComponent<SecondSplashScreen>().initializer = initializer;
 
 		Levels levels = new GameObject("Levels").AddComponent<Levels>();
-		LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
-		LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
-		LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 1, 1);
+		LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
+		LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 0, 0);
+		LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 0, 0);
 		levels.firstLevelParams = house;
 		levels.levels = new List<LevelData>
 		{

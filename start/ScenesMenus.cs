@@ -139,9 +139,10 @@ public static partial class Scenes
 		return popup;
 	}
 
-	/// <summary>The level choice: a centred list of levels with their stars and records, and the popup for a level not yet reached.</summary>
+	/// <summary>The level choice: its controller, a centred list of levels with their stars and records (a tile's button presses its level), and the popup for a level not yet reached.</summary>
 	static void ChooseLevel()
 	{
+		ChooseLevelController controller = new GameObject("ChooseLevelController").AddComponent<ChooseLevelController>();
 		GameObject list = new GameObject("LevelList");
 		list.AddComponent<UICenterOnChild>();
 		list.AddComponent<LevelSelectPrefs>().SaveAs = "selected_level";
@@ -151,6 +152,9 @@ public static partial class Scenes
 			info.level = level.levelParams;
 			info.record = Child(info.gameObject, "Record").AddComponent<UILabel>();
 			info.stars = new UISprite[] { Child(info.gameObject, "Star1").AddComponent<UISprite>(), Child(info.gameObject, "Star2").AddComponent<UISprite>(), Child(info.gameObject, "Star3").AddComponent<UISprite>() };
+			EventDelegate pressed = new EventDelegate(controller, "levelPressed");
+			pressed.parameters = new[] { new EventDelegate.Parameter(info, null) };
+			info.gameObject.AddComponent<UIButton>().onClick.Add(pressed);
 		}
 		LevelRequiredPopup popup = Panel("LevelRequiredPopup").gameObject.AddComponent<LevelRequiredPopup>();
 		popup.mainText = Child(popup.gameObject, "Text").AddComponent<UILabel>();

@@ -51,12 +51,13 @@ public static class Game
 		Start(seconds);
 	}
 
-	/// <summary>Boots to the main menu, then starts the first level and plays until the game has started.</summary>
+	/// <summary>Boots to the main menu, then starts the first level, past the first launch (whose doors stay closed), and plays until the game has started.</summary>
 	public static void PlayHouse()
 	{
 		Fresh();
 		Start(10);
-		Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 1, 1), true, false);
+		PrefsKeysMain.setFirstLaunch(false);
+		Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 0, 0), true, false);
 		Engine.Run(10);
 	}
 
@@ -75,9 +76,9 @@ public static class Game
 
 public class BootTests
 {
-	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
-	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
-	static readonly LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 1, 1);
+	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
+	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 0, 0);
+	static readonly LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 0, 0);
 
 	[Fact]
 	public void FirstSceneLeadsToTheSplashScreen()

@@ -6,9 +6,9 @@ using Xunit;
 /// <summary>The time challenge: from the level's activator through the 3-2-1 countdown and the two-minute run to its results.</summary>
 public class ChallengeTests
 {
-	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
-	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
-	static readonly LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 1, 1);
+	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
+	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 0, 0);
+	static readonly LevelParams map = new LevelParams(PrefsKeys.LevelType.Map, 0, 0);
 
 	/// <summary>Boots to the main menu. The upgrade nudge's state lasts for a session (static), so it starts cleared as in a new one.</summary>
 	static void Boot()
@@ -170,7 +170,9 @@ public class ChallengeTests
 		MainCharacters.Instance.characters[1].prefsParams.unlocked = false;
 		MainCharacters.Instance.characters[2].prefsParams.unlocked = false;
 		PrefsKeysMain.setGold(600);
-		Levels.Instance.loadLevel(house, true, false);
+		// The next cat is pushed in the levels numbered 1 on; the table's levels are all 0, so the Garden gets that number.
+		Levels.Instance.levels[1].levelParams = new LevelParams(PrefsKeys.LevelType.Garden, 1, 0);
+		Levels.Instance.loadLevel(Levels.Instance.levels[1].levelParams, true, false);
 		Engine.Run(10);
 		StartChallenge();
 		Flow.TimeOver();

@@ -156,7 +156,7 @@ public class CloudTests : IDisposable
 		Game.Start(SignedIn);
 		Assert.Equal(0, Engine.ExceptionCount);
 		Assert.Equal("hard", PrefsKeysBackend.getAbtestVariantName("DIFFICULTY001"));
-		Assert.Equal(7500, Levels.Instance.levels[0].pointsOneStar);
+		Assert.Equal(3000, Levels.Instance.levels[1].pointsOneStar);
 		Assert.Equal(222, InAppValues.InApp_2_Gems);
 	}
 

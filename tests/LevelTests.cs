@@ -4,8 +4,8 @@ using Xunit;
 /// <summary>Level play: from Levels.loadLevel through "Loading" into the level scene, then what a player's touches, the physics and the buttons do there.</summary>
 public class LevelTests
 {
-	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
-	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 1, 1);
+	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
+	static readonly LevelParams garden = new LevelParams(PrefsKeys.LevelType.Garden, 0, 0);
 
 	static void Send(string method)
 	{
@@ -45,7 +45,7 @@ public class LevelTests
 		Assert.Equal("5", Labels.elements.ResourcesGemsLabel.text);
 		Assert.True(GameObject.Find("MusicPlayer").GetComponent<AudioSource>().isPlaying);
 		Engine.Run(11);
-		Assert.True(SimpleCrypt.GetFloat("House_1_1_TotalTimePlayed", 0f) >= 10f);
+		Assert.True(SimpleCrypt.GetFloat("House_0_0_TotalTimePlayed", 0f) >= 10f);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 

@@ -234,6 +234,34 @@ public class MenusTests
 	}
 
 	[Fact]
+	public void OnceTheFirstLevelWasPlayedPlayOpensTheLevelChoiceWhosePickStartsAnUnlockedLevel()
+	{
+		LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
+		Customization();
+		PrefsKeys.setLevelKeyBool(house, PrefsKeys.LevelKey.Played, true);
+		PrefsKeys.setLevelKeyInt(house, PrefsKeys.LevelKey.Stars, 2);
+		PrefsKeys.setLevelKeyInt(house, PrefsKeys.LevelKey.Record, 120);
+		PrefsKeys.setLevelKeyBool(new LevelParams(PrefsKeys.LevelType.Map, 0, 0), PrefsKeys.LevelKey.Unlocked, false);
+		Game.Send("CharacterCustomization", "play");
+		Engine.Run(1);
+		Assert.Equal(SceneManager.chooseLevel, Application.loadedLevelName);
+		ChooseLevelInfo tile = GameObject.Find("House").GetComponent<ChooseLevelInfo>();
+		Assert.Equal("your score: 120", tile.record.text);
+		Assert.True(tile.stars[1].enabled);
+		Assert.False(tile.stars[2].enabled);
+		Game.Send("Map", "OnClick");
+		Engine.Run(1);
+		Assert.Equal(SceneManager.chooseLevel, Application.loadedLevelName);
+		Assert.Equal("Map_0_0", UnityEngine.Object.FindObjectOfType<LevelRequiredPopup>().levelTimeChallenge.makeString());
+		Game.Send("Garden", "OnClick");
+		Engine.Run(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("selected_level"));
+		Assert.Equal("Garden_0_0", Levels.Instance.getActiveLevel().makeString());
+		Assert.Equal(SceneManager.loading, Application.loadedLevelName);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
 	public void PhotoModeHidesTheMenuAndTheCanceledShareSaysSo()
 	{
 		CharacterCustomization customization = Customization();

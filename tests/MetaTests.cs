@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>Missions, the daily bonus, achievements and local notifications, from the start; the backend's switches seeded in braincloud.json.</summary>
 public class MetaTests : IDisposable
 {
-	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
+	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
 
 	public void Dispose()
 	{
@@ -172,7 +172,7 @@ public class MetaTests : IDisposable
 		Mission record = NewMission("record", "score", 1);
 		record.type = Mission.Type.ScoreOneRun;
 		record.condition = Mission.Condition.Level;
-		record.requiredLevels.Add(LevelParams.getLevelParamsFromString("House_1_1"));
+		record.requiredLevels.Add(LevelParams.getLevelParamsFromString("House_0_0"));
 		record.requiredValue = 100;
 		record.state = Mission.State.Active;
 		PointController.Instance.Points = 150;

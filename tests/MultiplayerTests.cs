@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Multiplayer against the Photon stand-in: connecting from the main menu, the room selection, the match, its round and summary.</summary>
 public class MultiplayerTests
 {
-	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 1, 1);
+	static readonly LevelParams house = new LevelParams(PrefsKeys.LevelType.House, 0, 0);
 
 	/// <summary>A fresh game with the Photon stand-in disconnected and emptied, and the multiplayer statics as at a first start.</summary>
 	static void Fresh(int peers)
@@ -294,8 +294,8 @@ public class MultiplayerTests
 					PrefsKeysBackend.setBackendKeyBool("Missions_MISSIONS_ENABLED", true, true);
 					PrefsKeysBackend.setBackendKeyFloat("Missions_minGameplayTimeRequiredToActivateMissions", 5, true);
 					// Only the House is offered, so the random room's level is known.
-					PrefsKeysBackend.setBackendKeyBool(BraincloudPrefsManager.getPrefsPrefixForLevel(new LevelParams(PrefsKeys.LevelType.Garden, 1, 1)) + "availableInMultiplayer", false, true);
-					PrefsKeysBackend.setBackendKeyBool(BraincloudPrefsManager.getPrefsPrefixForLevel(new LevelParams(PrefsKeys.LevelType.Map, 1, 1)) + "availableInMultiplayer", false, true);
+					PrefsKeysBackend.setBackendKeyBool(BraincloudPrefsManager.getPrefsPrefixForLevel(new LevelParams(PrefsKeys.LevelType.Garden, 0, 0)) + "availableInMultiplayer", false, true);
+					PrefsKeysBackend.setBackendKeyBool(BraincloudPrefsManager.getPrefsPrefixForLevel(new LevelParams(PrefsKeys.LevelType.Map, 0, 0)) + "availableInMultiplayer", false, true);
 				});
 				Engine.Run(3 + MultiplayerConfigData.RoundTime + 1);
 				Engine.SendToAll("OnApplicationPause", true);
@@ -310,7 +310,7 @@ public class MultiplayerTests
 			{
 				Assert.Contains("MultiplayerPrefsAndReporting." + report, log);
 			}
-			Assert.Contains("action=QuickPlayCreateSuccess, label=House_1_1", log);
+			Assert.Contains("action=QuickPlayCreateSuccess, label=House_0_0", log);
 			Assert.Equal(0, Engine.ExceptionCount);
 		}
 		finally

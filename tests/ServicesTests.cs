@@ -93,7 +93,7 @@ public class ServicesTests
 		{
 			log = Game.Log(() =>
 			{
-				Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 1, 1), true, false);
+				Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 0, 0), true, false);
 				Engine.Run(1);
 			});
 		}

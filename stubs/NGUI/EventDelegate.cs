@@ -9,7 +9,7 @@ public class EventDelegate
 	public string methodName;
 	public Parameter[] parameters = new Parameter[0];
 
-	// An argument bound in the inspector to a field of another object, read when the delegate runs.
+	// An argument bound in the inspector to a field of another object, read when the delegate runs; with no field, the object itself.
 	public class Parameter
 	{
 		public Object obj;
@@ -23,7 +23,7 @@ public class EventDelegate
 
 		public object value
 		{
-			get { return obj.GetType().GetField(this.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj); }
+			get { return this.field == null ? obj : obj.GetType().GetField(this.field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj); }
 		}
 	}
 
