@@ -75,6 +75,7 @@ public class CloudEntity : MonoBehaviour
     public static JsonData parseABTestsToJson(List<ABTest> activeTests)
     {
         JsonData jsonActiveTestsData = new JsonData();
+        jsonActiveTestsData.SetJsonType(JsonType.Array);
         if (activeTests != null)
         {
             for (int index = 0; index < activeTests.Count; index++)

@@ -306,15 +306,15 @@ public class MainMenuController : MonoBehaviour, SocialControllerInterface{
 	}
 	
 	/// <summary>
-	/// The post succeeded, so the reward is shown and then granted.
+	/// The post succeeded, so the reward on offer is granted and then shown (none once every reward was given).
 	/// </summary>
 	public void postSuccess()
 	{
 		AnalyticsController.reportFacebookShareRewarded (Application.loadedLevelName);
 		AnalyticsController.reportFacebookShareSuccess (Application.loadedLevelName);
 		StaticHelpers.Log("MainMenu, postSuccess()");
-		socialPopup.showPopup(Localization.Get("purchase success"), false , true, reward.RewardValue, reward.RewardInGold);
-		SocialRewardController.grantCurrentReward();
+		reward = SocialRewardController.grantCurrentReward();
+		socialPopup.showPopup(Localization.Get("purchase success"), false , true, reward != null ? reward.RewardValue : 0, reward == null || reward.RewardInGold);
 		rewardPopup.closeRewardPanel();
 		rewardFBShare = false;
 	}

@@ -105,7 +105,7 @@ public class CloudTests : IDisposable
 		Assert.EndsWith("account has been created", Shown());
 		JsonObject profile = Profile(dir, "cat@example.com");
 		string[] types = profile["entities"].AsArray().Select(e => (string)e["entityType"]).ToArray();
-		Assert.Subset(new HashSet<string>(types), new HashSet<string> { "levels", "characters", "stuff", "playerKeys" });
+		Assert.Subset(new HashSet<string>(types), new HashSet<string> { "levels", "characters", "stuff", "playerKeys", "multipleABTests" });
 		Assert.Equal("2100", (string)profile["attributes"]["currentVersion"]);
 		Assert.Equal(1, (int)profile["statistics"]["launch_cnt"]);
 	}

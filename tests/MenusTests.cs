@@ -81,13 +81,19 @@ public class MenusTests
 	}
 
 	[Fact]
-	public void ShareSuccessShowsTheRewardOnOfferAndGrantsIt()
+	public void ShareSuccessShowsAndGrantsTheNextRewardAndNothingAfterTheLast()
 	{
 		MainMenuController menu = MainMenu();
 		int gold = PrefsKeysMain.getGold();
 		Game.Send("MainMenuController", "postSuccess");
 		Assert.Equal("+100", menu.socialPopup.rewardLabel.text);
 		Assert.Equal(gold + 100, PrefsKeysMain.getGold());
+		Game.Send("MainMenuController", "postSuccess");
+		Assert.Equal("+200", menu.socialPopup.rewardLabel.text);
+		Game.Send("MainMenuController", "postSuccess");
+		Game.Send("MainMenuController", "postSuccess");
+		Assert.False(menu.socialPopup.rewardContainer.activeSelf);
+		Assert.Equal(4, PrefsKeysMain.getSuccessFBShares(0));
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 

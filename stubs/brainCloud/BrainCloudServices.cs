@@ -169,7 +169,7 @@ namespace BrainCloud
 					double was = 0;
 					if (statistics[i.Key] is JsonValue)
 					{
-						statistics[i.Key].AsValue().TryGetValue<double>(out was);
+						double.TryParse(statistics[i.Key].ToJsonString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out was);
 					}
 					statistics[i.Key] = Number(was + by);
 				}
