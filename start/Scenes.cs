@@ -158,12 +158,32 @@ public static partial class Scenes
 		};
 	}
 
+	/// <summary>The items of a kind, each with its blank prefab and its centre point there: a "Center" child, or for shoes a ShoesList of four shoes with a "Center" each.</summary>
 	static List<StuffData> Items(string name, PrefsKeys.StuffType type)
 	{
 		List<StuffData> items = new List<StuffData>();
 		for (int i = 0; i < 3; i++)
 		{
-			items.Add(new StuffData { displayName = name + " " + (i + 1), gold = i * 200, prefsParams = new StuffParams { type = type, number = i, visible = true, unlocked = i == 0 } });
+			string prefab = name + (i + 1);
+			Transform[] centers = null;
+			Engine.AddPrefab(prefab, () =>
+			{
+				GameObject item = new GameObject(prefab);
+				if (type != PrefsKeys.StuffType.Shoes)
+				{
+					centers = new Transform[] { Child(item, "Center").transform };
+					return item;
+				}
+				ShoesList shoes = item.AddComponent<ShoesList>();
+				shoes.frontLeft = Child(item, "FrontLeft").transform;
+				shoes.frontRight = Child(item, "FrontRight").transform;
+				shoes.backLeft = Child(item, "BackLeft").transform;
+				shoes.backRight = Child(item, "BackRight").transform;
+				centers = new Transform[] { Child(shoes.frontLeft.gameObject, "Center").transform, Child(shoes.frontRight.gameObject, "Center").transform, Child(shoes.backLeft.gameObject, "Center").transform, Child(shoes.backRight.gameObject, "Center").transform };
+				return item;
+			});
+			Object model = Resources.Load(prefab);
+			items.Add(new StuffData { displayName = name + " " + (i + 1), Prefab = model, CenterPoint = centers, gold = i * 200, prefsParams = new StuffParams { type = type, number = i, visible = true, unlocked = i == 0 } });
 		}
 		return items;
 	}

@@ -43,7 +43,7 @@ public static partial class Scenes
 		return parent;
 	}
 
-	/// <summary>Customization: a character for each of MainCharacters and an item for each of StuffSingleton, whose center points are the items' "Center" children here; the view and its popups.</summary>
+	/// <summary>Customization: a character for each of MainCharacters and an item for each of StuffSingleton; the view and its popups.</summary>
 	static void CatCustomization()
 	{
 		CharacterCustomization customization = new GameObject("CharacterCustomization").AddComponent<CharacterCustomization>();
@@ -79,7 +79,6 @@ public static partial class Scenes
 			points.frontRight = Child(shoes, "FrontRight").transform;
 			points.backLeft = Child(shoes, "BackLeft").transform;
 			points.backRight = Child(shoes, "BackRight").transform;
-			item.CenterPoint = new Transform[] { Child(points.frontLeft.gameObject, "Center").transform, Child(points.frontRight.gameObject, "Center").transform, Child(points.backLeft.gameObject, "Center").transform, Child(points.backRight.gameObject, "Center").transform };
 		}
 
 		GameObject camera = new GameObject("CustomizationCamera");
@@ -112,13 +111,13 @@ public static partial class Scenes
 		CustomizationController(customization);
 	}
 
-	/// <summary>An item list: a child for each item, and each item's center point a "Center" child of it.</summary>
+	/// <summary>An item list: a child for each item.</summary>
 	static Transform ItemList(string name, System.Collections.Generic.List<StuffData> items)
 	{
 		GameObject list = new GameObject(name);
 		foreach (StuffData item in items)
 		{
-			item.CenterPoint = new Transform[] { Child(list, item.displayName + "/Center").transform };
+			Child(list, item.displayName);
 		}
 		return list.transform;
 	}
