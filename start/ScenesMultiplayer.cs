@@ -22,8 +22,9 @@ public static partial class Scenes
 			clips.walk = "walk";
 			clips.run = "run";
 			clips.jump = "jump";
+			clips.attackAnimations = new List<string> { "attack" };
 			Animation animation = Child(cat, "Model").AddComponent<Animation>();
-			foreach (string clip in new[] { clips.idle, clips.walk, clips.run, clips.jump })
+			foreach (string clip in new[] { clips.idle, clips.walk, clips.run, clips.jump, clips.attackAnimations[0] })
 			{
 				animation.AddClip(new AnimationClip(), clip);
 			}
