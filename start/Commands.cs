@@ -41,7 +41,7 @@ public static class Commands
 				}
 				GameObject obj = find(words[1]);
 				GameObject other = find(words[2]);
-				if (obj != null && other != null)
+				if (obj != null && other != null && (obj.collider == null || obj.collider.enabled))
 				{
 					obj.SendMessage("OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 				}
