@@ -31,9 +31,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A level: its controllers, the HUD and popups, spawn points, a door to each other level, gold, a gem, a coin spawner, a
-	/// hat, a key that opens doors and makes an interaction available (its end runs the ladder), a custom trigger with a label
-	/// and points, and a few of the scene's helpers.
+	/// A level: its controllers, the HUD (with its control buttons and the shop) and popups, spawn points, a door to each other
+	/// level, gold, a gem, a coin spawner, a hat, a key that opens doors and makes an interaction available (its end runs the
+	/// ladder), a custom trigger with a label and points, a few of the scene's helpers, and in the first level the tutorial.
 	/// </summary>
 	static void Level()
 	{
@@ -58,7 +58,9 @@ public static partial class Scenes
 		GameObject joystick = new GameObject("Joystick");
 		joystick.AddComponent<EasyJoystick>();
 		gui.elements.joyStick = joystick.AddComponent<JoyStickAlphaTween>();
+		gui.elements.ControllsAnimations = new[] { Panel("JumpButton", gui.transform), Panel("ScratchButton", gui.transform) };
 		Widgets(gui.elements, gui.transform);
+		InAppShop(gui.elements.InappPanelAnimation);
 		Widgets(gui.elements.labelController.elements, gui.elements.labelController.transform);
 		PopupController popups = gui.elements.popupController;
 		GameObject record = Child(popups.gameObject, "RecordPanel/GUI");
@@ -154,6 +156,7 @@ public static partial class Scenes
 		hat.triggerMask = 1 << PlayerLayer;
 		MetaLevel();
 		new GameObject("Pot").AddComponent<CallPotInteractionController>().potInteractionController = new GameObject("PotInteraction").AddComponent<PotInteractionController>();
+		if (Application.loadedLevelName == Levels.Instance.getLevelScene(Levels.Instance.firstLevelParams)) new GameObject("TutorialSingleton").AddComponent<TutorialSingleton>();
 		if (GameState.MultiplayerMode) Match(flow);
 	}
 
