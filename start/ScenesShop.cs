@@ -42,6 +42,7 @@ public static partial class Scenes
 		offer.offerTexture = Child(offer.offerPanel, "Picture").AddComponent<UITexture>();
 		offer.gemsLabel = Child(offer.offerPanel, "Gems").AddComponent<UILabel>();
 		offer.goldLabel = Child(offer.offerPanel, "Gold").AddComponent<UILabel>();
+		offer.offerPanel.SetActive(false);
 		gui.firstInappOfferController = offer;
 	}
 }
