@@ -51,13 +51,24 @@ public static class Game
 		Start(seconds);
 	}
 
-	/// <summary>Boots to the main menu, then starts the first level and plays until the game has started.</summary>
+	/// <summary>Boots to the main menu, then starts the first level and plays until the game has started (on this first launch, after the tutorial).</summary>
 	public static void PlayHouse()
 	{
 		Fresh();
 		Start(10);
 		Levels.Instance.loadLevel(new LevelParams(PrefsKeys.LevelType.House, 1, 1), true, false);
 		Engine.Run(10);
+		Tutorial();
+	}
+
+	/// <summary>The first launch's tutorial in the first level: each of its four tips confirmed, after which the game starts.</summary>
+	public static void Tutorial()
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			Send("TipPopup", "tipYesPressed");
+			Engine.Run(1);
+		}
 	}
 
 	/// <summary>What a button does: the method sent to the object of that name.</summary>

@@ -30,6 +30,7 @@ public class ChallengeTests
 		Boot();
 		Levels.Instance.loadLevel(house, true, false);
 		Engine.Run(10);
+		Game.Tutorial();
 	}
 
 	static GameflowController Flow
@@ -172,6 +173,7 @@ public class ChallengeTests
 		PrefsKeysMain.setGold(600);
 		Levels.Instance.loadLevel(house, true, false);
 		Engine.Run(10);
+		Game.Tutorial();
 		StartChallenge();
 		Flow.TimeOver();
 		GameObject.Find("GuiBindings").SendMessage("resumePressed");

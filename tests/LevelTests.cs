@@ -18,10 +18,12 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void LoadLevelGoesThroughLoadingIntoTheLevelScene()
+	public void LoadLevelGoesThroughLoadingIntoTheLevelSceneDressedAndAFirstLaunchShowsTheTipsOneByOne()
 	{
 		Game.Fresh();
 		Game.Start(10);
+		PrefsKeys.setSelectedStuff(PrefsKeys.StuffType.Hat, 0);
+		PrefsKeys.setSelectedStuff(PrefsKeys.StuffType.Shoes, 0);
 		Levels.Instance.loadLevel(house, true, false);
 		Engine.Frame();
 		Assert.Equal(SceneManager.loading, Application.loadedLevelName);
@@ -29,6 +31,16 @@ public class LevelTests
 		Assert.Equal(PrefsKeys.LevelType.None, PrefsKeys.getDoorFrom().type);
 		Engine.Run(6);
 		Assert.Equal("House1", Application.loadedLevelName);
+		Assert.Equal(GameObject.Find("Player").GetComponent<CharacterStats>().hatGrip, GameObject.Find("Hat1(Clone)").transform.parent);
+		Engine.Run(4);
+		foreach (string tip in new[] { StringKeys.TUTORIAL_JOYSTICK, StringKeys.TUTORIAL_JUMP_BUTTON, StringKeys.TUTORIAL_SCRATCH_BUTTON, StringKeys.TUTORIAL_GET_POINTS })
+		{
+			Assert.Equal(Localization.Get(tip), GameObject.Find("TipPopup").GetComponent<TipPopup>().guiElements.tipText.text);
+			Game.Send("TipPopup", "tipYesPressed");
+			Engine.Run(1);
+		}
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(PrefsKeysMain.getFirstLaunch());
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
@@ -107,7 +119,8 @@ public class LevelTests
 	public void CustomTriggerShowsItsTextSavesItsStateAndGivesPoints()
 	{
 		Game.PlayHouse();
-		Game.Trigger("CustomTrigger");
+		Commands.Run("trigger CustomTrigger Player");
+		Commands.Run("trigger CustomTrigger Player");
 		Engine.Frame();
 		Assert.Equal("You found the basket", Labels.elements.bigLabel.text);
 		Assert.True(PrefsKeysInteractions.getInteractionFinished("CustomTrigger"));

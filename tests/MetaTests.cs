@@ -34,6 +34,8 @@ public class MetaTests : IDisposable
 	static void PlayHouse(float seconds)
 	{
 		Levels.Instance.loadLevel(house, true, false);
+		Engine.Run(10);
+		Game.Tutorial();
 		Engine.Run(seconds);
 	}
 
