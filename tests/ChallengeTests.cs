@@ -175,7 +175,6 @@ public class ChallengeTests
 		Levels.Instance.levels[1].levelParams = new LevelParams(PrefsKeys.LevelType.Garden, 1, 0);
 		Levels.Instance.loadLevel(Levels.Instance.levels[1].levelParams, true, false);
 		Engine.Run(10);
-		Game.Tutorial();
 		StartChallenge();
 		Flow.TimeOver();
 		GameObject.Find("GuiBindings").SendMessage("resumePressed");
