@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using LitJson;
+using System.Globalization;
 
 /// <summary>
 /// Base for receivers of remote configuration; a subclass is expected to fill responseJsonData and
@@ -117,7 +118,7 @@ public class BrainCloudDataReceiver : MonoBehaviour
 		}
 
 		float newFloatValue = valueToReplace;
-		if (float.TryParse(newValue, out newFloatValue))
+		if (float.TryParse(newValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newFloatValue))
 		{			
 			return newFloatValue;
 		}
@@ -268,7 +269,7 @@ public class BrainCloudDataReceiver : MonoBehaviour
 		}
 		
 		float newFloatValue = valueToReplace;
-		if (float.TryParse(newValue, out newFloatValue))
+		if (float.TryParse(newValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out newFloatValue))
 		{
 			PrefsKeysBackend.setBackendKeyFloat(prefsKey, newFloatValue, true);
 			return newFloatValue;
