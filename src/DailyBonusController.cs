@@ -132,9 +132,8 @@ public class DailyBonusController : MonoBehaviour {
 			//day is still the same - reset daily bonus if necessary
 			return conditionReset(currentTimeTicks);
 		} else {
-			// Only the real time played since the last save moves the comparison point; the server
-			// time read here is not used again in this branch.
-			dateOfLastDay = dateOfLastDay.AddSeconds( Time.realtimeSinceStartup - realtimeOnLastSavedTime );
+			// The comparison point is the server time plus the real time passed since it was read.
+			dateOfLastDay = date.AddSeconds( Time.realtimeSinceStartup - realTimeOnLastServerTime );
 			if ( dateOfLastDay >= today ) { //today, we started a new day
 				if ( dateOfLastDay < twoDaysAfterYesterday ) { // this is normal, next day appeared
 					//daily bonus not available, wait until player collects it
