@@ -43,9 +43,9 @@ public class GameflowControllersBase : MonoBehaviour {
 
 	public void togglePause(){
 		if(GameState.Instance.pausedGame)
-			resumeGame();
+			SendMessage("resumeGame");
 		else
-			pauseGame();
+			SendMessage("pauseGame");
 	}
 	
 	public void pauseGame(){
