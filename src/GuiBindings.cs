@@ -17,6 +17,8 @@ public class GuiBindings : MonoBehaviour {
 				lastJumpTime =timeNow;
 				inputController.jump();
 			}
+		} else {
+			inputController.jump();
 		}
 	}
 
