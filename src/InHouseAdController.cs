@@ -1203,12 +1203,17 @@ public class InHouseAdController : MonoBehaviour
 	void downloadImgIfExists(string pictureName, int dataIndex, bool isInterstitial)
 	{
 		if(!BrainCloudFiles.Instance.filesDownloaded)
+		{
+			saveTextureAsError(dataIndex, isInterstitial, pictureName);
 			return;
+		}
 		
 		string fullUrl = BrainCloudFiles.Instance.getFileUrlFromName(pictureName);
 		
 		if(fullUrl != null && fullUrl != string.Empty)
 			StartCoroutine(downloadImg(fullUrl, pictureName, dataIndex, isInterstitial));
+		else
+			saveTextureAsError(dataIndex, isInterstitial, pictureName);
 	}
 	
 	IEnumerator downloadImg(string fullUrl, string pictureName, int dataIndex, bool isInterstitial)
