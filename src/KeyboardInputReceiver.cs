@@ -54,6 +54,8 @@ public class KeyboardInputReceiver : MonoBehaviour {
 					lastJumpTime =timeNow;
 					inputController.jump ();
 				}
+			} else {
+				inputController.jump ();
 			}
 		}
 
