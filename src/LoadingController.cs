@@ -125,7 +125,7 @@ public class LoadingController : MonoBehaviour
 				}
 				else
 				{
-					StartCoroutine(LoadALevel(levelName));
+					startLoadingLevel();
 				}
 			}
 			else  if (!isLevelLoading)
