@@ -783,7 +783,7 @@ public class MissionController : MonoBehaviour {
 
 		for(int i = count; i >= 0; i--){
 			
-			if(i < activeMissions.Count){
+			if(i < activeMissions.Count && activeMissions[i] != null){
 				checkMissionProgress(activeMissions[i]);
 			}
 		}
@@ -795,7 +795,7 @@ public class MissionController : MonoBehaviour {
 
 		for(int i = count; i >= 0; i--){
 			
-			if(i < activeMissions.Count && activeMissions[i].type == type){
+			if(i < activeMissions.Count && activeMissions[i] != null && activeMissions[i].type == type){
 				checkMissionProgress(activeMissions[i]);
 			}
 		}
@@ -809,7 +809,7 @@ public class MissionController : MonoBehaviour {
 
 			if(i >= activeMissions.Count) continue;
 
-			if(activeMissions[i].type == Mission.Type.Destroy && activeMissions[i].state == Mission.State.Active){
+			if(activeMissions[i] != null && activeMissions[i].type == Mission.Type.Destroy && activeMissions[i].state == Mission.State.Active){
 
 				// Multi-only missions ignore single-player destroys and Single-only missions
 				// ignore multiplayer ones.
@@ -891,7 +891,7 @@ public class MissionController : MonoBehaviour {
 			
 			if(i >= activeMissions.Count) continue;
 
-			if(activeMissions[i].type == Mission.Type.Custom && activeMissions[i].state == Mission.State.Active){
+			if(activeMissions[i] != null && activeMissions[i].type == Mission.Type.Custom && activeMissions[i].state == Mission.State.Active){
 				activeMissions[i].customCall(customId);
 				checkMissionProgress(activeMissions[i]);
 			}
@@ -906,7 +906,7 @@ public class MissionController : MonoBehaviour {
 
 			if(i >= activeMissions.Count) continue;
 
-			if(activeMissions[i].type == Mission.Type.WinInARow && activeMissions[i].state == Mission.State.Active){
+			if(activeMissions[i] != null && activeMissions[i].type == Mission.Type.WinInARow && activeMissions[i].state == Mission.State.Active){
 				// A broken streak re-baselines the mission to the current streak, restarting its
 				// progress from zero.
 				setActivatedMissionParams(activeMissions[i]);
@@ -923,7 +923,7 @@ public class MissionController : MonoBehaviour {
 			
 			if(i >= activeMissions.Count) continue;
 			
-			if(activeMissions[i].type == Mission.Type.Purchase && activeMissions[i].state == Mission.State.Active && activeMissions[i].requiredItems.Contains(stuffType.ToString())){
+			if(activeMissions[i] != null && activeMissions[i].type == Mission.Type.Purchase && activeMissions[i].state == Mission.State.Active && activeMissions[i].requiredItems.Contains(stuffType.ToString())){
 				increaseMissionProgress(activeMissions[i], 1);
 			}
 		}
@@ -1124,7 +1124,7 @@ public class MissionController : MonoBehaviour {
 
 		for(int i = 0; i < activeMissions.Count; i++){
 
-			if(mission.GetID() == activeMissions[i].GetID()){
+			if(activeMissions[i] != null && mission.GetID() == activeMissions[i].GetID()){
 				return i;
 			}
 		}
