@@ -18,6 +18,7 @@ public class MultiplayerLevelData : MonoBehaviour {
 
     private const string GREY_SCALE = "_g";
     private const string UNLOCKED_LEVEL_SPRITE_NAME = "cat_sim_levels_circle_glow_blue";
+    private string baseIconName;
     
 
 	void Start () {
@@ -39,15 +40,17 @@ public class MultiplayerLevelData : MonoBehaviour {
         LevelData levelData = Levels.Instance.getLevelData(level);
 	  
         levelName.text = levelData.displayName;
+        if (baseIconName == null) baseIconName = levelIcon.spriteName;
 
 		if (unlocked){
 			buttonSprite.spriteName = UNLOCKED_LEVEL_SPRITE_NAME;
+			levelIcon.spriteName = baseIconName;
             buyLevelButton.Animate(false, false);
 		}else{
             houseNumber.effectColor = new Color(52.0f/255.0f, 52.0f / 255.0f, 52.0f / 255.0f);
-            // Locked levels switch to the grey-scale sprite by adding "_g". Each call adds it
-            // again, so calling updateData twice while locked gives "_g_g".
-            levelIcon.spriteName += GREY_SCALE;
+            // Locked levels switch to the grey-scale sprite by adding "_g" to the original icon
+            // name, so repeated calls always give the same name.
+            levelIcon.spriteName = baseIconName + GREY_SCALE;
             // The buy button is shown only for locked levels; unlockPrice shows the level's gem
             // cost.
             buyLevelButton.Animate(true, false);
