@@ -140,7 +140,8 @@ public class NetworkConnector : Photon.PunBehaviour
     void OnDestroy()
     {
         StaticHelpers.Log("Destroying NetworkConnector.");
-        // Destroying this also drops the connection and clears the singleton, so the next Instance
+        if(instance != this) return;
+        // Destroying the live instance also drops the connection and clears the singleton, so the next Instance
         // access makes a new one.
         PhotonNetwork.Disconnect();
         instance = null;
