@@ -32,13 +32,12 @@ public class NetworkPlayerList : Photon.PunBehaviour
 
     public override void OnDisconnectedFromPhoton()
     {
-        // Only the first non-local player is removed because the loop must stop after Remove.
-        foreach (NetworkPlayer player in players)
+        // Every non-local player is removed; iterating backwards keeps indices valid after RemoveAt.
+        for (int i = players.Count - 1; i >= 0; i--)
         {
-            if (player != NetworkPlayer.MyInstance)
+            if (players[i] != NetworkPlayer.MyInstance)
             {
-                players.Remove(player);
-                break;
+                players.RemoveAt(i);
             }
         }
     }
