@@ -727,10 +727,15 @@ public class PanelAnimationInfo : MonoBehaviour {
 	
 	/// <summary>
 	/// Only one tween gets the shake delegate, checked in order alpha, position, scale. That way
-	/// the shake runs once even when several effects finish.
+	/// the shake runs once even when several effects finish. With a slide none gets it, since the
+	/// slide's finish callback starts the shake.
 	/// </summary>
 	void addDelegate()
 	{
+		if (SlideFrom != SlideAnimation.none)
+		{
+			return;
+		}
 		if (tweenAlpha != null)
 		{
 			tweenAlpha.SetOnFinished(shakeDelegate);
