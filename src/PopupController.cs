@@ -116,6 +116,7 @@ public class PopupController : MonoBehaviour
 			}
 		} else {
 			infoPopup.showPopup (false);
+			infoPopUpIsVisible = false;
 		}
 	}
 	
