@@ -73,10 +73,10 @@ public class MainCharacters : MonoBehaviour
 		{
 			if (instance == null)
 			{
-				// DontDestroyOnLoad is called before the null check, so it can receive null when
-				// no object with this name exists yet.
+				// DontDestroyOnLoad is only called here when an object with this name already
+				// exists; otherwise the object is created below.
 				GameObject stuff = GameObject.Find("MainCharactersSingleton");				
-				DontDestroyOnLoad(stuff);
+				if (stuff != null) DontDestroyOnLoad(stuff);
 				
 				
 				
