@@ -44,9 +44,9 @@ public class StuffSingleton : MonoBehaviour
 			if (instance == null)
 			{
 				GameObject stuff = GameObject.Find("StuffSingleton");				
-				// DontDestroyOnLoad can receive null here when no object with this name exists
-				// yet.
-				DontDestroyOnLoad(stuff);
+				// DontDestroyOnLoad is only called here when an object with this name already
+				// exists.
+				if (stuff != null) DontDestroyOnLoad(stuff);
 				
 				
 				
