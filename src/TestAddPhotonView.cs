@@ -27,6 +27,10 @@ public class TestAddPhotonView : MonoBehaviour
 		bool secondPointIsBaseClass = true;
 		for (int i = 0; i < this.allPointsOnScene.Count; i++)
 		{
+			if (this.allPointsOnScene[i] == null)
+			{
+				continue;
+			}
 			if (this.allPointsOnScene[i].gameObject.GetComponent<FractureReplace>() == null)
 			{
 				if (this.allPointsOnScene[i].GetComponent<PhotonView>() != null)
