@@ -16,12 +16,14 @@ public class TimeController : MonoBehaviour
 
 	public void slowMoFreezeTime()
 	{
-		base.StartCoroutine(this.slowMo(true));
+		base.StopCoroutine("slowMo");
+		base.StartCoroutine("slowMo", true);
 	}
 
 	public void slowMoUnFreezeTime()
 	{
-		base.StartCoroutine(this.slowMo(false));
+		base.StopCoroutine("slowMo");
+		base.StartCoroutine("slowMo", false);
 	}
 
 	private IEnumerator slowMo(bool FreezeTime)
@@ -33,8 +35,8 @@ public class TimeController : MonoBehaviour
 		}
 		// Real time is used because scaled time slows down with the effect itself.
 		this.startTime = Time.realtimeSinceStartup;
-		// Calling a freeze and an unfreeze together starts two coroutines that share startTime and
-		// write timeScale against each other.
+		// Starting a freeze or an unfreeze stops the running ramp, so only one coroutine uses
+		// startTime and writes timeScale.
 		while (Time.realtimeSinceStartup < this.startTime + duration)
 		{
 			if (FreezeTime)
