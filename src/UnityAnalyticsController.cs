@@ -84,7 +84,7 @@ public void reportLevelGameflow(string level,bool launched,bool tcStarted,bool t
     // After a split, valueTosend is at least 1 here.
     if (value > 0)
     {
-        string eventName = "Score";
+        string eventName = "LevelGameflow";
         Dictionary<string, object> eventData = new Dictionary<string, object>();
         eventData.Add("level", (object)level);
         eventData.Add("flowType", (object)flowType);
