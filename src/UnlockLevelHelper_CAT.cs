@@ -16,7 +16,7 @@ public static class UnlockLevelHelper_CAT
 		StaticHelpers.Log("UnlockLevelHelper_CAT, _levelPart: " + _levelPart);
 
 		// The displayed level number is one more than the passed index, so index 3 shows as 4.
-		levelNumber = _levelNumber + 1;
+		levelNumber = (_levelNumber >= 1000 ? _levelNumber - 1000 : _levelNumber) + 1;
 
 		// Indices offset by 1000 are treated the same as their base index.
 		if(_levelNumber == 0 || _levelNumber == 1000) // unlock Level 1
