@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using LitJson;
 using UnityEngine;
 
@@ -1360,7 +1361,7 @@ public class InHouseAdController : MonoBehaviour
 			
 			float time = 0;
 			
-			if(float.TryParse(timeGp, out time))
+			if(float.TryParse(timeGp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out time))
 			{
 				if(time < 0)
 					time = 0;
@@ -1374,7 +1375,7 @@ public class InHouseAdController : MonoBehaviour
 
 			float time = 0;
 
-			if(float.TryParse(timeGp, out time))
+			if(float.TryParse(timeGp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out time))
 			{
 				if(time < 0)
 					time = 0;
@@ -1390,7 +1391,7 @@ public class InHouseAdController : MonoBehaviour
 			
 			float time = 0;
 			
-			if(float.TryParse(timeInapp, out time))
+			if(float.TryParse(timeInapp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out time))
 			{
 				if(time < 0)
 					time = 0;
@@ -1404,7 +1405,7 @@ public class InHouseAdController : MonoBehaviour
 			
 			float time = 0;
 			
-			if(float.TryParse(timeInapp, out time))
+			if(float.TryParse(timeInapp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out time))
 			{
 				if(time < 0)
 					time = 0;
@@ -1420,7 +1421,7 @@ public class InHouseAdController : MonoBehaviour
 			
 			float versioning = 0;
 			
-			if(float.TryParse(version, out versioning))
+			if(float.TryParse(version, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out versioning))
 			{
 				if(versioning < 0)
 					versioning = 0;
@@ -1435,7 +1436,7 @@ public class InHouseAdController : MonoBehaviour
 			
 			float versioning = 0;
 			
-			if(float.TryParse(version, out versioning))
+			if(float.TryParse(version, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out versioning))
 			{
 				if(versioning < 0)
 					versioning = 0;
@@ -1450,7 +1451,7 @@ public class InHouseAdController : MonoBehaviour
 			
 			float versioning = 0;
 			
-			if(float.TryParse(version, out versioning))
+			if(float.TryParse(version, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out versioning))
 			{
 				if(versioning < 0)
 					versioning = 0;
