@@ -16,8 +16,7 @@ public class GeneralStatsCounter : MonoBehaviour {
 		get {
 			if (instance == null) {
 				GameObject go = GameObject.Find("GeneralStatsCounter");
-				// Runs before the null check, so it is also reached when Find returned nothing.
-				DontDestroyOnLoad(go);
+				if(go != null) DontDestroyOnLoad(go);
 				if(go != null){
 					GeneralStatsCounter script = go.GetComponent<GeneralStatsCounter>();
 					if(script != null){
