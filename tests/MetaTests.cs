@@ -82,6 +82,15 @@ public class MetaTests : IDisposable
 		Assert.Equal(gold + 250, PrefsKeysMain.getGold());
 		Assert.True(PrefsKeysDailyBonus.getDailyBonusCollected());
 		Assert.Equal(0, Engine.ExceptionCount);
+		// Two days later, the next launch offers the bonus again.
+		PrefsKeysDailyBonus.setDailyBonusLastDate(new DateTime(PrefsKeysDailyBonus.getDailyBonusLastDate(0)).AddDays(-2).Ticks);
+		Game.Restart(40);
+		Levels.Instance.loadLevel(house, true, false);
+		Engine.Run(10);
+		Application.LoadLevel(SceneManager.mainMenu);
+		Engine.Run(3);
+		Assert.True(DailyBonusController.DailyBonusReady);
+		Assert.False(PrefsKeysDailyBonus.getDailyBonusCollected());
 	}
 
 	// Job 3: achievements.
