@@ -60,6 +60,15 @@ public class MetaTests : IDisposable
 		Assert.Equal(Mission.State.Claimed, PrefsKeysMissions.getState("gold1"));
 		Assert.Equal(Mission.State.Active, PrefsKeysMissions.getState("combo1"));
 		Assert.Equal(0, Engine.ExceptionCount);
+		// With no mission left to follow, a claim empties its slot and play goes on.
+		MissionSingleton.Instance.missionsStack.Clear();
+		Game.Trigger("Gem");
+		int slot = MissionController.Instance.activeMissions.FindIndex(mission => mission.ID == "gem");
+		Game.Send("MissionGUI(Clone)", "claimPressed" + (slot + 1));
+		Engine.Run(3);
+		Assert.Null(MissionController.Instance.activeMissions[slot]);
+		Game.Trigger("CustomTrigger");
+		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
 	// Job 2: the daily bonus.
