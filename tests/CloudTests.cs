@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -15,6 +16,7 @@ public class CloudTests : IDisposable
 	public void Dispose()
 	{
 		ConfigData.GLOBAL_POINTS_MULTIPLIER = 1f;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		ConfigData.USE_CLOUD_LOGIN = false;
 		InAppValues.InApp_1_Gems = 15;
 		InAppValues.InApp_2_Gems = 75;
@@ -82,6 +84,8 @@ public class CloudTests : IDisposable
 	public void BootSignsInReadsFilesAndAppliesAndCachesProperties()
 	{
 		string dir = Seeded("global_GLOBAL_POINTS_MULTIPLIER", "1.5", "InApp_1_Gems_android", "77");
+		// On a device whose locale writes decimals with a comma.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Game.Start(SignedIn);
 		Assert.Equal(0, Engine.ExceptionCount);
 		Assert.Equal(SceneManager.mainMenu, Application.loadedLevelName);
