@@ -35,7 +35,7 @@ public class MenusTests
 		}
 	}
 
-	// Job 1: the main menu's buttons.
+	// The main menu's buttons.
 
 	[Fact]
 	public void CustomizationButtonLoadsTheCustomization()
@@ -97,7 +97,7 @@ public class MenusTests
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 2: the settings.
+	// The settings.
 
 	[Fact]
 	public void SettingsExitSavesAndAppliesTheControlsAndReopeningShowsThem()
@@ -145,7 +145,7 @@ public class MenusTests
 		Assert.Equal(0.25f, GameObject.Find("SoundSlider").GetComponent<UISlider>().value);
 	}
 
-	// Job 3: customization and the item shop.
+	// Customization and the item shop.
 
 	[Fact]
 	public void BuyingAHatPaysItsGoldAndSavesItPurchased()
@@ -281,7 +281,7 @@ public class MenusTests
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 4: the upgrade nudge.
+	// The upgrade nudge.
 
 	[Fact]
 	public void NudgeIsDroppedWhenABetterCharacterIsOwned()

@@ -39,7 +39,7 @@ public class MetaTests : IDisposable
 		Engine.Run(seconds);
 	}
 
-	// Job 1: missions.
+	// Missions.
 
 	[Fact]
 	public void GoldPickedUpCompletesTheMissionAndTheClaimPaysItsGemsAndActivatesTheNext()
@@ -71,7 +71,7 @@ public class MetaTests : IDisposable
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 2: the daily bonus.
+	// The daily bonus.
 
 	[Fact]
 	public void TheDailyBonusCollectibleOpensTheRewardAndCollectAddsTheDaysGold()
@@ -102,7 +102,7 @@ public class MetaTests : IDisposable
 		Assert.False(PrefsKeysDailyBonus.getDailyBonusCollected());
 	}
 
-	// Job 3: achievements.
+	// Achievements.
 
 	[Fact]
 	public void BuyingACharacterUnlocksTheOwnedDogsAchievementOnce()
@@ -119,7 +119,7 @@ public class MetaTests : IDisposable
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 4: local notifications.
+	// Local notifications.
 
 	[Fact]
 	public void PauseSchedulesTheFirstNotificationAndResumeCancelsIt()

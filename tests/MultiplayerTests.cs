@@ -280,7 +280,7 @@ public class MultiplayerTests
 		Assert.False(PhotonNetwork.connected);
 	}
 
-	// Job 8: the multiplayer prefs, the multiplayer mission and the reports.
+	// The multiplayer prefs, the multiplayer mission and the reports.
 
 	[Fact]
 	public void ARoundCountsTowardTheMultiplayerMissionAndEachStepIsReported()
@@ -320,7 +320,7 @@ public class MultiplayerTests
 		}
 	}
 
-	// Job 9: the debug tools, each from its scene.
+	// The debug tools, each from its scene.
 
 	[Fact]
 	public void TheMatchmakingToolListsTheLevelsAndDrawsOne()

@@ -75,7 +75,7 @@ public class ShopTests : IDisposable
 
 	const string verification = "INAPPVERIVICATION_IAP_VERIFICATION_ENABLED";
 
-	// Job 1: the shop and a pack the store answers cancelled.
+	// The shop and a pack the store answers cancelled.
 
 	[Fact]
 	public void CancelledPackShowsTheFailureAndAddsNothing()
@@ -100,7 +100,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 2: a paid pack, its receipt check and the policy.
+	// A paid pack, its receipt check and the policy.
 
 	[Fact]
 	public void PaidPackSignedOutIsGrantedUnverifiedAndQueued()
@@ -195,7 +195,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(5 + 15, PrefsKeysMain.getGems());
 	}
 
-	// Job 3: the first in-app offer.
+	// The first in-app offer.
 
 	[Fact]
 	public void OfferFromTheBackendShowsItsButtonAndBuysThroughTheStore()
