@@ -277,7 +277,7 @@ public static class ABTestSettings {
 		int cnt = variants.Count;
 		
 		for (int i = 0; i < cnt; i++) {
-			total += (float)variants[i].weight;
+			total += variants[i].weight;
 		}
 		
 		float randomPoint = UnityEngine.Random.Range (0.0f, total);

@@ -284,8 +284,8 @@ public class BrainCloudConnect : MonoBehaviour {
 			StaticHelpers.Log(m_authStatus);
 			isEmailAuthenticated = true;
 			isAnonymousAuthenticated = false;
-			m_email = (string) PlayerPrefs.GetString("user_email");
-			m_password = (string) PlayerPrefs.GetString("user_password");
+			m_email = PlayerPrefs.GetString("user_email");
+			m_password = PlayerPrefs.GetString("user_password");
 
 			PhotonNetwork.player.name = m_email;
 			BrainCloudWrapper.GetBC().PlayerStateService.UpdatePlayerName(m_email);

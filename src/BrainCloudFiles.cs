@@ -96,17 +96,17 @@ public class BrainCloudFiles : MonoBehaviour
         JsonData jsonData = JsonMapper.ToObject(responseData);
         if (BrainCloudJsonHelper.JsonDataContainsKey(jsonData, "data"))
         {
-            JsonData dataData = (JsonData)jsonData["data"];
+            JsonData dataData = jsonData["data"];
             System.Collections.IDictionary dataDictionary = BrainCloudJsonHelper.getDictionaryFromJsonData(dataData);
             if (BrainCloudJsonHelper.JsonDataContainsKey(dataData, "fileDetails"))
             {
-                JsonData detailsData = (JsonData)dataData["fileDetails"];
+                JsonData detailsData = dataData["fileDetails"];
                 int detailsDataCount = detailsData.Count;
                 if (detailsDataCount > 0)
                 {
                     for (int i = 0; i < detailsDataCount; i++)
                     {
-                        JsonData dataCurrentDetailData = (JsonData)detailsData[i];
+                        JsonData dataCurrentDetailData = detailsData[i];
                         // Entries are appended without clearing the list, so calling getAllFiles
                         // again after a success would add duplicate entries.
                         files.Add(makeFileDataFromJson(dataCurrentDetailData));

@@ -189,8 +189,8 @@ public class BrainCloudStats : BrainCloudDataReceiver {
     private void readGlobalSettings() {
         ConfigData.GEM_PROBABILITY_MULTIPLIER = getPropertyIfKeyExistsAndCache("global_GEM_PROBABILITY_MULTIPLIER", ConfigData.GEM_PROBABILITY_MULTIPLIER);
         ConfigData.GOLD_PROBABILITY_MULTIPLIER = getPropertyIfKeyExistsAndCache("global_GOLD_PROBABILITY_MULTIPLIER", ConfigData.GOLD_PROBABILITY_MULTIPLIER);
-        ConfigData.MULTIPLAYER_ENABLED = (bool)getPropertyIfKeyExistsAndCache("global_MULTIPLAYER_ENABLED", "global_MULTIPLAYER_ENABLED_" + platformName + "_" + app_version, ConfigData.MULTIPLAYER_ENABLED);
-        ConfigData.USE_CLOUD_LOGIN = (bool)getPropertyIfKeyExistsAndCache("global_USE_CLOUD_LOGIN", "global_USE_CLOUD_LOGIN_" + platformName + "_" + app_version, ConfigData.USE_CLOUD_LOGIN);
+        ConfigData.MULTIPLAYER_ENABLED = getPropertyIfKeyExistsAndCache("global_MULTIPLAYER_ENABLED", "global_MULTIPLAYER_ENABLED_" + platformName + "_" + app_version, ConfigData.MULTIPLAYER_ENABLED);
+        ConfigData.USE_CLOUD_LOGIN = getPropertyIfKeyExistsAndCache("global_USE_CLOUD_LOGIN", "global_USE_CLOUD_LOGIN_" + platformName + "_" + app_version, ConfigData.USE_CLOUD_LOGIN);
         ConfigData.GLOBAL_POINTS_MULTIPLIER = getPropertyIfKeyExistsAndCache("global_GLOBAL_POINTS_MULTIPLIER", ConfigData.GLOBAL_POINTS_MULTIPLIER);
         ConfigData.LOCAL_NOTIFICATION_ENABLED = getPropertyIfKeyExistsAndCache("global_LOCAL_NOTIFICATION_ENABLED", ConfigData.LOCAL_NOTIFICATION_ENABLED);
         ConfigData.SKIP_CUSTOMIZATION_FIRST_LAUNCH = getPropertyIfKeyExistsAndCache("global_SKIP_CUSTOMIZATION_FIRST_LAUNCH", ConfigData.SKIP_CUSTOMIZATION_FIRST_LAUNCH);
@@ -272,7 +272,7 @@ public class BrainCloudStats : BrainCloudDataReceiver {
         RaterController.maxAskCount = getPropertyIfKeyExistsAndCache("rater_maxAskCount", RaterController.maxAskCount);
         RaterController.recordRequired = getPropertyIfKeyExistsAndCache("rater_recordRequired", RaterController.recordRequired);
         RaterController.starsRequired = getPropertyIfKeyExistsAndCache("rater_starsRequired", RaterController.starsRequired);
-        RaterController.showRaterInMenu = (bool)getPropertyIfKeyExistsAndCache("rater_showRaterInMenu", RaterController.showRaterInMenu);
+        RaterController.showRaterInMenu = getPropertyIfKeyExistsAndCache("rater_showRaterInMenu", RaterController.showRaterInMenu);
         RaterController.requiredMultiRoundsFirstTime = getPropertyIfKeyExistsAndCache("rater_requiredMultiRoundsFirstTime", RaterController.requiredMultiRoundsFirstTime);
         RaterController.requiredMultiWinsFirstTime = getPropertyIfKeyExistsAndCache("rater_requiredMultiWinsFirstTime", RaterController.requiredMultiWinsFirstTime);
         RaterController.requiredMultiRoundsNextTime = getPropertyIfKeyExistsAndCache("rater_requiredMultiRoundsNextTime", RaterController.requiredMultiRoundsNextTime);
@@ -361,9 +361,9 @@ public class BrainCloudStats : BrainCloudDataReceiver {
         Levels.Instance.levels[index].multiplayerParams.availableInMultiplayer = getPropertyIfKeyExistsAndCache(prefs_prefix + "availableInMultiplayer", Levels.Instance.levels[index].multiplayerParams.availableInMultiplayer);
         Levels.Instance.levels[index].multiplayerParams.randomRoomProbability = getPropertyIfKeyExistsAndCache(prefs_prefix + "randomRoomProbability", Levels.Instance.levels[index].multiplayerParams.randomRoomProbability);
 
-        Levels.Instance.levels[index].multiplayerParams.pointRewardForHit = (int)getPropertyIfKeyExistsAndCache(prefs_prefix + "pointRewardForHit", Levels.Instance.levels[index].multiplayerParams.pointRewardForHit);
-        Levels.Instance.levels[index].multiplayerParams.pointsRequiredToGetReward = (int)getPropertyIfKeyExistsAndCache(prefs_prefix + "pointsRequiredToGetReward", Levels.Instance.levels[index].multiplayerParams.pointsRequiredToGetReward);
-        Levels.Instance.levels[index].multiplayerParams.MaxRoomSize = (int)getPropertyIfKeyExistsAndCache(prefs_prefix + "maxRoomSize", Levels.Instance.levels[index].multiplayerParams.maxRoomSize);
+        Levels.Instance.levels[index].multiplayerParams.pointRewardForHit = getPropertyIfKeyExistsAndCache(prefs_prefix + "pointRewardForHit", Levels.Instance.levels[index].multiplayerParams.pointRewardForHit);
+        Levels.Instance.levels[index].multiplayerParams.pointsRequiredToGetReward = getPropertyIfKeyExistsAndCache(prefs_prefix + "pointsRequiredToGetReward", Levels.Instance.levels[index].multiplayerParams.pointsRequiredToGetReward);
+        Levels.Instance.levels[index].multiplayerParams.MaxRoomSize = getPropertyIfKeyExistsAndCache(prefs_prefix + "maxRoomSize", Levels.Instance.levels[index].multiplayerParams.maxRoomSize);
 
     }
 
@@ -475,20 +475,20 @@ public class BrainCloudStats : BrainCloudDataReceiver {
             minVersion = getPropertyIfKeyExists("ABtest_" + id + "_minVersion_" + platformName, minVersion);
             int currentVersion = PrefsKeysMain.getCurrentVersion(1000);
 
-            if ((int)currentVersion < minVersion) {
+            if (currentVersion < minVersion) {
                 isActive = false;
             }
             minVersion = getPropertyIfKeyExists("ABtest_" + id + "_minFirstVersion_" + platformName, -1);
-            if ((int)PrefsKeysMain.getFirstVersion() < minVersion) {
+            if (PrefsKeysMain.getFirstVersion() < minVersion) {
                 isActive = false;
             }
             int maxVersion = 999999;
             maxVersion = getPropertyIfKeyExists("ABtest_" + id + "_maxVersion_" + platformName, maxVersion);
-            if ((int)currentVersion > maxVersion) {
+            if (currentVersion > maxVersion) {
                 isActive = false;
             }
             maxVersion = getPropertyIfKeyExists("ABtest_" + id + "_maxFirstVersion_" + platformName, 999999);
-            if ((int)PrefsKeysMain.getFirstVersion() > maxVersion) {
+            if (PrefsKeysMain.getFirstVersion() > maxVersion) {
                 isActive = false;
             }
 
