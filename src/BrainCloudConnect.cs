@@ -249,8 +249,7 @@ public class BrainCloudConnect : MonoBehaviour {
 	#region private
 	private void AppendLog(string log, bool error = false)
 	{
-		string temp = m_authStatus;
-		m_authStatus = "\n" + log + "\n" + temp;
+		m_authStatus = "\n" + log + "\n" + m_authStatus;
 		if(error)
 			UnityEngine.Debug.LogError(log);
 		else
@@ -371,8 +370,7 @@ public class BrainCloudConnect : MonoBehaviour {
 			BrainCloudWrapper.GetInstance().ResetStoredProfileId();
 		}
 
-		String currentLevelName =Application.loadedLevelName;
-		if(currentLevelName == SceneManager.backendConnector){
+		if(Application.loadedLevelName == SceneManager.backendConnector){
 			loadNextSceneAfterConnector();
 		}
 
@@ -391,8 +389,7 @@ public class BrainCloudConnect : MonoBehaviour {
 			BrainCloudWrapper.GetInstance().ResetStoredProfileId();
 		}
 
-		String currentLevelName =Application.loadedLevelName;
-		if(currentLevelName == SceneManager.backendConnector){
+		if(Application.loadedLevelName == SceneManager.backendConnector){
 			loadNextSceneAfterConnector();
 		}
 	}

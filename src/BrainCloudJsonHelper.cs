@@ -48,8 +48,7 @@ public class BrainCloudJsonHelper : MonoBehaviour
             return null;
         }
 
-        System.Collections.IDictionary tDictionary = (System.Collections.IDictionary)data;
-        return tDictionary;
+        return (System.Collections.IDictionary)data;
     }
 
     /// <summary>
