@@ -437,9 +437,9 @@ public class BrainCloudConnect : MonoBehaviour {
 	}
 
 
-	public void OnError_Reset(int a, int b, string responseData, object cbObject){
+	public void OnError_Reset(int statusCode, int reasonCode, string responseData, object cbObject){
 		StaticHelpers.Log("<color='red'>Error resetting password</color>");
-		if(b == 40209) {
+		if(reasonCode == 40209) {
 			if(UserDoesNotExistEvent != null)
 				UserDoesNotExistEvent();
 		}

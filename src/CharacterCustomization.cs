@@ -561,7 +561,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	
 	void showHat(int currentHat)
 	{
-		int characterCount = HatInitialization.Count;
+		int hatCount = HatInitialization.Count;
 		Vector3 hideVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
 		
 		if (currentHat > -1)
@@ -602,7 +602,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
             customizationGUI.changeDisplayName(Localization.Get(StuffSingleton.Instance.hats[currentHat].displayName));
 			
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < hatCount ; i++)
 			{
 				if (i == currentHat)
 				{
@@ -630,7 +630,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				ownedHat = this.currentHat;
 			}
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < hatCount ; i++)
 			{
 				HatInitialization[i].parent = HatList;
 				HatInitialization[i].localPosition = hideVector;
@@ -640,7 +640,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 
     void showCollar(int currentCollar)
     {
-		int characterCount = CollarInitialization.Count;
+		int collarCount = CollarInitialization.Count;
 		Vector3 hideVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
 		
 		if (currentCollar > -1)
@@ -685,7 +685,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			
             customizationGUI.changeDisplayName(Localization.Get(StuffSingleton.Instance.collars[currentCollar].displayName));
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < collarCount ; i++)
 			{
 				if (i == currentCollar)
 				{
@@ -713,7 +713,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				ownedCollar = this.currentCollar;
 			}
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < collarCount ; i++)
 			{
 				CollarInitialization[i].parent = CollarList;
 				CollarInitialization[i].localPosition = hideVector;
@@ -723,7 +723,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 
     void showGlasses(int currentGlasses)
     {
-        int characterCount = GlassesInitialization.Count;
+        int glassesCount = GlassesInitialization.Count;
 		Vector3 hideVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
 
 		if (currentGlasses > -1)
@@ -769,7 +769,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			
             customizationGUI.changeDisplayName(Localization.Get(StuffSingleton.Instance.glasses[currentGlasses].displayName));
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < glassesCount ; i++)
 			{
 				if (i == currentGlasses)
 				{
@@ -797,7 +797,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				ownedGlasses = this.currentGlasses;
 			}
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < glassesCount ; i++)
 			{
 				GlassesInitialization[i].parent = GlassesList;
 				GlassesInitialization[i].localPosition = hideVector;
@@ -807,7 +807,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 	
 	void showShoes(int currentShoes)
 	{
-		int characterCount = ShoesInitialization.Count;
+		int shoesCount = ShoesInitialization.Count;
 		Vector3 hideVector = new Vector3(0f, HIDE_POSITION_Y, 0f);
 		
 		if (currentShoes > -1)
@@ -853,7 +853,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 			
             customizationGUI.changeDisplayName(Localization.Get(StuffSingleton.Instance.shoes[currentShoes].displayName));
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < shoesCount ; i++)
 			{
 				if (i == currentShoes)
 				{
@@ -905,7 +905,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 				ownedShoes = this.currentShoes;
 			}
 			
-			for (int i = 0 ; i < characterCount ; i++)
+			for (int i = 0 ; i < shoesCount ; i++)
 			{
 				ShoesInitialization[i].frontLeft.parent = ShoesList;
 				ShoesInitialization[i].frontLeft.localPosition = hideVector;
