@@ -146,7 +146,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
             {
                 Debug.LogError("CharacterCustomization, showSelectedCharacter(), Character forced but index == -1!");
             }
-            else if (forcedCharacterIndex == 0)
+            else if (forcedCharacterIndex == TimeToUpgradeController.CHARACTER_FORCED_INDEX_FIRST)
             {
                 AnalyticsTutorials.timeToUpgradeCustomisationOpened(1);
                 currentCharacter = prefsToPosition(forcedCharacterIndex);
@@ -164,7 +164,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
                     customizationGUI.showFakeShop(true);
                 }
             }
-            else if (forcedCharacterIndex == 1)
+            else if (forcedCharacterIndex == TimeToUpgradeController.CHARACTER_FORCED_INDEX_SECOND)
             {
                 AnalyticsTutorials.timeToUpgradeCustomisationOpened(2);
                 currentCharacter = prefsToPosition(forcedCharacterIndex);
@@ -1585,7 +1585,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
             }
             else
             {
-                if (forcedCharacterIndex == 1)
+                if (forcedCharacterIndex == TimeToUpgradeController.CHARACTER_FORCED_INDEX_SECOND)
                 {
                     PrefsKeys.setCollectLevelLaunchedAfterTimeToUpgrade(true);
                     if (GameState.TutorialFromMultiplayer)
@@ -1845,7 +1845,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
         }
         else
         {
-            if (forcedCharacterIndex == 1)
+            if (forcedCharacterIndex == TimeToUpgradeController.CHARACTER_FORCED_INDEX_SECOND)
             {
                 PrefsKeys.setCollectLevelLaunchedAfterTimeToUpgrade(true);
             }
