@@ -249,8 +249,7 @@ public class BrainCloudConnect : MonoBehaviour {
 	#region private
 	private void AppendLog(string log, bool error = false)
 	{
-		string temp = m_authStatus;
-		m_authStatus = "\n" + log + "\n" + temp;
+		m_authStatus = "\n" + log + "\n" + m_authStatus;
 		if(error)
 			UnityEngine.Debug.LogError(log);
 		else
@@ -284,8 +283,8 @@ public class BrainCloudConnect : MonoBehaviour {
 			StaticHelpers.Log(m_authStatus);
 			isEmailAuthenticated = true;
 			isAnonymousAuthenticated = false;
-			m_email = (string) PlayerPrefs.GetString("user_email");
-			m_password = (string) PlayerPrefs.GetString("user_password");
+			m_email = PlayerPrefs.GetString("user_email");
+			m_password = PlayerPrefs.GetString("user_password");
 
 			PhotonNetwork.player.name = m_email;
 			BrainCloudWrapper.GetBC().PlayerStateService.UpdatePlayerName(m_email);
@@ -371,8 +370,7 @@ public class BrainCloudConnect : MonoBehaviour {
 			BrainCloudWrapper.GetInstance().ResetStoredProfileId();
 		}
 
-		String currentLevelName =Application.loadedLevelName;
-		if(currentLevelName == SceneManager.backendConnector){
+		if(Application.loadedLevelName == SceneManager.backendConnector){
 			loadNextSceneAfterConnector();
 		}
 
@@ -391,8 +389,7 @@ public class BrainCloudConnect : MonoBehaviour {
 			BrainCloudWrapper.GetInstance().ResetStoredProfileId();
 		}
 
-		String currentLevelName =Application.loadedLevelName;
-		if(currentLevelName == SceneManager.backendConnector){
+		if(Application.loadedLevelName == SceneManager.backendConnector){
 			loadNextSceneAfterConnector();
 		}
 	}
@@ -440,9 +437,9 @@ public class BrainCloudConnect : MonoBehaviour {
 	}
 
 
-	public void OnError_Reset(int a, int b, string responseData, object cbObject){
+	public void OnError_Reset(int statusCode, int reasonCode, string responseData, object cbObject){
 		StaticHelpers.Log("<color='red'>Error resetting password</color>");
-		if(b == 40209) {
+		if(reasonCode == 40209) {
 			if(UserDoesNotExistEvent != null)
 				UserDoesNotExistEvent();
 		}
