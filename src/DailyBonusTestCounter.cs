@@ -30,7 +30,7 @@ public class DailyBonusTestCounter : MonoBehaviour {
 		TimeSpan dayCountdown;
 		//test mode/not
 		if ( DailyBonusConfig.TEST_MODE ) {
-			dayCountdown = new TimeSpan(0, 0, 30);
+			dayCountdown = new TimeSpan(0, 0, DailyBonusController.TEST_MODE_DAY_IN_SECONDS);
 		} else {
 			dayCountdown = new TimeSpan(24, 0, 0);
 		}
