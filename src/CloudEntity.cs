@@ -64,8 +64,7 @@ public class CloudEntity : MonoBehaviour
 
     public static JsonData loadAllMultipleABTestsFromPrefs()
     {
-        List<ABTest> activeTests = ABTestSettings.activeTests;
-        return parseABTestsToJson(activeTests);
+        return parseABTestsToJson(ABTestSettings.activeTests);
     }
 
     /// <summary>

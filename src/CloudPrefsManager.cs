@@ -263,8 +263,7 @@ public class CloudPrefsManager : MonoBehaviour {
 	}
 
 	private void updateAttributes() {
-		JsonData attributesData = cloudAttributes.loadFromCurrentPrefs();
-		CloudPrefsSender.sendAttributes(attributesData.ToString());
+		CloudPrefsSender.sendAttributes(cloudAttributes.loadFromCurrentPrefs().ToString());
 	}
 
 	/// <summary>

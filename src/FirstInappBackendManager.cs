@@ -163,8 +163,7 @@ public class FirstInappBackendManager : MonoBehaviour
 	}
 	
 	public bool checkIfPictureExists (string pictureName) {
-		string pathToSaveTo = Application.persistentDataPath +"/"+ pictureName;
-		return File.Exists (pathToSaveTo);
+		return File.Exists (Application.persistentDataPath +"/"+ pictureName);
 	}
 	
 	#if UNITY_IPHONE
