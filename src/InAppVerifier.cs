@@ -15,7 +15,7 @@ public class InAppVerifier : MonoBehaviour
 				if( instance == null ) {
 					GameObject obj = new GameObject( "InAppVerifier" );
 					obj.AddComponent<InAppVerifier>();
-					instance = obj.GetComponent<InAppVerifier>() as InAppVerifier;
+					instance = obj.GetComponent<InAppVerifier>();
 				}
 				DontDestroyOnLoad( instance.gameObject );
 			}
