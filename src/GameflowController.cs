@@ -203,8 +203,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		
 		int sec = ((int)time);
 		
-		string text = min.ToString("00") + ":" + sec.ToString("00");
-		return text;
+		return min.ToString("00") + ":" + sec.ToString("00");
 	}
 	
 	public void TimeOver() {

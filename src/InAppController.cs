@@ -26,13 +26,11 @@ public class InAppController: MonoBehaviour
 	{
 		if (Gems != null)
 		{
-			var gems = PrefsKeysMain.getGems(0);
-			Gems.text = gems.ToString();
+			Gems.text = PrefsKeysMain.getGems(0).ToString();
 		}
 		if (Gold != null)
 		{
-			var gold = PrefsKeysMain.getGold(0);
-			Gold.text = gold.ToString();
+			Gold.text = PrefsKeysMain.getGold(0).ToString();
 		}
 	}
 	
