@@ -380,7 +380,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		// player leaves it by resuming.
 		if(RaterController.shouldAskForRater(tcData.recordAchieved, tcData.starsReceived))
 		{
-			showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, "", PopupInfo.infoPopupPictureType.RateOurGame, 2, false, PopupCallbackManager.ratemeYesClicked);
+			showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, "", PopupInfo.infoPopupPictureType.RateOurGame, PopupInfoPriority.POPUP_PRIOTITY_RATER, false, PopupCallbackManager.ratemeYesClicked);
 			ratemeAvailable = true;
 		}
 		else
@@ -727,7 +727,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 			
 			guiController.hideHud();
 			
-			guiController.setInfoData(PopupInfo.infoPopupCloseType.Ok, TIME_CHALLENGE_POPUP_TEXT, PopupInfo.infoPopupPictureType.FirstTimeChallenge, 5, false, PopupCallbackManager.startTimeChallenge, args);
+			guiController.setInfoData(PopupInfo.infoPopupCloseType.Ok, TIME_CHALLENGE_POPUP_TEXT, PopupInfo.infoPopupPictureType.FirstTimeChallenge, PopupInfoPriority.POPUP_PRIOTITY_TIME_CHALLENGE, false, PopupCallbackManager.startTimeChallenge, args);
 			
 			guiController.showInfoPopup(true);
 		}
@@ -949,7 +949,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 			if(data != null)
 				levelName = data.displayName;
 		
-			showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, 50, false, PopupCallbackManager.openLevelWithTimeChallenge, args);
+			showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, PopupInfoPriority.POPUP_PRIOTITY_LOW, false, PopupCallbackManager.openLevelWithTimeChallenge, args);
 		}
         else
         {
@@ -982,7 +982,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 				if(data != null)
 					levelName = data.displayName;
 				
-				showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, 50, false, PopupCallbackManager.openLevelWithTimeChallenge, args);
+				showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, PopupInfoPriority.POPUP_PRIOTITY_LOW, false, PopupCallbackManager.openLevelWithTimeChallenge, args);
 				
 				maxRecursions = 0;
 			}
