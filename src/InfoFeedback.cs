@@ -178,13 +178,13 @@ public class InfoFeedback : MonoBehaviour
 		feedbackGUI.hideFeedbackPopup ();
 	}
 	
-	public void showInHouseAd_Interstitial (Texture banner)
+	public void showInHouseAd_Interstitial (Texture adTexture)
 	{
 		// Unlike the other wrappers, this one tolerates init not having run and a null texture,
 		// logging instead of throwing.
 		if (feedbackGUI != null) {
-			if (banner != null) {
-				feedbackGUI.showInHouseAd_Interstitial (banner);
+			if (adTexture != null) {
+				feedbackGUI.showInHouseAd_Interstitial (adTexture);
 			} else {
 				StaticHelpers.Log ("Banner IS NULL");
 			}
