@@ -32,17 +32,17 @@ public class GemSpawner : MonoBehaviour {
 		// ran*4 < spawnProbability, about a 20% chance with 0.8.
 		if( Application.loadedLevelName == "GoatMapFree" )
 		{
-			const int limit1 = 20;
-			const int limit2 = 9;
+			const int maxGemsForSpawn = 20;
+			const int minGemsForReducedSpawn = 9;
 
 			int gems = PlayerPrefs.GetInt( "GEMS", 100 );
-			if( gems > limit1 )
+			if( gems > maxGemsForSpawn )
 				return;
 			
-			if( gems >= limit2 )
+			if( gems >= minGemsForReducedSpawn )
 			{
-				int lim2ProbabilityDenominator = 4;
-				if( ran * lim2ProbabilityDenominator < spawnProbability )
+				int reducedSpawnProbabilityDenominator = 4;
+				if( ran * reducedSpawnProbabilityDenominator < spawnProbability )
 					numberOfGems = 1;
 				else
 					return;
