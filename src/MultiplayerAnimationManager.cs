@@ -111,8 +111,7 @@ public class MultiplayerAnimationManager : AnimationManager
         // follows measured speed.
         if (isMovementAnimation)
         {
-            Vector3 pos = _transform.position;
-            addMovementToList(new MovementInTime(pos, Time.time));
+            addMovementToList(new MovementInTime(_transform.position, Time.time));
             currentVelocity = getAverageVelocity();
             // The owner returns here, so it only measures speed and never drives the walk
             // animation from it.

@@ -135,8 +135,8 @@ public class MultiplayerGameflowController : MonoBehaviour
 	   	this.moveController.endMove(Vector2.zero);
         GameplayResources.Instance.LoadFromPrefs();
         this.guiController.setResources(GameplayResources.Instance.Gold, GameplayResources.Instance.Gems);
-        // Requires an object tagged Player in the scene; the cast yields null if none is found.
-        this.playerObject = (GameObject)GameObject.FindGameObjectWithTag("Player");
+        // Requires an object tagged Player in the scene; the lookup yields null if none is found.
+        this.playerObject = GameObject.FindGameObjectWithTag("Player");
         this.moveController.setPlayerObject(this.playerObject);
         this.guiController.updateTimer(formatTime(this.currentTime), Color.white);
 
@@ -172,8 +172,7 @@ public class MultiplayerGameflowController : MonoBehaviour
         int min = (int)time / 60;
         time %= 60f;
         int seg = (int)time;
-        String timeF = min.ToString("00") + ":" + seg.ToString("00");
-        return timeF;
+        return min.ToString("00") + ":" + seg.ToString("00");
     }
 
     public void showTimmer(bool show)
