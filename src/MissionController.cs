@@ -1252,7 +1252,7 @@ public class MissionController : MonoBehaviour {
 	/// </summary>
 	bool conditionsAfterLogin(bool canCall = false){
 
-		if(willingToRefreshMissionsAfterLogin && entitiesReadAb && (entitiesReadMissions || PrefsKeysMain.getLastVersion() < 2100) && attributesRead && statiscticsRead){
+		if(willingToRefreshMissionsAfterLogin && entitiesReadAb && (entitiesReadMissions || PrefsKeysMain.getLastVersion() < MissionConfigData.MISSIONS_FIRST_VERSION) && attributesRead && statiscticsRead){
 			if(globalPropertiesRead){
 				BrainCloudStats.Instance.ReadGlobalProperties();
 				return false;
