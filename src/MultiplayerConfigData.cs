@@ -21,7 +21,7 @@ public static class MultiplayerConfigData
 	private static bool canConnectToLockedLevels = false;
 	private static Dictionary<string, bool> canConnectToLockedLevelsPerRegion = new Dictionary<string, bool>();
 
-	//0.4 #1- - autokick
+	// autokick
 	public static bool autokickForPing = false;
 	private static int minPingToKick = 1000;
 	private static int minMinPingToKick = 100;
@@ -30,13 +30,13 @@ public static class MultiplayerConfigData
 	private static float minTimeToKick = 10f;
 	private static float minMinTimeToKick = 3f;
 
-	//0.4.3 #1- - antiafk
+	// antiafk
 	public static float idleTimeToKick = 100f; //in seconds
 	private static float timeCalculatingAvgPing = 4f;
 	private static float minTimeCalculatingAvgPing = 2f;
 	private static float maxTimeCalculatingAvgPing = 60f;
 
-	//0.4.3 #2 - overriding registered region hosts
+	// overriding registered region hosts
 	public static bool modifyRegions = false;
 
 	public static string versionsForceingUpdate = string.Empty;	
@@ -44,7 +44,7 @@ public static class MultiplayerConfigData
 	public static bool copyOtherPlayersToInstantMask = true;
 
 
-	//0.4.6 - setting to restrict creating new private/free/custom games per region
+	// setting to restrict creating new private/free/custom games per region
 	public static bool privateGamesEnabled = false;
 	private static Dictionary<string, bool> privateGamesEnabledPerRegion = new Dictionary<string, bool>();
 	public static bool freePlayEnabled = false;
