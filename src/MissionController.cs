@@ -602,16 +602,16 @@ public class MissionController : MonoBehaviour {
 	/// </summary>
 	public void correctOrderForTutorial(){
 		if(activeMissions[0].state != Mission.State.Completed){
-			List<Mission> theCompleted = new List<Mission>();
-			theCompleted.Add(activeMissions[0]);
+			List<Mission> notCompleted = new List<Mission>();
+			notCompleted.Add(activeMissions[0]);
 			activeMissions.RemoveAt(0);
 			
 			while(activeMissions[0].state != Mission.State.Completed){
-				theCompleted.Add(activeMissions[0]);
+				notCompleted.Add(activeMissions[0]);
 				activeMissions.RemoveAt(0);
 			}
 			
-			foreach(Mission m in theCompleted){
+			foreach(Mission m in notCompleted){
 				activeMissions.Add(m);
 			}
 		}
@@ -824,17 +824,17 @@ public class MissionController : MonoBehaviour {
 
 					// For level missions the destroy counts only when the active level matches one
 					// of the required levels by makeString.
-					bool isInTheList = true;
+					bool notInTheList = true;
 
 					LevelParams foundItLevel = Levels.Instance.getActiveLevel();
 					for(int lvls = 0; lvls < activeMissions[i].requiredLevels.Count; lvls++){
 						if(activeMissions[i].requiredLevels[lvls].makeString() == foundItLevel.makeString()){
-							isInTheList = false;
+							notInTheList = false;
 							break;
 						}
 					}
 
-					if(isInTheList){
+					if(notInTheList){
 						continue;
 					}
 

@@ -13,8 +13,8 @@ public class MissionSingleton : MonoBehaviour {
 			if(instance == null) {
 				instance = FindObjectOfType(typeof (MissionSingleton)) as MissionSingleton;
 				if(instance == null) {
-					GameObject lgoVeil = new GameObject("MissionSingleton");
-					instance = lgoVeil.AddComponent<MissionSingleton>();
+					GameObject go = new GameObject("MissionSingleton");
+					instance = go.AddComponent<MissionSingleton>();
 				}
 				DontDestroyOnLoad(instance.gameObject);
 			}
@@ -33,16 +33,16 @@ public class MissionSingleton : MonoBehaviour {
 	/// </summary>
 	public List<Mission> getTier0Missions()
 	{
-		List<Mission> tier0Estados= new List<Mission>();
+		List<Mission> tier0Missions= new List<Mission>();
 		
 		for(int i= 0; i<missionsStack.Count; i++) {
 			
 			if(missionsStack[i].tier <= 0 && missionsStack[i].state == Mission.State.Inactive){
-				tier0Estados.Add(missionsStack[i]);
+				tier0Missions.Add(missionsStack[i]);
 			}
 		}
 
-		return tier0Estados;
+		return tier0Missions;
 	}
 
 	public void loadAllFromPrefs() {
