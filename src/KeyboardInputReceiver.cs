@@ -10,14 +10,14 @@ public class KeyboardInputReceiver : MonoBehaviour {
 	float moveUp;
 	float moveLeft;
 	bool wasMovingPreviousFrame;
-	float sqrt2;
+	float halfSqrt2;
 	public float doubleJumpTime = 0.3f;
 	float lastJumpTime = -50;
 	public string verticalMainAxis= "VerticalMain";
 	public string horizontalMainAxis= "HorizontalMain";
 	// Use this for initialization
 	void Start () {
-		sqrt2 = Mathf.Sqrt (2) / 2;
+		halfSqrt2 = Mathf.Sqrt (2) / 2;
 		wasMovingPreviousFrame = false;
 	}
 	
@@ -30,7 +30,7 @@ public class KeyboardInputReceiver : MonoBehaviour {
 			moveLeft = Input.GetAxis (horizontalMainAxis);
 			if (moveUp != 0 || moveLeft != 0) {
 				if (moveUp != 0 && moveLeft != 0) {
-					inputController.move (new Vector2 (moveLeft, moveUp) * sqrt2);
+					inputController.move (new Vector2 (moveLeft, moveUp) * halfSqrt2);
 				} else {
 					inputController.move (new Vector2 (moveLeft, moveUp));
 				}
