@@ -275,9 +275,7 @@ public static class MultiplayerPrefsAndReporting
 	/// </summary>
 	private static int getTier()
 	{
-		Tier tierForPlayer = PlayerTierManager.getTierForPlayer();
-		int result = (int)tierForPlayer;
-		return result;
+		return (int)PlayerTierManager.getTierForPlayer();
 	}
 
 	private static bool isDefaultName(string playerName)

@@ -78,8 +78,7 @@ public class NetworkGameStateHandler : Photon.PunBehaviour {
 
 		if (transition.CurrentState == NetworkGameState.Round)
 		{
-			var room = PhotonNetwork.room;
-			string levelName = (string)room.customProperties["C0"];
+			string levelName = (string)PhotonNetwork.room.customProperties["C0"];
 			var level = Levels.Instance.getLevelByString(levelName);
 
 			MultiplayerPrefsAndReporting.roundStarted(PhotonNetwork.room.playerCount, level);

@@ -179,8 +179,7 @@ public class NotificationController : MonoBehaviour
 
     static double GetDouble(string key, double defaultValue)
     {
-        string defaultString = DoubleToString(defaultValue);
-        return StringToDouble(PlayerPrefs.GetString(key, defaultString));
+        return StringToDouble(PlayerPrefs.GetString(key, DoubleToString(defaultValue)));
     }
 
     static double GetDouble(string key)

@@ -91,8 +91,7 @@ public static class PrefsKeysBackend
 	{
 		// The bundle name and current version are joined without a separator: "hats" at version 3
 		// gives "bundle_downloaded_url_hats3". If nothing is stored, this returns "1000".
-		string url =  SimpleCrypt.GetString ( bundleDownloadedPrefix + bundleName + PrefsKeysMain.getCurrentVersion (), "1000");
-		return url;
+		return SimpleCrypt.GetString ( bundleDownloadedPrefix + bundleName + PrefsKeysMain.getCurrentVersion (), "1000");
 	}
 	
 	public static void setDownloadedBundleUrl ( string bundleName, string url  )
@@ -103,8 +102,7 @@ public static class PrefsKeysBackend
 	public static int getDownloadedBundleVersion ( string bundleName )
 	{
 		// Returns -100 when no version has been stored for this bundle and app version.
-		int v = SimpleCrypt.GetInt ( bundleDownloadedVersionPrefix + bundleName + PrefsKeysMain.getCurrentVersion (), -100 );
-		return v;
+		return SimpleCrypt.GetInt ( bundleDownloadedVersionPrefix + bundleName + PrefsKeysMain.getCurrentVersion (), -100 );
 	}
 	
 	public static void setDownloadedBundleVersion ( string bundleName, int ver )

@@ -37,11 +37,7 @@ public class PrefsKeysMissions {
 		
 		string value = SimpleCrypt.GetString(key, defaultState.ToString());
 
-		Mission.State missionState = Mission.State.Inactive;
-		
-		missionState = (Mission.State)System.Enum.Parse(typeof(Mission.State), value, true);
-
-		return missionState;
+		return (Mission.State)System.Enum.Parse(typeof(Mission.State), value, true);
 	}
 	
 	public static void setInitialValue(string missionID, int value) {
