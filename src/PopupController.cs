@@ -73,7 +73,7 @@ public class PopupController : MonoBehaviour
 	/// <param name='args'>
 	/// The callback receives 1 argument must remember to cast it to PopupController
 	/// </param>
-	public void setInfoData (PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = 50, bool titleOnly = false, PopupCallbackManager.popupCallbackMethod callbackMethod = null, params object[] args)
+	public void setInfoData (PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = PopupInfoPriority.POPUP_PRIOTITY_LOW, bool titleOnly = false, PopupCallbackManager.popupCallbackMethod callbackMethod = null, params object[] args)
 	{
 		StaticHelpers.Log("PopupController, setInfoData(), Popup: " + picture);
 		
