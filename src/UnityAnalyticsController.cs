@@ -8,48 +8,48 @@ public void sendReportingEnabled(bool gameflow,bool behaviour,bool scenes,
     // Each key is added once; Dictionary.Add throws on a duplicate key, so a repeated name would
     // stop the event from being sent.
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("gameflow", (object)gameflow);
-    eventData.Add("behaviour", (object)behaviour);
-    eventData.Add("scenes", (object)scenes);
-    eventData.Add("stars", (object)stars);
-    eventData.Add("leaderboards", (object)leaderboards);
-    eventData.Add("firstinaps", (object)firstinaps);
-    eventData.Add("timeMilestones", (object)timeMilestone);
+    eventData.Add("gameflow", gameflow);
+    eventData.Add("behaviour", behaviour);
+    eventData.Add("scenes", scenes);
+    eventData.Add("stars", stars);
+    eventData.Add("leaderboards", leaderboards);
+    eventData.Add("firstinaps", firstinaps);
+    eventData.Add("timeMilestones", timeMilestone);
     // The version is sent as a string with a trailing underscore, so 12 becomes "12_" rather than
     // a number. Every event here that carries appVersion or firstAppVersion uses the same form.
-    eventData.Add("appVersion", (object)(appVersion+"_"));
-    eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("appVersion", appVersion+"_");
+    eventData.Add("firstAppVersion", firstAppVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportStarsAchieved(string level,int starsCount,int timChallengesFinished,string characterName,int appVersion,int firstAppVersion)
 {
     string eventName = "StarsAchievedFirstTime";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("level", (object)level);
-    eventData.Add("stars", (object)(starsCount));
+    eventData.Add("level", level);
+    eventData.Add("stars", starsCount);
     // The attempts count comes from the caller's time-challenge total and is sent as a number.
-    eventData.Add("attempts", (object)(timChallengesFinished));
-    eventData.Add("character", (object)characterName);
-    eventData.Add("appVersion", (object)(appVersion + "_"));
-    eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("attempts", timChallengesFinished);
+    eventData.Add("character", characterName);
+    eventData.Add("appVersion", appVersion + "_");
+    eventData.Add("firstAppVersion", firstAppVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportScore(string level, int score_int,string characterName,bool isRecord, int recordScore, int timeChallengesFinishedInThisLevel, float totalTimePlayed,int appVersion)
 {
     string eventName = "Score";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("level", (object)level);
-    eventData.Add("score", (object)score_int);
-    eventData.Add("record", (object)recordScore);
-    eventData.Add("isRecord", (object)isRecord);
-    eventData.Add("attempts", (object)timeChallengesFinishedInThisLevel);
-    eventData.Add("character",(object)characterName);
+    eventData.Add("level", level);
+    eventData.Add("score", score_int);
+    eventData.Add("record", recordScore);
+    eventData.Add("isRecord", isRecord);
+    eventData.Add("attempts", timeChallengesFinishedInThisLevel);
+    eventData.Add("character",characterName);
     // totalTimePlayed is a float and is sent as given, with no unit conversion.
-    eventData.Add("totalTimePlayed",(object)totalTimePlayed);
-    eventData.Add("appVersion", (object)(appVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("totalTimePlayed",totalTimePlayed);
+    eventData.Add("appVersion", appVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportLevelGameflow(string level,bool launched,bool tcStarted,bool tcFinished,bool firstTime, int value, 
@@ -86,14 +86,14 @@ public void reportLevelGameflow(string level,bool launched,bool tcStarted,bool t
     {
         string eventName = "LevelGameflow";
         Dictionary<string, object> eventData = new Dictionary<string, object>();
-        eventData.Add("level", (object)level);
-        eventData.Add("flowType", (object)flowType);
-        eventData.Add("isFirstTime", (object)firstTime);
-        eventData.Add("value", (object)valueTosend);
-        eventData.Add("totalTimePlayed", (object)totalTimePlayed);
-        eventData.Add("appVersion", (object)(appVersion + "_"));
-        eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-        UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+        eventData.Add("level", level);
+        eventData.Add("flowType", flowType);
+        eventData.Add("isFirstTime", firstTime);
+        eventData.Add("value", valueTosend);
+        eventData.Add("totalTimePlayed", totalTimePlayed);
+        eventData.Add("appVersion", appVersion + "_");
+        eventData.Add("firstAppVersion", firstAppVersion + "_");
+        UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
     }    
 }
 
@@ -103,20 +103,20 @@ public void reportBuy(string category, string name, bool isFirstAfterInap,bool i
 {
     string eventName = "ItemPurchased";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("category", (object)category);
-    eventData.Add("name",(object)name);
-    eventData.Add("isFirstAfterInapp",(object)isFirstAfterInap);
+    eventData.Add("category", category);
+    eventData.Add("name",name);
+    eventData.Add("isFirstAfterInapp",isFirstAfterInap);
     // Both the plain and the verified first-purchase flags are sent, so purchases after any in-app
     // buy can be compared with those after a verified one.
-    eventData.Add("isFirstAfterVerifiedInapp", (object)isFirstAfterVerifiedInap);
+    eventData.Add("isFirstAfterVerifiedInapp", isFirstAfterVerifiedInap);
     // The counts and totals are floats and are sent unrounded.
-    eventData.Add("totalInapsCount", (object)totalInapsCount);
-    eventData.Add("totalInapsValues", (object)totalInapsValues);
-    eventData.Add("lastInappValue", (object)lastInappValue);
-    eventData.Add("totalTimePlayed", (object)totalTimePlayed);
-    eventData.Add("appVersion", (object)(appVersion + "_"));
-    eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("totalInapsCount", totalInapsCount);
+    eventData.Add("totalInapsValues", totalInapsValues);
+    eventData.Add("lastInappValue", lastInappValue);
+    eventData.Add("totalTimePlayed", totalTimePlayed);
+    eventData.Add("appVersion", appVersion + "_");
+    eventData.Add("firstAppVersion", firstAppVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportInapp(string sceneName,float price, float totalInapsCount, float totalInapsValues, 
@@ -126,14 +126,14 @@ public void reportInapp(string sceneName,float price, float totalInapsCount, flo
     // "VerifiedInappPurchase".
     string eventName = "InappPurchase";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("price", (object)price);
-    eventData.Add("sceneName", (object)(sceneName));
-    eventData.Add("totalInapsCount", (object)totalInapsCount);
-    eventData.Add("totalInapsValues", (object)totalInapsValues);
-    eventData.Add("totalTimePlayed", (object)totalTimePlayed);
-    eventData.Add("appVersion", (object)(appVersion + "_"));
-    eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("price", price);
+    eventData.Add("sceneName", sceneName);
+    eventData.Add("totalInapsCount", totalInapsCount);
+    eventData.Add("totalInapsValues", totalInapsValues);
+    eventData.Add("totalTimePlayed", totalTimePlayed);
+    eventData.Add("appVersion", appVersion + "_");
+    eventData.Add("firstAppVersion", firstAppVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportVerifiedInappEvent(string sceneName,float price, float totalInapsCount, float totalInapsValues, 
@@ -141,14 +141,14 @@ public void reportVerifiedInappEvent(string sceneName,float price, float totalIn
 {
     string eventName = "VerifiedInappPurchase";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("price", (object)price);
-    eventData.Add("sceneName", (object)(sceneName));
-    eventData.Add("totalInapsCount", (object)totalInapsCount);
-    eventData.Add("totalInapsValues", (object)totalInapsValues);
-    eventData.Add("totalTimePlayed", (object)totalTimePlayed);
-    eventData.Add("appVersion", (object)(appVersion + "_"));
-    eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("price", price);
+    eventData.Add("sceneName", sceneName);
+    eventData.Add("totalInapsCount", totalInapsCount);
+    eventData.Add("totalInapsValues", totalInapsValues);
+    eventData.Add("totalTimePlayed", totalTimePlayed);
+    eventData.Add("appVersion", appVersion + "_");
+    eventData.Add("firstAppVersion", firstAppVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportVerifiedFraudEvent(float price, float totalInapsCount, float totalInapsValues,
@@ -157,13 +157,13 @@ public void reportVerifiedFraudEvent(float price, float totalInapsCount, float t
     // This has the same fields as the verified purchase event, except the scene name.
     string eventName = "VerifiedFraud";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("price", (object)price);
-    eventData.Add("totalInapsCount", (object)totalInapsCount);
-    eventData.Add("totalInapsValues", (object)totalInapsValues);
-    eventData.Add("totalTimePlayed", (object)totalTimePlayed);
-    eventData.Add("appVersion", (object)(appVersion + "_"));
-    eventData.Add("firstAppVersion", (object)(firstAppVersion + "_"));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("price", price);
+    eventData.Add("totalInapsCount", totalInapsCount);
+    eventData.Add("totalInapsValues", totalInapsValues);
+    eventData.Add("totalTimePlayed", totalTimePlayed);
+    eventData.Add("appVersion", appVersion + "_");
+    eventData.Add("firstAppVersion", firstAppVersion + "_");
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportVerifiedInapp(float value,string id, string receipt)
@@ -187,43 +187,43 @@ public void reportPurchaseSuccessful(bool isLoggedIn,bool loggedAsEmail)
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     // The key names end in "BC"; they are the same for attempt, error and timeout, so these events
     // can be compared.
-    eventData.Add("loggedInToBC", (object)isLoggedIn);
-    eventData.Add("loggedInAsEmail", (object)loggedAsEmail);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("loggedInToBC", isLoggedIn);
+    eventData.Add("loggedInAsEmail", loggedAsEmail);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportInappVerifyAttempt(int inapp_price, bool isLoggedIn, bool loggedAsEmail)
 {
     string eventName = "InappVerifyAttempt";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("price", (object)inapp_price);
-    eventData.Add("loggedInToBC", (object)isLoggedIn);
-    eventData.Add("loggedInAsEmail", (object)loggedAsEmail);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("price", inapp_price);
+    eventData.Add("loggedInToBC", isLoggedIn);
+    eventData.Add("loggedInAsEmail", loggedAsEmail);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportInappVerifyError(int inapp_price,bool isLoggedIn,bool loggedAsEmail,int status,int reasonCode)
 {
     string eventName = "InappVerifyError";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("price", (object)inapp_price);
-    eventData.Add("loggedInToBC", (object)isLoggedIn);
-    eventData.Add("loggedInAsEmail", (object)loggedAsEmail);
+    eventData.Add("price", inapp_price);
+    eventData.Add("loggedInToBC", isLoggedIn);
+    eventData.Add("loggedInAsEmail", loggedAsEmail);
     // Codes are sent as labelled strings, for example status 2 becomes "status_2" and reason 40
     // becomes "reasonCode_40".
-    eventData.Add("errorStatus", (object)("status_"+status));
-    eventData.Add("reasonCode", (object)("reasonCode_" + reasonCode));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("errorStatus", "status_"+status);
+    eventData.Add("reasonCode", "reasonCode_" + reasonCode);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportInappVerifyTimeout(int inapp_price, bool isLoggedIn, bool loggedAsEmail)
 {
     string eventName = "InappVerifyTimeout";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("price", (object)inapp_price);
-    eventData.Add("loggedInToBC", (object)isLoggedIn);
-    eventData.Add("loggedInAsEmail", (object)loggedAsEmail);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("price", inapp_price);
+    eventData.Add("loggedInToBC", isLoggedIn);
+    eventData.Add("loggedInAsEmail", loggedAsEmail);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportHacker(bool isCheater, bool isChanged, bool isFromInapp)
@@ -231,10 +231,10 @@ public void reportHacker(bool isCheater, bool isChanged, bool isFromInapp)
     string eventName = "MarkedAsCheater";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     // Only three flags are sent; nothing about the player's identity is added here.
-    eventData.Add("isCheater", (object)isCheater);
-    eventData.Add("isChanged", (object)isChanged);
-    eventData.Add("isFromInapp", (object)isFromInapp);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("isCheater", isCheater);
+    eventData.Add("isChanged", isChanged);
+    eventData.Add("isFromInapp", isFromInapp);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportPlayerWait(bool success, float time, bool fromQuickPlay, bool timeChallenge, bool isPrivate,
@@ -242,20 +242,20 @@ public void reportPlayerWait(bool success, float time, bool fromQuickPlay, bool 
 {
     string eventName = "PlayerWaitForOthers";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("success", (object)success);
-    eventData.Add("time", (object)time);
-    eventData.Add("fromQuickPlay", (object)fromQuickPlay);
-    eventData.Add("timeChallenge", (object)timeChallenge);
-    eventData.Add("isPrivate", (object)isPrivate);
+    eventData.Add("success", success);
+    eventData.Add("time", time);
+    eventData.Add("fromQuickPlay", fromQuickPlay);
+    eventData.Add("timeChallenge", timeChallenge);
+    eventData.Add("isPrivate", isPrivate);
     // The tier is sent as a label, for example 3 becomes "Tier_3". The other multiplayer events
     // use the same form.
-    eventData.Add("tierNr", (object)("Tier_" + tierNr));
-    eventData.Add("levelName",(object)levelName);
-    eventData.Add("regionCode", (object)regionCode);
+    eventData.Add("tierNr", "Tier_" + tierNr);
+    eventData.Add("levelName",levelName);
+    eventData.Add("regionCode", regionCode);
     // avgPing defaults to 0 when the caller leaves it out, so 0 can mean either no value or a real
     // zero ping.
-    eventData.Add("avgPing", (object)avgPing);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("avgPing", avgPing);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportLeaveMultiplayerGame(string regionCode, float avgPing,
@@ -265,16 +265,16 @@ public void reportLeaveMultiplayerGame(string regionCode, float avgPing,
     string eventName = "PlayerLeftMultiplayerGame";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     // The same time is sent under both "time" and "timeFromLevelLaunched".
-    eventData.Add("time", (object)timeFromLevelLaunched);
+    eventData.Add("time", timeFromLevelLaunched);
     // The key is sent exactly as spelled here, matching the parameter.
-    eventData.Add("hasSomeoneJoied", (object)hasSomeoneJoied);
-    eventData.Add("isTimeChallenge", (object)isTimeChallenge);
-    eventData.Add("isFromQuickPlay", (object)isFromQuickPlay);
-    eventData.Add("createdGame", (object)createdGame);
-    eventData.Add("timeFromLevelLaunched", (object)timeFromLevelLaunched);
-    eventData.Add("regionCode", (object)regionCode);
-    eventData.Add("avgPing", (object)avgPing);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("hasSomeoneJoied", hasSomeoneJoied);
+    eventData.Add("isTimeChallenge", isTimeChallenge);
+    eventData.Add("isFromQuickPlay", isFromQuickPlay);
+    eventData.Add("createdGame", createdGame);
+    eventData.Add("timeFromLevelLaunched", timeFromLevelLaunched);
+    eventData.Add("regionCode", regionCode);
+    eventData.Add("avgPing", avgPing);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportMultiplayerLevelLoaded(string regionCode, float waitTime, LevelParams level, bool isFromQuickPlay, 
@@ -282,16 +282,16 @@ public void reportMultiplayerLevelLoaded(string regionCode, float waitTime, Leve
 {
     string eventName = "PlayerJoinedMultiplayerGame";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("waitTime", (object)waitTime);
-    eventData.Add("numberOfPlayers", (object)numberOfPlayers);
-    eventData.Add("isTimeChallenge", (object)isTimeChallenge);
-    eventData.Add("isFromQuickPlay", (object)isFromQuickPlay);
-    eventData.Add("createdRoom", (object)createdRoom);
-    eventData.Add("isPrivate", (object)isPrivate);
+    eventData.Add("waitTime", waitTime);
+    eventData.Add("numberOfPlayers", numberOfPlayers);
+    eventData.Add("isTimeChallenge", isTimeChallenge);
+    eventData.Add("isFromQuickPlay", isFromQuickPlay);
+    eventData.Add("createdRoom", createdRoom);
+    eventData.Add("isPrivate", isPrivate);
     // level must not be null, because makeString is called on it directly.
-    eventData.Add("level", (object)level.makeString());
-    eventData.Add("regionCode", (object)regionCode);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("level", level.makeString());
+    eventData.Add("regionCode", regionCode);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportMultiOrSingleClicked(bool multi,bool isFirstTime,
@@ -300,22 +300,22 @@ public void reportMultiOrSingleClicked(bool multi,bool isFirstTime,
     // The event name itself carries the choice, so the data holds only the first-time flags.
     string eventName = !multi? "SingleplayerClicked": "MultiplayerClicked";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("isFirstTime", (object) isFirstTime);
-    eventData.Add("isFirstLaunch", (object) isFirstLaunch);
-    eventData.Add("isFirstAfterUpdate", (object) isFirstAfterUpdate);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>) eventData);        
+    eventData.Add("isFirstTime", isFirstTime);
+    eventData.Add("isFirstLaunch", isFirstLaunch);
+    eventData.Add("isFirstAfterUpdate", isFirstAfterUpdate);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);        
 }
 
 public void reportAttemptedToCreateQuickPlay(string regionCode, float waitTime, bool connected,float ping)
 {
     string eventName = "AttemptCreateQuickPlay";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    eventData.Add("waitTime", (object)waitTime);
-    eventData.Add("regionCode", (object)regionCode);
+    eventData.Add("waitTime", waitTime);
+    eventData.Add("regionCode", regionCode);
     // The key is sent exactly as spelled here, so reports are grouped under this name.
-    eventData.Add("cisCnnected", (object)connected);
-	eventData.Add("ping", (object)ping);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    eventData.Add("cisCnnected", connected);
+	eventData.Add("ping", ping);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportAttemptedToJoinOrCreateGame(string regionCode, bool created,float ping,bool isQuickPlay,int tier,
@@ -339,7 +339,7 @@ public void reportAttemptedToJoinOrCreateGame(string regionCode, bool created,fl
     eventData.Add("isPrivate", isPrivate);
     // Without a level string, "undefined" is sent, so these events always include a Level key.
     eventData.Add("Level", levelString);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportStartedMultiGame(string regionCode, bool created, float ping, bool isQuickPlay, int tier,
@@ -357,7 +357,7 @@ public void reportStartedMultiGame(string regionCode, bool created, float ping, 
     eventData.Add("isTimeChallenge", isTimeChallenge);
     eventData.Add("isPrivate", isPrivate);
     eventData.Add("Level", levelString);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportFailedToStartMultiGame(string regionCode, bool created, float ping, bool isQuickPlay, int tier,
@@ -383,7 +383,7 @@ public void reportFailedToStartMultiGame(string regionCode, bool created, float 
     // error defaults to "unknown" when the caller gives no reason.
     eventData.Add("error", error);
     eventData.Add("Level", levelString);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportFailedToJoinQuickPlay(string regionCode, float ping, int tier,bool isTimeChallenge, float waitTime, 
@@ -397,7 +397,7 @@ public void reportFailedToJoinQuickPlay(string regionCode, float ping, int tier,
     eventData.Add("tier", ("Tier_" + tier));
     eventData.Add("isTimeChallenge", isTimeChallenge);
     eventData.Add("error", error);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportTutorialPopupMulti(bool yesClicked)
@@ -405,7 +405,7 @@ public void reportTutorialPopupMulti(bool yesClicked)
     string eventName = "TutorialPopupMulti";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     eventData.Add("YesClicked", yesClicked);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 public void reportMultiplayerSceneOpenedFirst()
@@ -413,7 +413,7 @@ public void reportMultiplayerSceneOpenedFirst()
     string eventName = "MSSceneFirst";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     // This event sends an empty dictionary; only its name is recorded.
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>)eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);
 }
 
 // ---------- BC REPORTS ------------
@@ -494,7 +494,7 @@ private void reportBrainCloudResult(string eventName, bool isFirst, bool isSucce
 	// The reason code is sent as text with a "reason " prefix, for example 0 becomes "reason 0".
 	// It is never sent as a number.
 	eventData.Add("reasonCode", ("reason "+reasonCode));
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(finalEventName, (IDictionary<string, object>) eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(finalEventName, eventData);
 }
 
 private void reportBrainCloudAttempt(string eventName, bool isFirst)
@@ -503,7 +503,7 @@ private void reportBrainCloudAttempt(string eventName, bool isFirst)
     string finalEventName = eventName +"Try";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     eventData.Add("isFirst", isFirst);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(finalEventName, (IDictionary<string, object>) eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(finalEventName, eventData);
 }
 
 // -------- TTU -----------
@@ -514,7 +514,7 @@ public void timeToUpgradeDisplayed(int displayNumber)
     string eventName = "TTuDisplayed";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     eventData.Add("displayNumber", displayNumber);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>) eventData);        
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);        
 }
 
 public void timeToUpgradeDisplayedError()
@@ -522,7 +522,7 @@ public void timeToUpgradeDisplayedError()
     // This event has no parameters; its name alone records the failure.
     string eventName = "TTuError";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>) eventData);        
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);        
 }
 
 public void timeToUpgradeClicked(int displayNumber)
@@ -530,7 +530,7 @@ public void timeToUpgradeClicked(int displayNumber)
     string eventName = "TTuClicked";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     eventData.Add("displayNumber", displayNumber);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>) eventData);                
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);                
 }
 
 public void timeToUpgradeCustomisationOpened(int displayNumber)
@@ -538,7 +538,7 @@ public void timeToUpgradeCustomisationOpened(int displayNumber)
     string eventName = "TTuCustomisationOpen";
     Dictionary<string, object> eventData = new Dictionary<string, object>();
     eventData.Add("displayNumber", displayNumber);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, (IDictionary<string, object>) eventData);                        
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(eventName, eventData);                        
 }
 
 public void timeToUpgradeBoughtCharacter(int displayNumber, string characterName)
@@ -546,7 +546,7 @@ public void timeToUpgradeBoughtCharacter(int displayNumber, string characterName
     string eventName = "TTuBoughtCharacter";
     Dictionary <string, object> eventData = new Dictionary<string, object>();
     eventData.Add ("displayNumber", displayNumber);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void timeToUpgradeLevelOpenedAfter(int displayNumber, string characterName, string levelName)
@@ -554,7 +554,7 @@ public void timeToUpgradeLevelOpenedAfter(int displayNumber, string characterNam
     string eventName = "TTuLevelOpened";
     Dictionary <string, object> eventData = new Dictionary<string, object>();
     eventData.Add ("displayNumber", displayNumber);
-    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+    UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 //NM
@@ -564,35 +564,35 @@ public void nightModeUnlocked()
 	// level-open event.
 	string eventName = "NMunlocked";
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void nightModeUnlockedLevelDisplayed()
 {
 	string eventName = "NMdisplayed";
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void nightModeUnlockedYesClicked()
 {
 	string eventName = "NMyesClicked";
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void nightModeUnlockedChooseLevelOpen()
 {
 	string eventName = "NMchooseLevel";
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void nightModeUnlockedNightButtonClicked()
 {
 	string eventName = "NMbuttonClicked";
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void nightModeUnlockedNightLevelOpened(string level)
@@ -602,7 +602,7 @@ public void nightModeUnlockedNightLevelOpened(string level)
 	string eventName = "NMlevelOpen";
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
 	eventData.Add ("Level", level);
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 //MULTIPLAYER KICKED
@@ -615,7 +615,7 @@ public void reportKickedForPing(string region, float ping, float avgPing)
 	eventData.Add ("region", region);
 	eventData.Add ("ping", ping);
 	eventData.Add ("avgPing", avgPing);
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void reportKicked(bool isPause, string region, float ping, float avgPing)
@@ -626,7 +626,7 @@ public void reportKicked(bool isPause, string region, float ping, float avgPing)
 	eventData.Add ("region", region);
 	eventData.Add ("ping", ping);
 	eventData.Add ("avgPing", avgPing);
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 // ------------ TIME MILESTONES ---------------
@@ -646,7 +646,7 @@ public void reportTimeMilestone(string milestoneValue, float gameplayTime, float
 	eventData.Add ("Launches", applaunches);
 	eventData.Add ("Activations", appactivations);
 	eventData.Add ("MissionsCompleted", missionsCompleted);
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 //ABTESTING
@@ -658,7 +658,7 @@ public void reportAbTestApplied(string testID, string variantName)
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
 	eventData.Add ("TestID", testID);
 	eventData.Add ("Variant", variantName);
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void reportAbTestAppAuthenticated(string testID, string variantName)
@@ -667,7 +667,7 @@ public void reportAbTestAppAuthenticated(string testID, string variantName)
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
 	eventData.Add ("TestID", testID);
 	eventData.Add ("Variant", variantName);
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 }
 
 public void reportAdDisplayed(string network, int cnt)
@@ -679,7 +679,7 @@ public void reportAdDisplayed(string network, int cnt)
 	// The count is sent as a label, for example 4 becomes "Daily_4". The value is the caller's
 	// count and is not reset here.
 	eventData.Add ("DisplayCnt", ("Daily_"+cnt));
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 
 }
 public void reportAdCompleted(string network, int cnt)
@@ -687,7 +687,7 @@ public void reportAdCompleted(string network, int cnt)
 	string eventName = "AdCompleted"+ network;
 	Dictionary <string, object> eventData = new Dictionary<string, object>();
 	eventData.Add ("DisplayCnt", ("Daily_"+cnt));
-	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, (IDictionary<string, object>) eventData);
+	UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent (eventName, eventData);
 
 }
 
