@@ -91,9 +91,9 @@ public class RoomConnector : Photon.PunBehaviour {
         ExitGames.Client.Photon.Hashtable roomProperties = new ExitGames.Client.Photon.Hashtable();
 
         roomProperties.Add("C0", level.makeString());
-        roomProperties.Add("C1", isTimeChallenge ? (int)1 : (int)0);
+        roomProperties.Add("C1", isTimeChallenge ? 1 : 0);
         roomProperties.Add("C2", (int)tier);
-		roomProperties.Add("C3", isPrivate ? (int)1 : (int)0);
+		roomProperties.Add("C3", isPrivate ? 1 : 0);
 
         return roomProperties;
     }
@@ -111,9 +111,9 @@ public class RoomConnector : Photon.PunBehaviour {
             filter += "C0 = \"" + availableLevels[i].makeString() + "\"";
             if (i < availableLevels.Count - 1) filter += " OR ";
         }
-        filter += ") AND C1 = " + (isTimeChallenge ? (int)1 : (int)0);
+        filter += ") AND C1 = " + (isTimeChallenge ? 1 : 0);
         filter += " AND C2 = " + (int) tier;
-		filter += " AND C3 = " + (isPrivate ? (int)1 : (int)0);
+		filter += " AND C3 = " + (isPrivate ? 1 : 0);
 
         Debug.LogWarning("FILTER: " + filter);
         return filter;

@@ -213,7 +213,7 @@ public class TouchInputReceiver : MonoBehaviour {
 		int i = 0;
 		// Check if the finger is in a Unity2D area
 		while(!returnValue && i < easyTouch.reservedAreas.Count){
-			Rect r = (Rect)easyTouch.reservedAreas[i];
+			Rect r = easyTouch.reservedAreas[i];
 			returnValue = r.Contains(touchPosition);
 			i++;
 		}
@@ -230,7 +230,7 @@ public class TouchInputReceiver : MonoBehaviour {
 		
 		// Check if the finger is in a GUI area
 		while(!returnValue && i< easyTouch.reservedGuiAreas.Count){
-			Rect r = (Rect)easyTouch.reservedGuiAreas[i];
+			Rect r = easyTouch.reservedGuiAreas[i];
 			// GUI rects use a top-left origin; flipping y into touch space, a rect at y 100 with
 			// height 50 on a 1080 screen starts at 930.
 			rectArea = new Rect(r.x, Screen.height - easyTouch.reservedGuiAreas[i].y - easyTouch.reservedGuiAreas[i].height, easyTouch.reservedGuiAreas[i].width, easyTouch.reservedGuiAreas[i].height);
