@@ -43,7 +43,6 @@ public class RoundTimer : MonoBehaviour
 		time %= 60;
 		int seconds = (int)time;
 		
-		string ret = minutes.ToString("00") + ":" + seconds.ToString("00");
-		return ret;
+		return minutes.ToString("00") + ":" + seconds.ToString("00");
 	}
 }
