@@ -75,7 +75,7 @@ internal static class TimeToUpgradeController
 					return;
 				}
 				UnityEngine.Debug.Log("<color=lime> CHECK CONDITIONS  [2A] </color>");
-				if (TimeToUpgradeController.playerUsingCharacterToForce(0))
+				if (TimeToUpgradeController.playerUsingCharacterToForce(TimeToUpgradeController.CHARACTER_FORCED_INDEX_FIRST))
 				{
 					TimeToUpgradeController.catBought_FIRST = true;
 					TimeToUpgradeController.shouldPopupAppear = false;
@@ -102,7 +102,7 @@ internal static class TimeToUpgradeController
 					return;
 				}
 				UnityEngine.Debug.Log("<color=lime> CHECK CONDITIONS  [2B] </color>");
-				if (TimeToUpgradeController.playerUsingCharacterToForce(1))
+				if (TimeToUpgradeController.playerUsingCharacterToForce(TimeToUpgradeController.CHARACTER_FORCED_INDEX_SECOND))
 				{
 					TimeToUpgradeController.catBought_SECOND = true;
 					TimeToUpgradeController.shouldPopupAppear = false;
@@ -119,7 +119,7 @@ internal static class TimeToUpgradeController
 				}
 				UnityEngine.Debug.Log("<color=lime> CHECK CONDITIONS  [4B] </color>");
 				// The second cat is pushed only when the player can afford it.
-				if (!TimeToUpgradeController.checkGoldCondition(currentGold, 1))
+				if (!TimeToUpgradeController.checkGoldCondition(currentGold, TimeToUpgradeController.CHARACTER_FORCED_INDEX_SECOND))
 				{
 					TimeToUpgradeController.shouldPopupAppear = false;
 					return;
@@ -201,13 +201,13 @@ internal static class TimeToUpgradeController
 			if (TimeToUpgradeController.forceFirstCharacter)
 			{
 				UnityEngine.Debug.Log("<color=red> FORCE FISRT CHARACTER UPDATE </color>");
-				PrefsKeys.setCharacterForceToBuyIndex(0);
+				PrefsKeys.setCharacterForceToBuyIndex(TimeToUpgradeController.CHARACTER_FORCED_INDEX_FIRST);
 				PrefsKeys.setForceingCharacterUpgrade(true);
 			}
 			else if (TimeToUpgradeController.forceSecondCharacter)
 			{
 				UnityEngine.Debug.Log("<color=red> FORCE SECOND CHARACTER UPDATE </color>");
-				PrefsKeys.setCharacterForceToBuyIndex(1);
+				PrefsKeys.setCharacterForceToBuyIndex(TimeToUpgradeController.CHARACTER_FORCED_INDEX_SECOND);
 				PrefsKeys.setForceingCharacterUpgrade(true);
 			}
 			else

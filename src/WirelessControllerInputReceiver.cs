@@ -12,8 +12,7 @@ public class WirelessControllerInputReceiver : MonoBehaviour {
 	public float rightStickDisableThreshold = 0.1f;
 	
 	/// <summary>
-	/// Indexed by EInput; the clear-on-stop code below writes indices 0 to 3 directly, assuming
-	/// left and right stick X/Y come first in that order.
+	/// Indexed by EInput.
 	/// </summary>
 	private float[] axisInput = new float[6];
 	
@@ -108,10 +107,10 @@ public class WirelessControllerInputReceiver : MonoBehaviour {
 		}
 		else if(leftStickMoving){
 			// The stop vector is the last in-dead-zone reading, not the last movement value.
-			inputBindings.LeftStickStop(new Vector2(axisInput[0], axisInput[1]));
+			inputBindings.LeftStickStop(new Vector2(axisInput[(int)EInput.LeftStickX], axisInput[(int)EInput.LeftStickY]));
 			leftStickMoving = false;
-			axisInput[0] = 0;
-			axisInput[1] = 0;
+			axisInput[(int)EInput.LeftStickX] = 0;
+			axisInput[(int)EInput.LeftStickY] = 0;
 		}
 		
 		if(axisInput[(int)EInput.RightStickX] > rightStickDisableThreshold || axisInput[(int)EInput.RightStickX] < -rightStickDisableThreshold || axisInput[(int)EInput.RightStickY] > rightStickDisableThreshold || axisInput[(int)EInput.RightStickY] < -rightStickDisableThreshold){
@@ -124,10 +123,10 @@ public class WirelessControllerInputReceiver : MonoBehaviour {
 			rightStickMoving = true;
 		}
 		else if(rightStickMoving){
-			inputBindings.RightStickStop(new Vector2(axisInput[2], axisInput[3]));
+			inputBindings.RightStickStop(new Vector2(axisInput[(int)EInput.RightStickX], axisInput[(int)EInput.RightStickY]));
 			rightStickMoving = false;
-			axisInput[2] = 0;
-			axisInput[3] = 0;
+			axisInput[(int)EInput.RightStickX] = 0;
+			axisInput[(int)EInput.RightStickY] = 0;
 		}
 		
 		// D-pad has no dead zone; any nonzero value counts as pressed.
