@@ -115,10 +115,10 @@ public class TipPopup : MonoBehaviour {
 		if(isVisible) {
 			animateShow(false);
 
-			float duration = Time.realtimeSinceStartup;
+			float startTime = Time.realtimeSinceStartup;
 			
 			// Real time is used so the wait still ends when Time.timeScale is zero.
-			while(Time.realtimeSinceStartup < duration + TIP_SWITCH_DURATION) {
+			while(Time.realtimeSinceStartup < startTime + TIP_SWITCH_DURATION) {
 				yield return null;	
 			}
 		}
@@ -151,9 +151,9 @@ public class TipPopup : MonoBehaviour {
 	}
 	
 	private IEnumerator autoHide(float _autoFadeDuration) {
-		float duration = Time.realtimeSinceStartup;
+		float startTime = Time.realtimeSinceStartup;
 		
-		while(Time.realtimeSinceStartup < duration + _autoFadeDuration) {
+		while(Time.realtimeSinceStartup < startTime + _autoFadeDuration) {
 			yield return null;	
 		}
 
