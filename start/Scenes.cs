@@ -1,4 +1,4 @@
-// The scene table: for each scene the game loads, the objects it holds, their components and the inspector values a job needs.
+// The scene table: for each scene the game loads, the objects it holds, their components and the inspector values the game reads.
 // An inspector reference left unset here is filled by the engine with the scene's object of that type, or a new one.
 using System.Collections.Generic;
 using UnityEngine;
