@@ -45,8 +45,7 @@ public static partial class Scenes
 		GameObject camera = new GameObject("3rdPersonCamera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<CameraEyes>().eyes = new List<EyeWink> { Child(camera, "Eyes").AddComponent<EyeWink>() };
-		GameObject resources = new GameObject("GameplayResources");
-		resources.AddComponent<GameplayResources>().playerLayer = 1 << PlayerLayer;
+		new GameObject("GameplayResources").AddComponent<GameplayResources>().playerLayer = 1 << PlayerLayer;
 
 		MainCharacterInitializer characters = new GameObject("ObjectInitializer").AddComponent<MainCharacterInitializer>();
 		characters.gameObject.AddComponent<ObjectInitializer>().characterInit = characters;

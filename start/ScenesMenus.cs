@@ -81,8 +81,7 @@ public static partial class Scenes
 			points.backRight = Child(shoes, "BackRight").transform;
 		}
 
-		GameObject camera = new GameObject("CustomizationCamera");
-		customization.characterZoom = camera.AddComponent<CharacterCustomizationZoom>();
+		customization.characterZoom = new GameObject("CustomizationCamera").AddComponent<CharacterCustomizationZoom>();
 		customization.characterZoom.zoomedIn = new GameObject("CollarZoom").transform;
 
 		CharacterStatsController statBars = new GameObject("CharacterStats").AddComponent<CharacterStatsController>();
