@@ -372,7 +372,7 @@ public class GameGUIController : MonoBehaviour
 				elements.popupController.hideTipPopup ();
 		}
 		
-		public void setInfoData (PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = 50, bool titleOnly=false, PopupCallbackManager.popupCallbackMethod callbackMethod = null, params object[] args)
+		public void setInfoData (PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = PopupInfoPriority.POPUP_PRIOTITY_LOW, bool titleOnly=false, PopupCallbackManager.popupCallbackMethod callbackMethod = null, params object[] args)
 		{
 				elements.popupController.setInfoData (closeType, text, picture, priority, titleOnly,callbackMethod, args);
 		}

@@ -875,7 +875,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 	/// The popup data is always set, but it is shown and the HUD hidden only if pauseTime succeeds
 	/// and the popup queue displays it.
 	/// </summary>
-	public void showInfoPopup(PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = 50, bool titleOnly = false, PopupCallbackManager.popupCallbackMethod callbackMethod = null, params object[] args)
+	public void showInfoPopup(PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = PopupInfoPriority.POPUP_PRIOTITY_LOW, bool titleOnly = false, PopupCallbackManager.popupCallbackMethod callbackMethod = null, params object[] args)
 	{
 		guiController.setInfoData(closeType, text, picture, priority, titleOnly, callbackMethod, args);
 		

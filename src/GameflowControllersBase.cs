@@ -129,7 +129,7 @@ public class GameflowControllersBase : MonoBehaviour {
 			+ "To make this method work create it in GameFlowController. It should be used to activate and desactivate interaction");
 	}
 	
-	public void showInfoPopup(PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = 50){
+	public void showInfoPopup(PopupInfo.infoPopupCloseType closeType, string text, PopupInfo.infoPopupPictureType picture, int priority = PopupInfoPriority.POPUP_PRIOTITY_LOW){
 		Debug.LogWarning("GameflowController. showInfoPopup function not set, using parent method which does nothing."
 			+ "To make this method work create it in GameFlowController. It shouldshow info popup");
 	}
