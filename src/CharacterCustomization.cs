@@ -196,7 +196,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
 		showCharacter(currentCharacter);
 
 
-        Invoke("buggedkurva", 0.1f);
+        Invoke("showCurrentStuff", 0.1f);
 
 	}
 
@@ -225,7 +225,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface
         Debug.LogWarning("CharacterCustomization, prefsToPosition(), number not found, returning 0!");
         return 0;
     }
-    void buggedkurva()
+    void showCurrentStuff()
     {
         showHat(currentHat);
         showCollar(currentCollar);

@@ -9,10 +9,10 @@ public class NetworkReset : MonoBehaviour
     {
         FindObjectOfType<NetworkSpawnController>().ResetPlayersToRandomSpawnPoints(true);
         // The scene is reset half a second after players are moved to spawn points.
-        Invoke("resetPlayer", 0.5f);
+        Invoke("resetScene", 0.5f);
     }
 
-    private void resetPlayer()
+    private void resetScene()
     {
         MultiplayerSceneInitializer.Instance.ResetScene();
     }
