@@ -16,8 +16,8 @@ public class GeneralStatsCounter : MonoBehaviour {
 		get {
 			if (instance == null) {
 				GameObject go = GameObject.Find("GeneralStatsCounter");
-				if(go != null) DontDestroyOnLoad(go);
 				if(go != null){
+					DontDestroyOnLoad(go);
 					GeneralStatsCounter script = go.GetComponent<GeneralStatsCounter>();
 					if(script != null){
 						instance = script;

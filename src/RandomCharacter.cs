@@ -73,15 +73,13 @@ public class MainCharacters : MonoBehaviour
 		{
 			if (instance == null)
 			{
-				// DontDestroyOnLoad is only called here when an object with this name already
-				// exists; otherwise the object is created below.
 				GameObject stuff = GameObject.Find("MainCharactersSingleton");				
-				if (stuff != null) DontDestroyOnLoad(stuff);
 				
 				
 				
 				if (stuff!= null)
 				{
+					DontDestroyOnLoad(stuff);
 					MainCharacters sing = stuff.GetComponent<MainCharacters>();
 					if ( sing != null)
 					{

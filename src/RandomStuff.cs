@@ -44,14 +44,12 @@ public class StuffSingleton : MonoBehaviour
 			if (instance == null)
 			{
 				GameObject stuff = GameObject.Find("StuffSingleton");				
-				// DontDestroyOnLoad is only called here when an object with this name already
-				// exists.
-				if (stuff != null) DontDestroyOnLoad(stuff);
 				
 				
 				
 				if (stuff!= null)
 				{
+					DontDestroyOnLoad(stuff);
 					StuffSingleton sing = stuff.GetComponent<StuffSingleton>();
 					if ( sing != null)
 					{
