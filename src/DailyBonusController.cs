@@ -28,7 +28,6 @@ public class DailyBonusController : MonoBehaviour {
 	/// </summary>
 	private static long time = 0;
 	private static float realTimeOnLastServerTime = 0;
-	private static float realtimeOnLastSavedTime = 0;
 	private static bool timeHasBeenRead = false;
 
 	public static bool DailyBonusReady {
@@ -166,7 +165,6 @@ public class DailyBonusController : MonoBehaviour {
 	/// </summary>
 	private static bool conditionReset(long currentTimeTicks) {
 		PrefsKeysDailyBonus.setDailyBonusLastDate(currentTimeTicks);
-		realtimeOnLastSavedTime = Time.realtimeSinceStartup;
 		PrefsKeysDailyBonus.setDailyBonusDayInRow(1);
 		PrefsKeysDailyBonus.setDailyBonusCollected(false);
 		return true;
