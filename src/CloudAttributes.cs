@@ -126,30 +126,29 @@ public class CloudAttributes {
 			parseSafe = parseSafe && bool.TryParse(jsonAtt[CloudAttributeKeys.abtest_active].ToString(), out att.abtest_active);
 		} 
 		else {
-			// A missing A/B key returns early, so missionsInitialized below is also skipped.
-			return;
+			parseSafe = false;
 		}
 		
 		if (BrainCloudJsonHelper.JsonDataContainsKey(jsonAtt, CloudAttributeKeys.abtest_dimension)) {
 			parseSafe = parseSafe && int.TryParse(jsonAtt[CloudAttributeKeys.abtest_dimension].ToString(), out att.abtest_dimension);
 		} else {
-			return;
+			parseSafe = false;
 		}
 		
 		if (BrainCloudJsonHelper.JsonDataContainsKey(jsonAtt, CloudAttributeKeys.abtest_id)) {
 			att.abtest_id = jsonAtt[CloudAttributeKeys.abtest_id].ToString();
 		} else {
-			return;
+			parseSafe = false;
 		}
 		
 		if (BrainCloudJsonHelper.JsonDataContainsKey(jsonAtt, CloudAttributeKeys.abtest_name)) {
 			att.abtest_name = jsonAtt[CloudAttributeKeys.abtest_name].ToString();
 		} else {
-			return;
+			parseSafe = false;
 		}
 		
-		// When a parse fails, the A/B test is not applied, but the method still goes on to
-		// missionsInitialized.
+		// When a key is missing or a parse fails, the A/B test is not applied, but the method
+		// still goes on to missionsInitialized.
 		if (parseSafe) {
 			ABTestSettings.parseABTestAfterLogin(att.abtest_active, att.abtest_id, att.abtest_name, att.abtest_dimension);	
 		}	

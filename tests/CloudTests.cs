@@ -137,10 +137,17 @@ public class CloudTests : IDisposable
 		JsonNode keys = Profile(dir, "cat@example.com")["entities"].AsArray().Single(e => (string)e["entityType"] == "playerKeys");
 		Assert.Equal(700, (int)keys["data"]["gold"]);
 
-		string json = File.ReadAllText(Path.Combine(dir, "braincloud.json"));
+		// Attributes saved before the A/B test keys existed.
+		JsonObject cloud = Cloud(dir);
+		JsonObject attributes = cloud["profiles"].AsObject().Select(p => p.Value.AsObject()).Single(p => (string)p["email"] == "cat@example.com")["attributes"].AsObject();
+		foreach (string key in attributes.Select(a => a.Key).Where(k => k.StartsWith("abtest")).ToList())
+		{
+			attributes.Remove(key);
+		}
+		attributes["missionsInitialized"] = "True";
 		string other = Game.Fresh();
 		Directory.CreateDirectory(other);
-		File.WriteAllText(Path.Combine(other, "braincloud.json"), json);
+		File.WriteAllText(Path.Combine(other, "braincloud.json"), cloud.ToJsonString());
 		Game.Start(SignedIn);
 		Assert.Equal(100, PrefsKeysMain.getGold());
 		Type("emailInput", "cat@example.com");
@@ -149,6 +156,7 @@ public class CloudTests : IDisposable
 		Assert.Equal(0, Engine.ExceptionCount);
 		Assert.Equal(700, PrefsKeysMain.getGold());
 		Assert.True(PrefsKeysCloudFlags.getUsedLogin());
+		Assert.True(PrefsKeysMissions.getMissionsInitialized());
 	}
 
 	[Fact]
