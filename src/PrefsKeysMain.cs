@@ -54,6 +54,7 @@ public static class PrefsKeysMain {
 	private const string quality = "quality";
 	private const string musicVolume = "musicVolume";
 	private const string soundVolume = "soundVolume";
+	private const string sensitivity = "sensitivity";
 	private const string replaysOn = "replaysOn";
 	private const string unlockAllLevels = "unlockAllLevels";
 	private const string timeMilestone = "lastMilestoneAchieved";
@@ -335,6 +336,16 @@ public static class PrefsKeysMain {
 	public static void setSoundVolume(float value)
 	{
 		SimpleCrypt.SetFloat(soundVolume, value);
+	}
+
+	public static float getSensitivity(float defaultValue = 0.5f)
+	{
+		return SimpleCrypt.GetFloat(sensitivity, defaultValue);
+	}
+
+	public static void setSensitivity(float value)
+	{
+		SimpleCrypt.SetFloat(sensitivity, value);
 	}
 
 	public static bool getReplaysOn(bool defaultValue = false)

@@ -66,8 +66,6 @@ public class SettingsController : MonoBehaviour
 			GameQuality.init(Quality);
 		}
 		if(GameSensitivity != null) {
-			// Sensitivity is never loaded or saved here, so its control starts at the field's
-			// default.
 			GameSensitivity.init(Sensitivity);
 		}
 		if(GameEveryplay != null) {
@@ -106,6 +104,7 @@ public class SettingsController : MonoBehaviour
 		MusicVolume = PrefsKeysMain.getMusicVolume ();
 		SoundVolume = PrefsKeysMain.getSoundVolume ();
 		Quality 	= PrefsKeysMain.getQuality ();
+		Sensitivity	= PrefsKeysMain.getSensitivity ();
 		// Replays are stored as a bool but kept here as 0 or 1 to match the checkbox receiver.
 		EveryPlay 	= (PrefsKeysMain.getReplaysOn () == true) ? 1 : 0;
 	}
@@ -118,6 +117,7 @@ public class SettingsController : MonoBehaviour
 		PrefsKeysMain.setMusicVolume (MusicVolume);
 		PrefsKeysMain.setSoundVolume (SoundVolume);
 		PrefsKeysMain.setQuality (Quality);
+		PrefsKeysMain.setSensitivity (Sensitivity);
 		PrefsKeysMain.setReplaysOn(EveryPlay == 1);
 		
 		applySettings (MusicVolume, SoundVolume, Quality, EveryPlay == 1);

@@ -10,14 +10,14 @@ public static partial class Scenes
 		Engine.AddScene(SceneManager.chooseLevel, ChooseLevel);
 	}
 
-	/// <summary>The settings: a parent receiver per setting, with a slider (sound, music) or a checkbox (quality, replays) under it; the email field keeps its text in the prefs, where the sign-in reads it.</summary>
+	/// <summary>The settings: a parent receiver per setting, with a slider (sound, music, sensitivity) or a checkbox (quality, replays) under it; the email field keeps its text in the prefs, where the sign-in reads it.</summary>
 	static void Settings()
 	{
 		SettingsController settings = new GameObject("SettingsController").AddComponent<SettingsController>();
-		settings.GameSensitivityEnabled = false;
 		settings.GameSound = Setting("GameSound", "SoundSlider", true);
 		settings.GameMusic = Setting("GameMusic", "MusicSlider", true);
 		settings.GameQuality = Setting("GameQuality", "QualityCheckbox", false);
+		settings.GameSensitivity = Setting("GameSensitivity", "SensitivitySlider", true);
 		settings.GameEveryplay = Setting("GameEveryplay", "ReplaysCheckbox", false);
 		settings.GameEveryplay.gameObject.AddComponent<SettingsEveryplayTurnOff>();
 

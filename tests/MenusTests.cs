@@ -109,6 +109,8 @@ public class MenusTests
 		Game.Send("SoundSlider", "notifyParent");
 		Game.Send("MusicSlider", "setSliderValue", 0.4f);
 		Game.Send("MusicSlider", "notifyParent");
+		Game.Send("SensitivitySlider", "setSliderValue", 0.8f);
+		Game.Send("SensitivitySlider", "notifyParent");
 		Game.Send("ReplaysCheckbox", "toggleCheckBox");
 		Game.Send("SettingsController", "exit");
 		Engine.Run(1);
@@ -116,11 +118,13 @@ public class MenusTests
 		Assert.Equal(0f, PrefsKeysMain.getSoundVolume());
 		Assert.Equal(0.4f, PrefsKeysMain.getMusicVolume());
 		Assert.True(PrefsKeysMain.getReplaysOn());
+		Assert.Equal(0.8f, PrefsKeysMain.getSensitivity());
 		Assert.DoesNotContain("[sound] click", Game.Log(() => SoundManager.PlaySFX("click")));
 
 		Game.Send("MainMenuController", "goToSettings");
 		Engine.Run(1);
 		Assert.Equal(0.4f, GameObject.Find("MusicSlider").GetComponent<UISlider>().value);
+		Assert.Equal(0.8f, GameObject.Find("SensitivitySlider").GetComponent<UISlider>().value);
 		Assert.True(GameObject.Find("ReplaysCheckbox").GetComponent<UIToggle>().value);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
