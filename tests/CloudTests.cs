@@ -54,7 +54,12 @@ public class CloudTests : IDisposable
 
 	static JsonObject Profile(string dir, string email)
 	{
-		return Cloud(dir)["profiles"].AsObject().Select(p => p.Value.AsObject()).Single(p => (string)p["email"] == email);
+		return Profile(Cloud(dir), email);
+	}
+
+	static JsonObject Profile(JsonObject cloud, string email)
+	{
+		return cloud["profiles"].AsObject().Select(p => p.Value.AsObject()).Single(p => (string)p["email"] == email);
 	}
 
 	static void Type(string field, string text)
@@ -139,7 +144,7 @@ public class CloudTests : IDisposable
 
 		// Attributes saved before the A/B test keys existed.
 		JsonObject cloud = Cloud(dir);
-		JsonObject attributes = cloud["profiles"].AsObject().Select(p => p.Value.AsObject()).Single(p => (string)p["email"] == "cat@example.com")["attributes"].AsObject();
+		JsonObject attributes = Profile(cloud, "cat@example.com")["attributes"].AsObject();
 		foreach (string key in attributes.Select(a => a.Key).Where(k => k.StartsWith("abtest")).ToList())
 		{
 			attributes.Remove(key);
